@@ -7,7 +7,7 @@ namespace ObdeLia
   /// </summary>
   public class CarrierActionResponse : IDisposable
   {
-    PrilavelMessage prmsg = new PrilavelMessage();
+    DSHMSG prmsg = new DSHMSG();
     byte[] text_ptr = new byte[1034];
     public int eqid = 0;
     private bool disposed = false;

@@ -8,7 +8,7 @@ namespace ObdeLia
 	public class ErrorInfoAckExtResponse : IDisposable
 	{
 		public int eqid;
-		private PrilavelMessage prmsg = new PrilavelMessage ();
+		private DSHMSG prmsg = new DSHMSG ();
 		private byte[] text_ptr = new byte[1024];
 		private bool disposed = false;
 
@@ -74,7 +74,7 @@ namespace ObdeLia
 		/// PRILAVEL_RETURN_CODE_MSG_FOR_TRID_OTHER_UTILITY:TID Send request or Message data is invalid.</returns>
 		/// <param name="trid">TRID的值</param>
 		/// <param name="rsp_class">要响应的数据</param>
-		public int response (uint trid, ref ErrorReportRequest rsp_class)
+		public int response (uint trid, ref PrilavelS15Rsp rsp_class)
 		{
 			// Setup and build use the same 1024-byte buffer, so both calls must keep the same
 			// size.

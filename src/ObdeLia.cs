@@ -1,4 +1,5 @@
 using System;
+using HSMS = SsDotNet35.SsDotNet35;
 using System.Runtime.InteropServices;
 
 namespace ObdeLia
@@ -7,7 +8,7 @@ public class PoolErrorResponse : IDisposable
 {
 	public int eqid;
 
-	PrilavelMessage		prmsg = new PrilavelMessage();
+	DSHMSG		prmsg = new DSHMSG();
 	byte[]			text_ptr = new byte [1024];
 	bool 			disposed = false;
 
@@ -123,7 +124,7 @@ public class ProjectErrorResponse : IDisposable
 {
 	public int eqid;
 
-	PrilavelMessage		prmsg = new PrilavelMessage();
+	DSHMSG		prmsg = new DSHMSG();
 	byte[]			text_ptr = new byte [4096];
 	bool 			disposed = false;
 
@@ -228,7 +229,7 @@ public class ObjectErrorResponse : IDisposable
 {
 	public int eqid;
 
-	PrilavelMessage		prmsg = new PrilavelMessage();
+	DSHMSG		prmsg = new DSHMSG();
 	byte[]			text_ptr = new byte [4096];
 	bool 			disposed = false;
 
@@ -382,7 +383,7 @@ public class TerminalResponse : IDisposable
 		return PrilavelDebug.get_trace_count(73, ref nc, ref dc, ref fc);
 	}
 
-	PrilavelMessage		prmsg = new PrilavelMessage();
+	DSHMSG		prmsg = new DSHMSG();
 	byte[]			text_ptr = new byte [32];
 	bool 			disposed = false;
 
@@ -674,7 +675,7 @@ delete(string ppid)
 //----------
 public 	int
 //----------
-decode(ref PrilavelMessage smsg)
+decode(ref DSHMSG smsg)
 {
 	TPP_INFO			pinfo = new TPP_INFO();
 
@@ -932,7 +933,7 @@ add_para(string pname, string value)
 //----
 public 	int
 //----
-decode(ref PrilavelMessage smsg)
+decode(ref DSHMSG smsg)
 {
 	free();
 
@@ -983,7 +984,7 @@ public class PpAckResponse : IDisposable
 		PrilavelDebug.OutLogN(183,1);
 	}
 
-	PrilavelMessage		prmsg = new PrilavelMessage();
+	DSHMSG		prmsg = new DSHMSG();
 	byte[]			text_ptr = new byte [34];
 	bool 			disposed = false;
 

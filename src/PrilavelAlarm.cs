@@ -182,7 +182,7 @@ namespace ObdeLia
 		/// Decodes an S5F1 message. It returns -1 when the alarm id is unknown; otherwise the alarm
 		/// code, state and text come from the message.
 		/// </summary>
-		public int decode( ref PrilavelMessage smsg )
+		public int decode( ref DSHMSG smsg )
 		{
 			TAL_S5F1_INFO minfo = new TAL_S5F1_INFO();
 

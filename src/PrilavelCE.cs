@@ -179,7 +179,7 @@ namespace ObdeLia
 			cinfo.eqid = eqid;
 			cinfo.ceid = ceid;
 
-			PrilavelMessage s6f15 = new PrilavelMessage();
+			DSHMSG s6f15 = new DSHMSG();
 			// Fixed work area of 131072 bytes for encoding the CE report; a larger report makes
 			// the encode fail.
 			int upsize = 131072;     // 128 Kilo bytes

@@ -1,4 +1,5 @@
 using System;
+using HSMS = SsDotNet35.SsDotNet35;
 using System.Runtime.InteropServices;
 
 namespace ObdeLia {
@@ -6,7 +7,7 @@ namespace ObdeLia {
 	public class PrilavelS15F18Response : IDisposable {
 		public int eqid;
 		int	i, j;
-		PrilavelMessage prmsg = default(PrilavelMessage);
+		DSHMSG prmsg = default(DSHMSG);
 		byte[] text_ptr = new byte[4096];
 		private bool disposed = false;
 
@@ -187,7 +188,7 @@ namespace ObdeLia {
 			list[count++] = new PrilavelObjPara(pname, pfmt, psize, pval);
 		}
 
-		public int decode(ref PrilavelMessage smsg) {
+		public int decode(ref DSHMSG smsg) {
 			free();
 
 			TPORT_INFO pinfo = default(TPORT_INFO);
@@ -262,7 +263,7 @@ namespace ObdeLia {
 			return PrilavelDebug.get_trace_count(49, ref nc, ref dc, ref fc);
 		}
 
-		public int decode(ref PrilavelMessage smsg) {
+		public int decode(ref DSHMSG smsg) {
 			TPPINQ_INFO pinfo = default(TPPINQ_INFO);
 			int res = prilavel_lib.PrilavelDecodeS7F1(ref smsg, ref pinfo);
 			// id and length change only on success; on failure they keep their previous values.
@@ -539,7 +540,7 @@ namespace ObdeLia {
 
 	public class PrilavelS3F18Response : IDisposable {
 		public int eqid;
-		PrilavelMessage prmsg = default(PrilavelMessage);
+		DSHMSG prmsg = default(DSHMSG);
 		private byte[] text_ptr = new byte[1034];
 		private bool disposed = false;
 
@@ -602,7 +603,7 @@ namespace ObdeLia {
 
 	public class PrilavelS1F16Response : IDisposable {
 		public int eqid;
-		PrilavelMessage prmsg = default(PrilavelMessage);
+		DSHMSG prmsg = default(DSHMSG);
 		private byte[] text_ptr = new byte[32];
 		private bool disposed = false;
         
@@ -658,7 +659,7 @@ namespace ObdeLia {
 	/* Host S16F6  Response */
 	public class PrilavelS16F6Response : IDisposable {
 		public int eqid;
-		PrilavelMessage prmsg = default(PrilavelMessage);
+		DSHMSG prmsg = default(DSHMSG);
 		private byte[] text_ptr = new byte[4096];
 		private bool disposed = false;
 
@@ -723,7 +724,7 @@ namespace ObdeLia {
 	/* Host S16F18 Response */
 	public class PrilavelS16F18Response : IDisposable {
 		public int eqid;
-		PrilavelMessage prmsg = default(PrilavelMessage);
+		DSHMSG prmsg = default(DSHMSG);
 		private byte[] text_ptr = new byte[4096];
 		private bool disposed = false;
 

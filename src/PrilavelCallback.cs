@@ -16,7 +16,7 @@ namespace ObdeLia
 		/// <summary>
 		/// The message is passed by ref so the handler can read or fill it in place.
 		/// </summary>
-		public delegate void PrilavelMsgPollEventHandler(int eqid, UInt32 trid, ref PrilavelMessage smsg);
+		public delegate void PrilavelMsgPollEventHandler(int eqid, UInt32 trid, ref DSHMSG smsg);
 
 		public delegate int callback_disable(int eqid, int end_status, uint upara);
 		public delegate int callback_prilavel(int eqid, int end_status, int ack, uint upara);
@@ -26,12 +26,12 @@ namespace ObdeLia
 		public delegate int callback_s10f5(int eqid, int end_status, ref int ackc10, uint upara);
 		public delegate int callback_s14f11(int eqid, int end_status, ref PrilavelS14Rsp erinfo, uint upara);
 		public delegate int callback_s14f9(int eqid, int end_status, ref PrilavelS14Rsp erinfo, uint upara);
-		public delegate int callback_s15f13(int eqid, int end_status, ref ErrorReportRequest erinfo, uint upara);
+		public delegate int callback_s15f13(int eqid, int end_status, ref PrilavelS15Rsp erinfo, uint upara);
 		public delegate int callback_s15f17(int eqid, int end_status, ref PrilavelRcpS15F18Rsp erinfo, uint upara);
-		public delegate int callback_s15f3(int eqid, int end_status, ref ErrorReportRequest erinfo, uint upara);
-		public delegate int callback_s15f5(int eqid, int end_status, ref ErrorReportRequest erinfo, uint upara);
-		public delegate int callback_s15f7(int eqid, int end_status, ref ErrorReportRequest erinfo, uint upara);
-		public delegate int callback_s15f9(int eqid, int end_status, ref ErrorReportRequest erinfo, uint upara);
+		public delegate int callback_s15f3(int eqid, int end_status, ref PrilavelS15Rsp erinfo, uint upara);
+		public delegate int callback_s15f5(int eqid, int end_status, ref PrilavelS15Rsp erinfo, uint upara);
+		public delegate int callback_s15f7(int eqid, int end_status, ref PrilavelS15Rsp erinfo, uint upara);
+		public delegate int callback_s15f9(int eqid, int end_status, ref PrilavelS15Rsp erinfo, uint upara);
 		public delegate int callback_s16f11(int eqid, int end_status, ref PrilavelS16Rsp erinfo, uint upara);
 		public delegate int callback_s16f15(int eqid, int end_status, ref PrilavelS16MultiPrjRsp erinfo, uint upara);
 		public delegate int callback_s16f17(int eqid, int end_status, ref PrilavelS16MultiPrjRsp erinfo, uint upara);
@@ -83,11 +83,11 @@ namespace ObdeLia
 		/// Generic request callbacks: one gets the reply as a managed message, the other as a raw
 		/// pointer that is left to the handler to interpret.
 		/// </summary>
-		public delegate int callback_send_request(int eqid, int end_status, ref PrilavelMessage rmsg,
+		public delegate int callback_send_request(int eqid, int end_status, ref DSHMSG rmsg,
 			uint upara);
 		public delegate int callback_send_request_ptr(int eqid, int end_status,
 			IntPtr rmsg, uint upara);
-		public delegate int callback_send_response(int eqid, int end_status, ref PrilavelMessage rmsg,
+		public delegate int callback_send_response(int eqid, int end_status, ref DSHMSG rmsg,
 			uint upara);
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using PrilavelApi;
 
 namespace ObdeLia
 {
@@ -17,11 +16,11 @@ namespace ObdeLia
         public int num_data = 0;
         public string str_data = null;
         public int status_count = 0;
-        public PrilavelCjAttrType.PrilavelMaterialOutStatus[] mtrl_out_status = null;
+        public PrilavelMaterialOutStatus[] mtrl_out_status = null;
         public int spec_count = 0;
-        public PrilavelCjAttrType.PrilavelMaterialOutSpec[] mtrl_out_spec = null;
+        public PrilavelMaterialOutSpec[] mtrl_out_spec = null;
         public int proc_count = 0;
-        public PrilavelCjAttrType.PrilavelProcControlSpec[] proc_control_spec = null;
+        public PrilavelProcControlSpec[] proc_control_spec = null;
         public PrilavelPrjStateList prj_state_list = null;
         public PrilavelPauseEvent pause_event = null;
         public PrilavelTextList text_list = null;
@@ -181,11 +180,11 @@ namespace ObdeLia
                     break;
 
                 case PrilavelEnum.ATTRID.S14F9_STATUS:
-                    mtrl_out_status = new PrilavelCjAttrType.PrilavelMaterialOutStatus[1];
+                    mtrl_out_status = new PrilavelMaterialOutStatus[1];
                     break;
 
                 case PrilavelEnum.ATTRID.S14F9_SPEC:
-                    mtrl_out_spec = new PrilavelCjAttrType.PrilavelMaterialOutSpec[1];
+                    mtrl_out_spec = new PrilavelMaterialOutSpec[1];
                     break;
 
                 case PrilavelEnum.ATTRID.PAUSE_EVENT:
@@ -194,7 +193,7 @@ namespace ObdeLia
                     break;
 
                 case PrilavelEnum.ATTRID.PROCESS_CONTROL:
-                    this.proc_control_spec = new PrilavelCjAttrType.PrilavelProcControlSpec[1];
+                    this.proc_control_spec = new PrilavelProcControlSpec[1];
                     break;
 
                 case PrilavelEnum.ATTRID.SUBSTRATE_COUNT:
@@ -225,7 +224,7 @@ namespace ObdeLia
         public void add_MaterialOutStatus(string carid, int status)
         {
             Array.Resize(ref this.mtrl_out_status, this.status_count + 1);
-            this.mtrl_out_status[this.status_count] = new PrilavelCjAttrType.PrilavelMaterialOutStatus();
+            this.mtrl_out_status[this.status_count] = new PrilavelMaterialOutStatus();
 
             this.mtrl_out_status[this.status_count].set_status(status);
             if (this.mtrl_out_status[this.status_count].car_slot == null)
@@ -255,7 +254,7 @@ namespace ObdeLia
         public void add_MaterialOutSpec(string src_carid, string dst_carid)
         {
             Array.Resize(ref this.mtrl_out_spec, this.spec_count + 1);
-            this.mtrl_out_spec[this.spec_count] = new PrilavelCjAttrType.PrilavelMaterialOutSpec();
+            this.mtrl_out_spec[this.spec_count] = new PrilavelMaterialOutSpec();
             if (this.mtrl_out_spec[this.spec_count].src_car_slot == null)
             {
                 this.mtrl_out_spec[this.spec_count].src_car_slot = new PrilavelCjCarSlotList();
@@ -300,13 +299,13 @@ namespace ObdeLia
             Array.Resize(ref proc_control_spec, this.proc_count + 1);
             // proc_count is incremented after the slot is chosen, so the new spec is placed at the
             // old count.
-            this.proc_control_spec[this.proc_count++] = new PrilavelCjAttrType.PrilavelProcControlSpec(prjid);
+            this.proc_control_spec[this.proc_count++] = new PrilavelProcControlSpec(prjid);
         }
 
         public int init_prj_proc(int index, string prjid)
         {
             if (!(index < proc_count)) return -1;
-            this.proc_control_spec[index] = new PrilavelCjAttrType.PrilavelProcControlSpec(prjid);
+            this.proc_control_spec[index] = new PrilavelProcControlSpec(prjid);
             return 0;
         }
 
@@ -383,13 +382,13 @@ namespace ObdeLia
             dst.str_data = str_data;
             dst.attrid = attrid;
 
-            dst.mtrl_out_status = new PrilavelCjAttrType.PrilavelMaterialOutStatus [this.status_count];
-            dst.mtrl_out_spec = new PrilavelCjAttrType.PrilavelMaterialOutSpec[this.spec_count];
-            dst.proc_control_spec = new PrilavelCjAttrType.PrilavelProcControlSpec[this.proc_count];
+            dst.mtrl_out_status = new PrilavelMaterialOutStatus [this.status_count];
+            dst.mtrl_out_spec = new PrilavelMaterialOutSpec[this.spec_count];
+            dst.proc_control_spec = new PrilavelProcControlSpec[this.proc_count];
 
             for (int i = 0; i < this.status_count; i++)
             {
-                dst.mtrl_out_status[i] = new PrilavelCjAttrType.PrilavelMaterialOutStatus();
+                dst.mtrl_out_status[i] = new PrilavelMaterialOutStatus();
                 if (this.mtrl_out_status[i].car_slot == null)
                 {
                     this.mtrl_out_status[i].car_slot = new PrilavelCjCarSlotList();
@@ -409,7 +408,7 @@ namespace ObdeLia
 
             for (int i = 0; i < this.spec_count; i++)
             {
-                dst.mtrl_out_spec[i] = new PrilavelCjAttrType.PrilavelMaterialOutSpec();
+                dst.mtrl_out_spec[i] = new PrilavelMaterialOutSpec();
                 if (this.mtrl_out_spec[i].src_car_slot == null)
                 {
                     this.mtrl_out_spec[i].src_car_slot = new PrilavelCjCarSlotList();
@@ -429,7 +428,7 @@ namespace ObdeLia
             dst.spec_count = this.spec_count;
             for (int i = 0; i < this.proc_count; i++)
             {
-                dst.proc_control_spec[i] = new PrilavelCjAttrType.PrilavelProcControlSpec(proc_control_spec[i].prjobid);
+                dst.proc_control_spec[i] = new PrilavelProcControlSpec(proc_control_spec[i].prjobid);
                 int cntcr = this.proc_control_spec[i].control_rule_list.count;
                 // The rule arrays are pre-sized here and add_control_rule is then relied on to
                 // fill them.

@@ -623,7 +623,7 @@ public class PrilavelS3F24Response: IDisposable {
 	public int eqid;
 
 	// メンバ変数
-	PrilavelMessage prmsg = new PrilavelMessage();
+	DSHMSG prmsg = new DSHMSG();
 	/// <summary>
 	/// Send buffer for the reply text; the size 1034 passed below must stay equal to this length.
 	/// </summary>
@@ -914,7 +914,7 @@ public class PrilavelTraceData: IDisposable {
 	 */
 	public
 	int
-	decode( ref PrilavelMessage smsg) {
+	decode( ref DSHMSG smsg) {
 
 		// 以前の内容を解放
 		free();

@@ -1,4 +1,5 @@
 using System;
+using HSMS = SsDotNet35.SsDotNet35;
 using System.Runtime.InteropServices;
 
 namespace ObdeLia

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
-using PrilavelApi;
 
 namespace ObdeLia
 {
@@ -420,7 +419,7 @@ namespace ObdeLia
             TVLIMIT_EVENT_INFO vinfo = new TVLIMIT_EVENT_INFO();
             // Manual-reset event with an initial state of non-signalled. The native side signals
             // it when limit events are queued.
-            evt_handle[eid] = prilavel_lib.CreateEvent((IntPtr)0, true, false, IntPtr.Zero);
+            evt_handle[eid] = prilavel_lib.CreateEvent(0, true, false, IntPtr.Zero);
             prilavel_api.GemSetupVLimitEventList(eid, evt_handle[eid]);
             // This flag is set only after registration, so stop_event_monitor called before this
             // point is overwritten and the loop still runs.

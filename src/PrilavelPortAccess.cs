@@ -97,7 +97,7 @@ namespace ObdeLia
 			port_list[count++] = port;
 		}
 
-		public int decode(ref PrilavelMessage smsg)
+		public int decode(ref DSHMSG smsg)
 		{
 			int rc;
 			clear();

@@ -16,7 +16,7 @@ namespace ObdeLia
         public int carid_count;                // Carrier ID count
         public string[] carid_list;            // Carrier ID list
         public int car_class_count;            // Carrier Class count
-        public PrilavelCar[] car_class_list;        // Carrier Class list
+        public Carrier[] car_class_list;        // Carrier Class list
         public int mid_count = 0;              // Mtr ID count
         public string[] mid_list;              // Mtr ID list
         public int prrecipemethod;             // Recipe Method
@@ -203,13 +203,13 @@ namespace ObdeLia
             carid_list[carid_count++] = carid;
         }
 
-        public void add_car_class(PrilavelCar c_class)
+        public void add_car_class(Carrier c_class)
         {
-            Array.Resize<PrilavelCar>(ref car_class_list, car_class_count + 1);
+            Array.Resize<Carrier>(ref car_class_list, car_class_count + 1);
             // The carrier is copied into a new object bound to this job's eqid, so changes to
             // c_class later do not reach the job.
-            car_class_list[car_class_count] = new PrilavelCar(eqid);
-            c_class.copy(ref car_class_list[car_class_count]);
+            car_class_list[car_class_count] = new Carrier(eqid);
+            c_class.CopyTo(ref car_class_list[car_class_count]);
             car_class_count++;
         }
 
@@ -287,7 +287,7 @@ namespace ObdeLia
                         for (int j = 0; j < cslot_count; j++)
                         {
                             TSLOT_INFO slot = new TSLOT_INFO();
-                            prilavel_lib.PrilavelInitCarSlotInfo(ref slot, car_class_list[i].slot_list[j].id, car_class_list[i].slot_list[j].mid,
+                            prilavel_lib.PrilavelInitCarSlotInfo(ref slot, car_class_list[i].slot_list[j].SlotId, car_class_list[i].slot_list[j].MaterialId,
                                                         car_class_list[i].slot_list[j].substid, car_class_list[i].slot_list[j].location);
                             // Slot results are OR-ed, so a single negative return leaves ret
                             // negative for the rest of the job and stops the carrier loop.
@@ -376,7 +376,7 @@ namespace ObdeLia
                     if (carc > 0)
                     {
                         carid_list = new string[carc];
-                        car_class_list = new PrilavelCar[carc];
+                        car_class_list = new Carrier[carc];
                         ptr_list = new IntPtr[carc];
                         Marshal.Copy(info.car_list, ptr_list, 0, carc);
                         for (int i = 0; i < carc; i++)
@@ -386,7 +386,7 @@ namespace ObdeLia
                             // array length.
                             if (ptr_list[i] != IntPtr.Zero)
                             {
-                                car_class_list[i] = new PrilavelCar();
+                                car_class_list[i] = new Carrier();
                                 TCAR_INFO car = new TCAR_INFO();
                                 car = (TCAR_INFO)Marshal.PtrToStructure(ptr_list[i], typeof(TCAR_INFO));
                                 // add_carid grows carid_list from carid_count, which is 0 after
@@ -409,7 +409,7 @@ namespace ObdeLia
                                     {
                                         TSLOT_INFO slot = (TSLOT_INFO)Marshal.PtrToStructure(sptr_list[j], typeof(TSLOT_INFO));
                                         car_class_list[i].slot_list[j] = new PrilavelCarSlot();
-                                        car_class_list[i].slot_list[j].id = slot.slotid;
+                                        car_class_list[i].slot_list[j].SlotId = slot.slotid;
                                     }
                                 }
                             }
@@ -618,7 +618,7 @@ namespace ObdeLia
                         add_carid(carid);
                         // Slots gathered in this temporary carrier are copied in by add_car_class,
                         // so the temporary is not kept.
-                        PrilavelCar dcar_class = new PrilavelCar(carid);
+                        Carrier dcar_class = new Carrier(carid);
 
                         // Carrier Slot ID
                         slotc = car.slot_count;
@@ -631,8 +631,8 @@ namespace ObdeLia
                                 TSLOT_INFO slot = new TSLOT_INFO();
                                 slot = (TSLOT_INFO)Marshal.PtrToStructure(sptr_list[j], typeof(TSLOT_INFO));
                                 PrilavelCarSlot cslot = new PrilavelCarSlot();
-                                cslot.id = slot.slotid;
-                                dcar_class.add(cslot);
+                                cslot.SlotId = slot.slotid;
+                                dcar_class.AddSlot(cslot);
                             }
                         }
                         add_car_class(dcar_class);

@@ -150,9 +150,9 @@ namespace ObdeLia
             rinfo.vid_count = v_count;
             for (int i=0; i<v_count; ++i)
             {
-                PrilavelV vinfo = new PrilavelV(eqid, vid_list[i]);
+                EquipmentVariable vinfo = new EquipmentVariable(eqid, vid_list[i]);
 
-                rinfo.vid_list[i] = vinfo.id;                
+                rinfo.vid_list[i] = vinfo.VariableId;                
 
                 int vidx = rinfo.add_v_value(vinfo.format, vinfo.size, vinfo.value);
 
@@ -172,7 +172,7 @@ namespace ObdeLia
             return 0;
         }
 
-        public static int setup_v_L_list(int eqid, ref PrilavelV vinfo, ref PrilavelV_Value v)
+        public static int setup_v_L_list(int eqid, ref EquipmentVariable vinfo, ref PrilavelV_Value v)
         {
             int ret = 0;
             // Only the first int at nominal is read, as the list entry count.
@@ -182,8 +182,8 @@ namespace ObdeLia
             v.resize_v_L_list(L_count);
             for (int j = 0; j < L_count; j++)
             {
-                PrilavelV vlinfo = new PrilavelV(eqid, vinfo.list_vid_list[j]);
-                v.v_L_list.list[j] = new PrilavelV_Value(vlinfo.id, vlinfo.format, vlinfo.size, vlinfo.value);
+                EquipmentVariable vlinfo = new EquipmentVariable(eqid, vinfo.list_vid_list[j]);
+                v.v_L_list.list[j] = new PrilavelV_Value(vlinfo.VariableId, vlinfo.format, vlinfo.size, vlinfo.value);
                 if ((vlinfo.format == (int)FormatType.L) && (vlinfo.size > 0))
                 {
                     ret = setup_v_L_list(eqid, ref vlinfo, ref v.v_L_list.list[j]);

@@ -1,4 +1,5 @@
 using System;
+using HSMS = SsDotNet35.SsDotNet35;
 
 
 namespace ObdeLia
@@ -7,7 +8,7 @@ namespace ObdeLia
   {
     public int eqid;
 
-    private PrilavelMessage prmsg = new PrilavelMessage();
+    private DSHMSG prmsg = new DSHMSG();
     /// <summary>
     /// A 32-byte buffer is reused by every response and holds the outgoing S10F2 body, which is a
     /// single one-byte ACKC10 item.

@@ -9,7 +9,7 @@ namespace ObdeLia
 	{
 		public int eqid = 0;   // gem equipment ID
 
-		private PrilavelMessage prmsg = new PrilavelMessage();
+		private DSHMSG prmsg = new DSHMSG();
 		private byte[] text_ptr = new byte[4096];
 		private bool disposed = false;
 

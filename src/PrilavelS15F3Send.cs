@@ -11,7 +11,7 @@ namespace ObdeLia
         private bool disposed = false;
         public struct TS15F3_attr_save
         {
-            public ErrorReportRequest rspinfo;
+            public PrilavelS15Rsp rspinfo;
             public uint upara;
             public IntPtr erptr;
             public PrilavelCallback.callback_s15f3 callback;
@@ -77,13 +77,13 @@ namespace ObdeLia
         }
 
         //-----------------------------------
-        public int send(string rcpid, int rmnscmd, ref ErrorReportRequest rspinfo,
+        public int send(string rcpid, int rmnscmd, ref PrilavelS15Rsp rspinfo,
             PrilavelCallback.callback_s15f3 callback, uint upara)
         {
             return send_S15F3(rcpid, rmnscmd, ref rspinfo, callback, upara);
         }
 
-        public int send_S15F3(string rcpid, int rmnscmd, ref ErrorReportRequest rspinfo,
+        public int send_S15F3(string rcpid, int rmnscmd, ref PrilavelS15Rsp rspinfo,
             PrilavelCallback.callback_s15f3 callback, uint upara)
         {
             // The arguments are stored in the fields, so later sends without arguments reuse them.
@@ -92,13 +92,13 @@ namespace ObdeLia
             return send_S15F3(ref rspinfo, callback, upara);
         }
 
-        public int send(ref ErrorReportRequest rspinfo, PrilavelCallback.callback_s15f3 callback, uint upara)
+        public int send(ref PrilavelS15Rsp rspinfo, PrilavelCallback.callback_s15f3 callback, uint upara)
         {
             return send_S15F3(ref rspinfo, callback, upara);
         }
 
         static prilavel_api.CallbackS15F3Ptr cback_s15f3 = new prilavel_api.CallbackS15F3Ptr(callback_S15F3);
-        public int send_S15F3(ref ErrorReportRequest rspinfo, PrilavelCallback.callback_s15f3 callback, uint upara)
+        public int send_S15F3(ref PrilavelS15Rsp rspinfo, PrilavelCallback.callback_s15f3 callback, uint upara)
         {
             // A null rspinfo throws here, before any memory is allocated.
             rspinfo.clear();
@@ -145,7 +145,7 @@ namespace ObdeLia
             return 0;
         }
 
-        public int send_wait(string rcpid, int rmnscmd, ref ErrorReportRequest rspinfo)
+        public int send_wait(string rcpid, int rmnscmd, ref PrilavelS15Rsp rspinfo)
         {
             this.rcpid = rcpid;
             this.RemoteCommand = rmnscmd;
@@ -154,7 +154,7 @@ namespace ObdeLia
         /// <summary>
         /// Blocking variant that uses the stored rcpid and RemoteCommand.
         /// </summary>
-        public int send_wait(ref ErrorReportRequest rspinfo)
+        public int send_wait(ref PrilavelS15Rsp rspinfo)
         {
             rspinfo.clear();
 

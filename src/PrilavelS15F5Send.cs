@@ -14,7 +14,7 @@ namespace ObdeLia
         /// </summary>
         public struct TS15F5_attr_save
         {
-            public ErrorReportRequest rsp_info;
+            public PrilavelS15Rsp rsp_info;
             public uint upara;
             public IntPtr erptr;
 
@@ -108,7 +108,7 @@ namespace ObdeLia
         /// <summary>
         /// 送信要求情報を送信する（非同期要求）
         /// </summary>
-        public int send(string rcpid, string new_rcp, ref ErrorReportRequest rsp_info, PrilavelCallback.callback_s15f5 callback, uint upara)
+        public int send(string rcpid, string new_rcp, ref PrilavelS15Rsp rsp_info, PrilavelCallback.callback_s15f5 callback, uint upara)
         {
             return this.send_S15F5(rcpid, new_rcp, ref rsp_info, callback, upara);
         }
@@ -116,7 +116,7 @@ namespace ObdeLia
         /// <summary>
         /// 送信要求情報を送信する（非同期要求）
         /// </summary>
-        public int send_S15F5(string rcpid, string new_rcp, ref ErrorReportRequest rsp_info, PrilavelCallback.callback_s15f5 callback, uint upara)
+        public int send_S15F5(string rcpid, string new_rcp, ref PrilavelS15Rsp rsp_info, PrilavelCallback.callback_s15f5 callback, uint upara)
         {
             // The IDs are stored on the instance, so a later send without IDs reuses these values.
             this.rcpid = rcpid;
@@ -127,7 +127,7 @@ namespace ObdeLia
         /// <summary>
         /// 送信要求情報を送信する（非同期要求）
         /// </summary>
-        public int send(ref ErrorReportRequest rsp_info, PrilavelCallback.callback_s15f5 callback, uint upara)
+        public int send(ref PrilavelS15Rsp rsp_info, PrilavelCallback.callback_s15f5 callback, uint upara)
         {
             return this.send_S15F5(ref rsp_info, callback, upara);
         }
@@ -135,7 +135,7 @@ namespace ObdeLia
         /// <summary>
         /// 送信要求情報を送信する（非同期要求）
         /// </summary>
-        public int send_S15F5(ref ErrorReportRequest rsp_info, PrilavelCallback.callback_s15f5 callback, uint upara)
+        public int send_S15F5(ref PrilavelS15Rsp rsp_info, PrilavelCallback.callback_s15f5 callback, uint upara)
         {
             // The send uses the rcpid and new_rcpid fields as they stand, which may be null if
             // they were never set.
@@ -211,7 +211,7 @@ namespace ObdeLia
         /// <param name="rsp_info">(o)上位ホストから回答された属性情報</param>
         /// 	<returns>0=正常起動:-1=指定ポートが存在しない -2=指定空き領域なし 
         /// 99=その他のエラー(GEM未オープンor未接続？etc)</returns>
-        public int send_wait(string rcpid, string new_rcp, ref ErrorReportRequest rsp_info)
+        public int send_wait(string rcpid, string new_rcp, ref PrilavelS15Rsp rsp_info)
         {
             // Overwrites the stored IDs, which affects later sends made without IDs.
             this.rcpid = rcpid;
@@ -225,7 +225,7 @@ namespace ObdeLia
         /// <param name="rspinfo">(o)上位ホストから回答された属性情報</param>
         /// 	<returns>0=正常起動:-1=指定ポートが存在しない -2=指定空き領域なし 
         /// 99=その他のエラー(GEM未オープンor未接続？etc)</returns>
-        public int send_wait(ref ErrorReportRequest rspinfo)
+        public int send_wait(ref PrilavelS15Rsp rspinfo)
         {
             rspinfo.clear();
             

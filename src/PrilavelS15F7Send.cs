@@ -14,7 +14,7 @@ namespace ObdeLia
 		/// </summary>
 		public struct TS15F7_attr_save	// save data for PrilavelS15F7Send class S15F7 send
 		{
-			public ErrorReportRequest rsp_info;	// response information class
+			public PrilavelS15Rsp rsp_info;	// response information class
 			public uint upara;
 			public IntPtr erptr;		// TRCP_S15F8_INFO pointer
 			public PrilavelCallback.callback_s15f7 callback;
@@ -108,7 +108,7 @@ namespace ObdeLia
 		/// <param name="callback">Callback method</param>
 		/// <param name="upara">User parameter</param>
 		/// <returns>0 for success, -1 for failure</returns>
-		public int send(string objspec, ref ErrorReportRequest rsp_info, PrilavelCallback.callback_s15f7 callback, uint upara)	// Send S15F7
+		public int send(string objspec, ref PrilavelS15Rsp rsp_info, PrilavelCallback.callback_s15f7 callback, uint upara)	// Send S15F7
 		{
 			return send_S15F7(objspec, ref rsp_info, callback, upara);
 		}
@@ -121,7 +121,7 @@ namespace ObdeLia
 		/// <param name="callback">Callback method</param>
 		/// <param name="upara">User parameter</param>
 		/// <returns>0 for success, -1 for failure</returns>
-		public int send_S15F7(string objspec, ref ErrorReportRequest rsp_info, PrilavelCallback.callback_s15f7 callback, uint upara)
+		public int send_S15F7(string objspec, ref PrilavelS15Rsp rsp_info, PrilavelCallback.callback_s15f7 callback, uint upara)
 		{
 			// The objspec passed here is kept on the instance and reused by later sends that take
 			// no objspec.
@@ -136,7 +136,7 @@ namespace ObdeLia
 		/// <param name="callback">Callback method</param>
 		/// <param name="upara">User parameter</param>
 		/// <returns>0 for success, -1 for failure</returns>
-		public int send(ref ErrorReportRequest rsp_info, PrilavelCallback.callback_s15f7 callback, uint upara)	// Send S15F7
+		public int send(ref PrilavelS15Rsp rsp_info, PrilavelCallback.callback_s15f7 callback, uint upara)	// Send S15F7
 		{
 			return send_S15F7(ref rsp_info, callback, upara);
 		}
@@ -148,7 +148,7 @@ namespace ObdeLia
 		/// <param name="callback">Callback method</param>
 		/// <param name="upara">User parameter</param>
 		/// <returns>0 for success, -1 for failure</returns>
-		public int send_S15F7(ref ErrorReportRequest rsp_info, PrilavelCallback.callback_s15f7 callback, uint upara)
+		public int send_S15F7(ref PrilavelS15Rsp rsp_info, PrilavelCallback.callback_s15f7 callback, uint upara)
 		{
 			// The response object is cleared before sending, so on failure it is left empty.
 			rsp_info.clear();
@@ -218,7 +218,7 @@ namespace ObdeLia
 		/// <param name="objspec">objspec</param>
 		/// <param name="rsp_info">Response data</param>
 		/// <returns>0 for success, -1 for failure</returns>
-		public int send_wait(string objspec, ref ErrorReportRequest rsp_info)
+		public int send_wait(string objspec, ref PrilavelS15Rsp rsp_info)
 		{
 			this.objspec = objspec;
 			return send_wait(ref rsp_info);
@@ -229,7 +229,7 @@ namespace ObdeLia
 		/// </summary>
 		/// <param name="rspinfo">Response data</param>
 		/// <returns>0 for success, -1 for failure</returns>
-		public int send_wait(ref ErrorReportRequest rspinfo)
+		public int send_wait(ref PrilavelS15Rsp rspinfo)
 		{
 			rspinfo.clear();
 			TRCP_S15F8_INFO einfo = new TRCP_S15F8_INFO();

@@ -1,4 +1,5 @@
 using System;
+using HSMS = SsDotNet35.SsDotNet35;
 
 namespace ObdeLia
 {
@@ -9,7 +10,7 @@ namespace ObdeLia
 	{
 		private bool disposed = false;
 
-		private PrilavelMessage	prmsg = new PrilavelMessage();
+		private DSHMSG	prmsg = new DSHMSG();
 
 		private byte[] text_ptr = new byte[ 32 ];	
 

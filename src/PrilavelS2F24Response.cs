@@ -1,4 +1,5 @@
 using System;
+using HSMS = SsDotNet35.SsDotNet35;
 
 namespace ObdeLia
 {
@@ -9,7 +10,7 @@ namespace ObdeLia
 	{
 		public int eqid = 0;   // gem equipment ID
 
-		private PrilavelMessage prmsg = new PrilavelMessage();
+		private DSHMSG prmsg = new DSHMSG();
 		private byte[] text_ptr = new byte[32];
 		private bool disposed = false;
 

@@ -10,7 +10,7 @@ namespace ObdeLia
 	{
 		public int eqid = 0;   // gem equipment ID
 
-		private PrilavelMessage prmsg = new PrilavelMessage();
+		private DSHMSG prmsg = new DSHMSG();
 		/// <summary>
 		/// The message text is built into this 1024-byte buffer, and the same size is passed to
 		/// every encode call.

@@ -108,7 +108,7 @@ namespace ObdeLia
 		}
 
 		// Private variables
-		PrilavelMessage prmsg = new PrilavelMessage();
+		DSHMSG prmsg = new DSHMSG();
 		byte[] text_ptr = new byte[1034];
 
 		//========================================

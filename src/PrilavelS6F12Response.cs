@@ -1,4 +1,5 @@
 using System;
+using HSMS = SsDotNet35.SsDotNet35;
 
 namespace ObdeLia
 {
@@ -10,7 +11,7 @@ namespace ObdeLia
 		private const int tmode = 143;
 
 		public int eqid = 0;
-		PrilavelMessage prmsg = new PrilavelMessage();
+		DSHMSG prmsg = new DSHMSG();
 		byte[] text_ptr = new byte[32];
 
 		private bool disposed = false;

@@ -1,4 +1,5 @@
 using System;
+using HSMS = SsDotNet35.SsDotNet35;
 using System.Runtime.InteropServices;	// Marshal API
 
 namespace ObdeLia
@@ -101,7 +102,7 @@ namespace ObdeLia
 		}
 
 		// Private variables
-		PrilavelMessage prmsg = new PrilavelMessage();
+		DSHMSG prmsg = new DSHMSG();
 		byte[] text_ptr = new byte[32];
 
 		//========================================

@@ -76,21 +76,21 @@ namespace ObdeLia
             this.ppid = ppid;
         }
 
-        public int send(string ppid, ref PrilavelPP rspinfo, PrilavelCallback.callback_s7f5 callback, UInt32 upara)
+        public int send(string ppid, ref ProcessProgramInfo rspinfo, PrilavelCallback.callback_s7f5 callback, UInt32 upara)
         {
             return send_S7F5(ppid, ref rspinfo, callback, upara);
         }
-        public int send_S7F5(string ppid, ref PrilavelPP rspinfo, PrilavelCallback.callback_s7f5 callback, UInt32 upara)
+        public int send_S7F5(string ppid, ref ProcessProgramInfo rspinfo, PrilavelCallback.callback_s7f5 callback, UInt32 upara)
         {
             this.ppid = ppid;
             return send_S7F5(ref rspinfo, callback, upara);
         }
 
-        public int send(ref PrilavelPP rspinfo, PrilavelCallback.callback_s7f5 callback, UInt32 upara)
+        public int send(ref ProcessProgramInfo rspinfo, PrilavelCallback.callback_s7f5 callback, UInt32 upara)
         {
             return send_S7F5(ref rspinfo, callback, upara);
         }
-        public int send_S7F5(ref PrilavelPP rspinfo, PrilavelCallback.callback_s7f5 callback, UInt32 upara)
+        public int send_S7F5(ref ProcessProgramInfo rspinfo, PrilavelCallback.callback_s7f5 callback, UInt32 upara)
         {
             // Both send paths refuse to send without a ppid and return -1 before any native memory
             // is allocated.
@@ -148,7 +148,7 @@ namespace ObdeLia
 
         public struct TS7F5_attr_save
         {
-            public PrilavelPP erinfo;
+            public ProcessProgramInfo erinfo;
             public UInt32 upara;
             public PrilavelCallback.callback_s7f5 callback;
             public IntPtr erptr;
@@ -158,13 +158,13 @@ namespace ObdeLia
         //
         // Wait until callback is called.
         //
-        public int send_wait(string ppid, ref PrilavelPP rspinfo)
+        public int send_wait(string ppid, ref ProcessProgramInfo rspinfo)
         {
             this.ppid = ppid;
             return send_wait(ref rspinfo);
         }
 
-        public int send_wait(ref PrilavelPP rspinfo)
+        public int send_wait(ref ProcessProgramInfo rspinfo)
         {
             if (ppid == null) return -1;
             

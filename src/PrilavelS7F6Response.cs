@@ -1,3 +1,4 @@
+using HSMS = SsDotNet35.SsDotNet35;
 namespace ObdeLia {
 	public class PrilavelS7F6Response : System.IDisposable {
 		public int eqid;

@@ -7,7 +7,7 @@ namespace ObdeLia
   /// </summary>
   public class ProcessProgramResponse : IDisposable
   {
-    PrilavelMessage prmsg = new PrilavelMessage();
+    DSHMSG prmsg = new DSHMSG();
     /// <summary>
     /// The 32-byte buffer holds the encoded reply body and is reused on each call.
     /// </summary>

@@ -829,7 +829,7 @@ namespace ObdeLia
         /// Fills this object from a received S3F17 message. Existing parameters are cleared first.
         /// Returns -1 if native decoding fails, otherwise 0.
         /// </summary>
-        public int decode(ref PrilavelMessage smsg)
+        public int decode(ref DSHMSG smsg)
         {
             clear();
 

@@ -170,23 +170,23 @@ namespace ObdeLia
     public delegate int CallbackS7F5Ptr(int eqid, int end_status, ref TPP_INFO info, IntPtr upara);
     /// <summary>
     /// The SendPrimary forms hand over the reply message as an IntPtr, while the A forms pass a
-    /// PrilavelMessage by ref instead.
+    /// DSHMSG by ref instead.
     /// </summary>
     public delegate int CallbackSendPrimary(int eqid, int end_status, IntPtr rmsg, uint upara);
     public delegate int CallbackSendPrimaryPtr(int eqid, int end_status, IntPtr rmsg, IntPtr upara);
-    public delegate int CallbackSendPrimaryPtrA(int eqid, int end_status, ref PrilavelMessage rmsg, IntPtr upara);
+    public delegate int CallbackSendPrimaryPtrA(int eqid, int end_status, ref DSHMSG rmsg, IntPtr upara);
     /// <summary>
     /// The response delegates without end_status and upara carry only the equipment id and the
     /// message.
     /// </summary>
-    public delegate int CallbackSendResponse(int eqid, ref PrilavelMessage rmsg);
-    public delegate int CallbackSendResponseA(int eqid, int end_status, ref PrilavelMessage rmsg, uint upara);
-    public delegate int CallbackSendResponsePtr(int eqid, ref PrilavelMessage rmsg);
-    public delegate int CallbackSendResponsePtrA(int eqid, int end_status, ref PrilavelMessage rmsg, IntPtr upara);
+    public delegate int CallbackSendResponse(int eqid, ref DSHMSG rmsg);
+    public delegate int CallbackSendResponseA(int eqid, int end_status, ref DSHMSG rmsg, uint upara);
+    public delegate int CallbackSendResponsePtr(int eqid, ref DSHMSG rmsg);
+    public delegate int CallbackSendResponsePtrA(int eqid, int end_status, ref DSHMSG rmsg, IntPtr upara);
     /// <summary>
     /// Returns void with no upara, so no acknowledge value or caller data passes through a poll
     /// event.
     /// </summary>
-    public delegate void PrilavelMsgPollEventHandler(int eqid, uint trid, ref PrilavelMessage smsg);
+    public delegate void PrilavelMsgPollEventHandler(int eqid, uint trid, ref DSHMSG smsg);
   }
 }

@@ -10,7 +10,7 @@ namespace ObdeLia
     /// pointer take 4 bytes. In a 64-bit process these decorated names would not be exported in the
     /// same form, and the byte counts would no longer match.
     /// </summary>
-    public  class prilavel_api
+    public  partial class prilavel_api
     {
 
     /*

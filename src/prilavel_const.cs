@@ -401,4 +401,177 @@ namespace ObdeLia
 
 
     }
+
+    /// <summary>
+    /// Acknowledge codes and SECS-II item format codes (F_CHAR is I1, the signed byte). ACK_NG is
+    /// negative, so a "result below 0 is a failure" test holds for it too.
+    /// </summary>
+    public class PrilavelDef
+    {
+        public const int ACK_OK = 0;
+        public const int ACK_NG = -1;
+
+        public const int F_LIST = 0;
+        public const int F_BOOL = 9;
+        public const int F_ASCII = 16;
+        public const int F_JIS8 = 17;
+        public const int F_INT8 = 24;
+        public const int F_CHAR = 25;
+        public const int F_INT2 = 26;
+        public const int F_INT4 = 28;
+        public const int F_DOUBLE = 32;
+        public const int F_FLOAT = 36;
+        public const int F_U8 = 40;
+        public const int F_U1 = 41;
+        public const int F_U2 = 42;
+        public const int F_U4 = 44;
+    }
+
+    /// <summary>
+    /// SECS-II item format codes: D = F8, F = F4, and the U-suffixed names are the unsigned ones.
+    /// </summary>
+    public class PrilavelFmt
+    {
+        public const int L = 0;
+        public const int BOOL = 9;
+        public const int A = 16;
+        public const int I8 = 24;
+        public const int I1 = 25;
+        public const int I2 = 26;
+        public const int I4 = 28;
+        public const int D = 32;
+        public const int F = 36;
+        public const int I8U = 40;
+        public const int I1U = 41;
+        public const int I2U = 42;
+        public const int I4U = 44;
+    }
+
+    /// <summary>
+    /// List and ASCII format codes under the names ObdeLia and PrilavelCCode use.
+    /// </summary>
+    public class PRILAVEL_FORMAT
+    {
+        public const int L = 0;
+        public const int LIST = 0;
+        public const int A = 16;
+        public const int FA = 16;
+    }
+
+    public class prilavel_define
+    {
+        public const int U_LIST = 0;
+        public const int U_ASCII = 16;
+    }
+
+    public enum FormatType
+    {
+        L = 0,
+        A = 16
+    }
+
+    /// <summary>
+    /// Carrier action attribute indexes, the same numbers as prilavel_const.CA_ObjType to
+    /// CA_Usage.
+    /// </summary>
+    public enum CACTATTR
+    {
+        OBJTYPE = 0,
+        OBJID = 1,
+        CAPACITY = 2,
+        ACCESSSTATUS = 3,
+        IDSTATUS = 4,
+        CONTENTMAP = 5,
+        LOCATION = 6,
+        SLOTMAP = 7,
+        MAPSTATUS = 8,
+        SUBSTCOUNT = 9,
+        USAGE = 10
+    }
+
+    public class PrilavelGemConstant
+    {
+        /// <summary>
+        /// Carrier action parameter indexes, in the same order as CACTATTR.
+        /// </summary>
+        public enum CJ_PROCACT_ATTR
+        {
+            PARAOBJTYPE = 0,
+            PARAOBJID = 1,
+            PARACAPACITY = 2,
+            PARAACCESSSTATUS = 3,
+            PARAIDSTATUS = 4,
+            PARACONTENTMAP = 5,
+            PARALOCATION = 6,
+            PARASLOTMAP = 7,
+            PARAMAPSTATUS = 8,
+            PARASUBSTCOUNT = 9,
+            PARAUSAGE = 10
+        }
+    }
+
+    public class PrilavelEnum
+    {
+        /// <summary>
+        /// Control-job attribute indexes, named by the kind of data each holds (the same numbers
+        /// as prilavel_const.EN_ObjID to EN_State): 0 and 3 a string, 1 and 2 a text list, 4 and
+        /// 5 material-out status and spec lists, 6 pause events, 7 process-control specs,
+        /// 9 process job states, 8, 10 and 11 a number.
+        /// </summary>
+        public class ATTRID
+        {
+            public const int CARRIERID = 0;
+            public const int SINGLE_TEXT = 1;
+            public const int SINGLE_ERROR_TEXT = 2;
+            public const int BCS_ID = 3;
+            public const int S14F9_STATUS = 4;
+            public const int S14F9_SPEC = 5;
+            public const int PAUSE_EVENT = 6;
+            public const int PROCESS_CONTROL = 7;
+            public const int SUBSTRATE_COUNT = 8;
+            public const int STATE_OR_CONTROL = 9;
+            public const int STATION_NUMBER = 10;
+            public const int CJ_UTILIZE_NUM = 11;
+        }
+
+        public class DATA_FORMAT
+        {
+            public const int L_ASCII = 16;
+        }
+
+        public class PRILAVEL_ERR
+        {
+            public const int L_GEM_FUNCTION_ERR = -1;
+        }
+
+        /// <summary>
+        /// The mode argument of PrilavelDebug.OutLogN.
+        /// </summary>
+        public class TRACE_ACTION
+        {
+            public const int CONSTRUCTOR = 1;
+            public const int DISPOSE = 0;
+            public const int DESTRUCTOR = -1;
+        }
+
+        /// <summary>
+        /// PrilavelDebug class ids of the control-job attribute and limit classes, 230 to 237.
+        /// </summary>
+        public class TRACE_NO
+        {
+            public const int CJ_ATTR_CLASS = 230;
+            public const int CJ_ATTR_LIST_CLASS = 231;
+            public const int STATUS_PAPA_CLASS = 232;
+            public const int LIMIT_INFO_CLASS = 233;
+            public const int LIMIT_INFO_LIST_CLASS = 234;
+            public const int LIMIT_RESPONSE_CLASS = 235;
+            public const int LIMIT_RESPONSE_LIST_CLASS = 236;
+            public const int S2F48_LIMIT_RESPONSE_LIST_CLASS = 237;
+        }
+
+        public enum WIN_API_ERR_CODE : uint
+        {
+            WAIT_OBJECT_0 = 0
+        }
+    }
 }
