@@ -134,7 +134,7 @@ public class PrilavelRecipe: IDisposable {
 			if (value < 0) {
 				// Any failure to add a parameter is reported as RET_PARA, whatever error code the
 				// library gave.
-				value = ObdeLia.RET_PARA;//-7;
+				value = PrilavelDef.RET_PARA;
 				break;
 			}
 		}
@@ -157,7 +157,7 @@ public class PrilavelRecipe: IDisposable {
 		// parameter is expected to keep its own copy.
 		ptr = Marshal.StringToCoTaskMemAnsi(value);
 		// The size is value.Length, the number of characters. For example, "AB" gives a size of 2.
-		add_attr(name, (int)ObdeLia.SECS_ASCII, value.Length, ptr);//16
+		add_attr(name, PrilavelDef.F_ASCII, value.Length, ptr);
 		Marshal.FreeCoTaskMem(ptr);
 	}
 //--

@@ -170,7 +170,7 @@ namespace ObdeLia
 	                {
 	                    TERR_INFO etmp = (TERR_INFO)Marshal.PtrToStructure(
 	                                    work1[i], typeof(TERR_INFO));
-	                    ts3f17_attr.rsp_info.add_error( (UInt32)etmp.errcode,
+	                    ts3f17_attr.rsp_info.add_error( etmp.errcode,
 	                                                     Marshal.PtrToStringAnsi(etmp.errtext));
 	                }
 	            }
@@ -216,7 +216,7 @@ namespace ObdeLia
 	                    {
 	                        TERR_INFO etmp = (TERR_INFO)Marshal.PtrToStructure(
 	                                        work1[i], typeof(TERR_INFO));
-	                        rsp_info.add_error( (UInt32)etmp.errcode,
+	                        rsp_info.add_error( etmp.errcode,
 	                                            Marshal.PtrToStringAnsi(etmp.errtext));
 	                    }	
 	                }

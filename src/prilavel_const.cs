@@ -410,6 +410,7 @@ namespace ObdeLia
     {
         public const int ACK_OK = 0;
         public const int ACK_NG = -1;
+        public const int RET_PARA = -7;
 
         public const int F_LIST = 0;
         public const int F_BOOL = 9;

@@ -62,11 +62,16 @@ namespace SsDotNet35
         }
 
         /// <summary>
-        /// No HSMS link runs in this stand-in, so no transaction is ever left waiting.
+        /// No socket runs in this stand-in: the link state is kept by the dshgemlib stand-in, which
+        /// plays both ends. 1 while a received primary with this transaction id awaits its reply.
         /// </summary>
-        public static int D_CheckTridBusy(uint trid)
-        {
-            return 0;
-        }
+        [DllImport("dshgemlib.dll")]
+        public static extern int D_CheckTridBusy(uint trid);
+
+        /// <summary>
+        /// 1 while the link with this HSMS device number is selected (enabled), else 0.
+        /// </summary>
+        [DllImport("dshgemlib.dll")]
+        public static extern int D_CheckReady(int device);
     }
 }

@@ -991,7 +991,32 @@ typedef struct TV_CONTENT {
 #define ST_COMM_DISABLED 0
 #define ST_COMMUNICATING 5
 
+/* SECS-II format codes */
+#define F_L 0
+#define F_B 8
+#define F_BOOL 9
+#define F_A 16
+#define F_J 17
+#define F_I8 24
+#define F_I1 25
+#define F_I2 26
+#define F_I4 28
+#define F_F8 32
+#define F_F4 36
+#define F_U8 40
+#define F_U1 41
+#define F_U2 42
+#define F_U4 44
+
 typedef int (*CB_DEFAULT)(int eqid, int end_status, void *upara);
+typedef int (*CB_MSG)(int eqid, int end_status, DSHMSG *rmsg, void *upara);
+typedef int (*CB_RSP)(int eqid, DSHMSG *rmsg);
+
+typedef struct QENTRY {
+    unsigned int trid;
+    DSHMSG *msg;
+    struct QENTRY *next;
+} QENTRY;
 
 typedef struct {
     int active;
@@ -1000,6 +1025,11 @@ typedef struct {
     int peer;
     int s1f13_send;
     char *config;
+    int q_max;
+    void *q_event;
+    int reg_count;
+    int *reg_sf;                /* registered stream*256+function */
+    QENTRY *queue;
 } EQ;
 
 extern EQ *eqs;
@@ -1007,5 +1037,37 @@ extern int eq_max;
 
 EQ *eq_get(int eqid);
 void comm_log(int eqid, const char *fmt, ...);
+void lock(void);
+void unlock(void);
 
+/* SECS-II body writer: over a caller's buffer of cap bytes, or growing (cap < 0). */
+typedef struct {
+    unsigned char *buf;
+    int len;
+    int cap;
+} SW;
+void sw_init(SW *w, unsigned char *buf, int cap);
+int sw_item(SW *w, int fmt, const void *data, int count);
+int sw_list(SW *w, int count);
+int sw_str(SW *w, const char *s);
+int sw_u4(SW *w, unsigned int v);
+int sw_bin(SW *w, int v);
+void sw_msg(SW *w, DSHMSG *m, int s, int f, int wbit);
+
+/* SECS-II body reader; values come out in host byte order. */
+typedef struct {
+    const unsigned char *p;
+    int len;
+    int pos;
+} SR;
+void sr_init(SR *r, const DSHMSG *m);
+int sr_item(SR *r, int *fmt, int *count, void **value);
+int sr_list(SR *r);
+char *sr_str(SR *r);
+unsigned int sr_uint(SR *r);
+int fmt_size(int fmt);
+long long value_int(int fmt, const void *v);
+void sml(char *out, int size, const DSHMSG *m);
+
+DSHMSG *msg_new(int s, int f, const unsigned char *body, int len);
 #endif
