@@ -84,12 +84,23 @@ API(int, GemSetupEquipment, 16, (int eqid, const char *sysconf, int restore_bkup
     if (eq->active) return setup_error(err_str, -2, "EQ-%d already set up", eqid);
     if (!sysconf || !(f = fopen(sysconf, "r")))
         return setup_error(err_str, -3, "EQ-%d config file can't be opened", eqid);
+    vars_reset(eqid);
+    events_reset(eqid);
+    programs_reset(eqid);
+    material_reset(eqid);
+    jobs_reset(eqid);
     memset(eq, 0, sizeof *eq);
     eq->peer = -1;
     eq->config = strdup(sysconf);
     while (fgets(line, sizeof line, f)) {
+        line[strcspn(line, "\r\n")] = 0;
         sscanf(line, "DEVICE %d", &eq->device);
         sscanf(line, "PEER %d", &eq->peer);
+        vars_config(eqid, line);
+        events_config(eqid, line);
+        programs_config(eqid, line);
+        material_config(eqid, line);
+        jobs_config(eqid, line);
     }
     fclose(f);
     eq->active = 1;
@@ -101,6 +112,11 @@ API(void, GemTerminateEquipment, 4, (int eqid))
 {
     EQ *eq = eq_get(eqid);
     if (!eq) return;
+    vars_reset(eqid);
+    events_reset(eqid);
+    programs_reset(eqid);
+    material_reset(eqid);
+    jobs_reset(eqid);
     free(eq->config);
     memset(eq, 0, sizeof *eq);
 }

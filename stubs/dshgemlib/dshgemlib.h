@@ -1070,4 +1070,16 @@ long long value_int(int fmt, const void *v);
 void sml(char *out, int size, const DSHMSG *m);
 
 DSHMSG *msg_new(int s, int f, const unsigned char *body, int len);
+
+/* Each table module reads its own config lines and clears its tables of one eqid. */
+void vars_config(int eqid, const char *line);
+void vars_reset(int eqid);
+void events_config(int eqid, const char *line);
+void events_reset(int eqid);
+void programs_config(int eqid, const char *line);
+void programs_reset(int eqid);
+void material_config(int eqid, const char *line);
+void material_reset(int eqid);
+void jobs_config(int eqid, const char *line);
+void jobs_reset(int eqid);
 #endif
