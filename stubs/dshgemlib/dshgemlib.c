@@ -89,6 +89,7 @@ API(int, GemSetupEquipment, 16, (int eqid, const char *sysconf, int restore_bkup
     programs_reset(eqid);
     material_reset(eqid);
     jobs_reset(eqid);
+    msg_reset(eqid);
     memset(eq, 0, sizeof *eq);
     eq->peer = -1;
     eq->config = strdup(sysconf);
@@ -104,6 +105,7 @@ API(int, GemSetupEquipment, 16, (int eqid, const char *sysconf, int restore_bkup
     }
     fclose(f);
     eq->active = 1;
+    eq->s1f13_send = 1;
     eq->state = ST_COMM_DISABLED;
     return 0;
 }
@@ -117,6 +119,7 @@ API(void, GemTerminateEquipment, 4, (int eqid))
     programs_reset(eqid);
     material_reset(eqid);
     jobs_reset(eqid);
+    msg_reset(eqid);
     free(eq->config);
     memset(eq, 0, sizeof *eq);
 }

@@ -1070,6 +1070,7 @@ long long value_int(int fmt, const void *v);
 void sml(char *out, int size, const DSHMSG *m);
 
 DSHMSG *msg_new(int s, int f, const unsigned char *body, int len);
+void msg_reset(int eqid);
 
 /* Each table module reads its own config lines and clears its tables of one eqid. */
 void vars_config(int eqid, const char *line);

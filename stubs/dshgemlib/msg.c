@@ -336,6 +336,7 @@ static unsigned int deliver(int eqid, const DSHMSG *m, CB_MSG callback, void *up
         if (tp) *tp = t;
     }
     unlock();
+    log_msg(eqid, "send", e->trid, m);
     log_msg(eq->peer, "recv", e->trid, m);
     if (peer->q_event) SetEvent(peer->q_event);
     return e->trid;
@@ -354,10 +355,10 @@ API(int, GemSendPrimary, 20, (int eqid, DSHMSG *smsg, DSHMSG **rmsg, CB_MSG call
     int rt = 0;
     if (!eq || !smsg) return -1;
     smsg->wbit = 1;
-    log_msg(eqid, "send", 0, smsg);
     trid = deliver(eqid, smsg, callback, upara, &t);
     if (trid && callback) return 0;
     if (!trid) {
+        log_msg(eqid, "send", 0, smsg);
         reply = msg_new(smsg->stream, 0, NULL, 0);
         log_msg(eqid, "recv", 0, reply);
         if (callback) {
@@ -415,4 +416,56 @@ API(int, PrilavelResponseSxFy, 16, (int eqid, unsigned int trid, DSHMSG *rmsg, C
         free(copy);
     }
     return 0;
+}
+
+/* Transactions of one link: primaries it sent that wait for their reply (send), and primaries it
+   received that wait in its queue or for its reply (recv). */
+static int busy_list(int eqid, int sent, unsigned int *list)
+{
+    TRANS *t;
+    QENTRY *e;
+    EQ *eq = eq_get(eqid);
+    int n = 0;
+    if (!eq) return -1;
+    lock();
+    for (t = trans; t; t = t->next)
+        if (!t->reply && (sent ? t->from : t->to) == eqid) { if (list) list[n] = t->trid; n++; }
+    if (!sent)
+        for (e = eq->queue; e; e = e->next)
+            if (!e->msg->wbit) { if (list) list[n] = e->trid; n++; }
+    unlock();
+    return n;
+}
+
+API(int, GemAnySendReqTransaction, 4, (int eqid)) { return busy_list(eqid, 1, NULL); }
+API(int, GemAnyRecvReqTransaction, 4, (int eqid)) { return busy_list(eqid, 0, NULL); }
+API(int, GemGetSendReqMgrTabInfo, 8, (int eqid, unsigned int *buff)) { return busy_list(eqid, 1, buff); }
+API(int, GemGetRecvReqMgrTabInfo, 8, (int eqid, unsigned int *buff)) { return busy_list(eqid, 0, buff); }
+
+/* Replies are handed on as they arrive and responses go out at once: neither waits in a queue. */
+API(int, GemAnyRecvRspTransaction, 4, (int eqid)) { return eq_get(eqid) ? 0 : -1; }
+API(int, GemAnySendRspTransaction, 4, (int eqid)) { return eq_get(eqid) ? 0 : -1; }
+
+/* A link set up anew or ended drops its queue, its registrations and the transactions not
+   waited for that it takes part in. */
+void msg_reset(int eqid)
+{
+    EQ *eq = &eqs[eqid];
+    TRANS **pp = &trans, *t;
+    QENTRY *e;
+    lock();
+    while ((e = eq->queue)) {
+        eq->queue = e->next;
+        PrilavelFreeMsg(e->msg);
+        free(e->msg);
+        free(e);
+    }
+    free(eq->reg_sf);
+    eq->reg_sf = NULL;
+    eq->reg_count = 0;
+    while ((t = *pp)) {
+        if (!t->waiting && (t->from == eqid || t->to == eqid)) { *pp = t->next; free(t); }
+        else pp = &t->next;
+    }
+    unlock();
 }
