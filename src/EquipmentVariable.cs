@@ -374,9 +374,7 @@ namespace ObdeLia
         {
             if (PrilavelLib.num_format_check(format, 8) != 0)
                 return -1;
-            // The UInt64 is converted to float before it is marshalled, so large values lose
-            // precision.
-            return set_value(PrilavelLib.DataToPtr((float)val), 1);
+            return set_value(PrilavelLib.DataToPtr(val), 1);
         }
         public int set_value(float val)
         {
@@ -484,7 +482,7 @@ namespace ObdeLia
         {
             if (!valid || format != 40)
                 return -1;
-            return do_check_value(PrilavelLib.DataToPtr((float)val));
+            return do_check_value(PrilavelLib.DataToPtr(val));
         }
         public int check_value(float val)
         {

@@ -1408,8 +1408,7 @@ send_s2f13(ref PrilavelV_ValueList rsp_info, PrilavelCallback.callback_s2f13 cal
 	attr_info.erptr = Marshal.AllocCoTaskMem 	(Marshal.SizeOf(erptr));
 	Marshal.StructureToPtr(erptr, attr_info.erptr, false);
 
-	IntPtr attr_ptr = Marshal.AllocCoTaskMem 	(Marshal.SizeOf(attr_info));
-	Marshal.StructureToPtr(attr_info, attr_ptr, false);
+	IntPtr attr_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_info));
 
 	int msg_status = prilavel_api.GemSendS2F13(eqid, vid_list, count, attr_info.erptr, cback_s2f13, attr_ptr);
 
@@ -1417,7 +1416,7 @@ send_s2f13(ref PrilavelV_ValueList rsp_info, PrilavelCallback.callback_s2f13 cal
 	// owns them.
 	if ( msg_status < 0 ) {
 		Marshal.FreeCoTaskMem(attr_info.erptr);
-		Marshal.FreeCoTaskMem(attr_ptr);
+		GCHandle.FromIntPtr(attr_ptr).Free();
 	}
 	return msg_status;
 } // send_s2f13
@@ -1564,9 +1563,9 @@ send_s2f13(ref PrilavelV_ValueList rsp_info, PrilavelCallback.callback_s2f13 cal
 	IntPtr			save_ptr
 	)
 	{
-		// The buffer holds the data saved by send_s2f13, including the caller's value list and the
+		// The handle holds the data saved by send_s2f13, including the caller's value list and the
 		// ecid list used to match each returned value to its id.
-		TS2F13_attr_save attr_save = (TS2F13_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F13_attr_save));
+		TS2F13_attr_save attr_save = (TS2F13_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
 		if ( msg_end_status == 0 ){
 			int actual_count = attr_save.ec_count;
@@ -1597,7 +1596,7 @@ send_s2f13(ref PrilavelV_ValueList rsp_info, PrilavelCallback.callback_s2f13 cal
 		// succeeds. erptr must be freed before save_ptr is gone.
 		Marshal.FreeCoTaskMem(attr_save.erptr);
 
-		Marshal.FreeCoTaskMem(save_ptr);
+		GCHandle.FromIntPtr(save_ptr).Free();
 
 		return 0;
 	} // callback_S2F13

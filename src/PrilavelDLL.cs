@@ -503,7 +503,7 @@ public class PrilavelDV: IDisposable {
 	}
 	public int set_value( UInt64 val ) {
 		if ( PrilavelLib.num_format_check( format, 8 ) != 0 ) return - 1;
-		return set_value( PrilavelLib.DataToPtr( (Single)val ), 1 );
+		return set_value( PrilavelLib.DataToPtr( val ), 1 );
 	}
 	public int set_value( Single val ) {
 		if ( format != PrilavelFmt.F ) return - 1;
@@ -576,7 +576,7 @@ public class PrilavelDV: IDisposable {
 	}
 	public int check_value( UInt64 val ) {
 		if ( !valid || format != PrilavelFmt.I8U ) return - 1;
-		return do_check_value( PrilavelLib.DataToPtr( (Single)val ) );
+		return do_check_value( PrilavelLib.DataToPtr( val ) );
 	}
 	public int check_value( Single val ) {
 		if ( !valid || format != PrilavelFmt.F ) return - 1;

@@ -9,8 +9,8 @@ namespace ObdeLia
 	public class PrilavelS1F11Send : IDisposable
 	{
 		/// <summary>
-		/// Copied to unmanaged memory as callback context; erptr is a second block for the native
-		/// reply, and both are freed together in callback_S1F11.
+		/// Held through a GCHandle as callback context; erptr is a block for the native reply, and
+		/// both are freed together in callback_S1F11.
 		/// </summary>
 		public struct TS1F11_attr_save	// Data to be passed to PrilavelS1F11Send class S1F11 send
 		{
@@ -148,8 +148,7 @@ namespace ObdeLia
 			save.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(list));
 			Marshal.StructureToPtr(list, save.erptr, false);
 
-			IntPtr ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(save));
-			Marshal.StructureToPtr(save, ptr, false);
+			IntPtr ptr = GCHandle.ToIntPtr(GCHandle.Alloc(save));
 
 			// On a negative status the callback will not free the two blocks, so they are freed
 			// here; otherwise ownership passes to callback_S1F11.
@@ -157,7 +156,7 @@ namespace ObdeLia
 			if (status < 0)
 			{
 				Marshal.FreeCoTaskMem(save.erptr);
-				Marshal.FreeCoTaskMem(ptr);
+				GCHandle.FromIntPtr(ptr).Free();
 			}
 			return status;
 		}
@@ -173,7 +172,7 @@ namespace ObdeLia
 		static private int callback_S1F11(int eqid, int end_status, ref TSV_NAME_LIST list, IntPtr save_ptr)
 		{	// S1F11 response callback
 			// Restore save data from pointer
-			TS1F11_attr_save save = (TS1F11_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS1F11_attr_save));
+			TS1F11_attr_save save = (TS1F11_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
 			if (end_status == 0)
 			{
@@ -219,7 +218,7 @@ namespace ObdeLia
 			// Both blocks are freed after the user callback, so the callback must not keep
 			// save_ptr.
 			Marshal.FreeCoTaskMem(save.erptr);
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 			return 0;
 		}
 		//----------------------------------------

@@ -10,8 +10,7 @@ namespace ObdeLia
     public class PrilavelS2F29Send : IDisposable
     {
         /// <summary>
-        /// Per-request context that is marshalled into unmanaged memory and restored in
-        /// callback_S2F29.
+        /// Per-request context that is held through a GCHandle and restored in callback_S2F29.
         /// </summary>
         public struct TS2F29_attr_save
         {
@@ -140,8 +139,7 @@ namespace ObdeLia
             Marshal.StructureToPtr(info, attr_save.erptr, false);
 
             // コンテキストの確保
-            IntPtr sptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, sptr, false);
+            IntPtr sptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             // 上位へ送信する
             int rrc = prilavel_api.GemSendS2F29(eqid, this.vid_list, this.count, attr_save.erptr, cback_s2f29, sptr);
@@ -150,7 +148,7 @@ namespace ObdeLia
             if (rrc < 0)    // エラー時
             {
                 Marshal.FreeCoTaskMem(attr_save.erptr);
-                Marshal.FreeCoTaskMem(sptr);
+                GCHandle.FromIntPtr(sptr).Free();
             }
             return rrc;
        }
@@ -163,7 +161,7 @@ namespace ObdeLia
         private static int callback_S2F29(int eqid, int end_status, ref TEC_NAME_LIST list, IntPtr save_ptr)
         {
             // コンテキストを復元
-            TS2F29_attr_save attr_save = (TS2F29_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F29_attr_save));
+            TS2F29_attr_save attr_save = (TS2F29_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             // 処理終了
             if (end_status == 0)
@@ -198,7 +196,7 @@ namespace ObdeLia
                 prilavel_lib.PrilavelFreeTEC_NAME_LIST(ref list);
             Marshal.FreeCoTaskMem(attr_save.erptr);
             // The context is freed last, because attr_save came from it.
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
 
             //　終了
             return 0;

@@ -19,9 +19,8 @@ namespace ObdeLia
         public int eqid = 0;
 
         /// <summary>
-        /// This context is copied by value into CoTaskMem, so limit_rsp_list here is a copy taken
-        /// at send time. Changes made to it in the callback reach the user callback, not the
-        /// caller's original. erptr is the native response buffer.
+        /// This context is held through a GCHandle, so limit_rsp_list is the caller's own list and
+        /// the callback fills it. erptr is the native response buffer.
         /// </summary>
         public struct TS2F47_attr_save
         {
@@ -126,8 +125,7 @@ namespace ObdeLia
             ct.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(limit_RESP_LIST_SEND));
             Marshal.StructureToPtr(limit_RESP_LIST_SEND, ct.erptr, false);
 
-            IntPtr ct_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(ct));
-            Marshal.StructureToPtr(ct, ct_ptr, false);
+            IntPtr ct_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(ct));
 
             // ver 1.02
             int ret = prilavel_api.GemSendS2F47(eqid, vid_list, count, ct.erptr, cback_s2f47, ct_ptr);
@@ -135,7 +133,7 @@ namespace ObdeLia
             if (ret < 0)
             {
                 Marshal.FreeCoTaskMem(ct.erptr);
-                Marshal.FreeCoTaskMem(ct_ptr);
+                GCHandle.FromIntPtr(ct_ptr).Free();
             }
             return ret;
         }
@@ -143,7 +141,7 @@ namespace ObdeLia
         // 2008/11/18 引数変更
         private static int callback_S2F47(int eqid, int end_status, ref TLIMIT_RSP_LIST rsp_info, IntPtr save_ptr)
         {
-            TS2F47_attr_save csv = (TS2F47_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F47_attr_save));
+            TS2F47_attr_save csv = (TS2F47_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             if (end_status == 0)
             {
                 setup_rsp_info(eqid, ref csv.limit_rsp_list, ref rsp_info);
@@ -156,7 +154,7 @@ namespace ObdeLia
                 prilavel_lib.PrilavelFreeTLIMIT_RSP_LIST(ref rsp_info);
             Marshal.FreeCoTaskMem(csv.erptr);
 
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 
@@ -200,10 +198,10 @@ namespace ObdeLia
                     TLIMIT_RSP_INFO connected_limit_info = (TLIMIT_RSP_INFO)Marshal.PtrToStructure(list[i], typeof(TLIMIT_RSP_INFO));
 
                     limit_rsp_list.list[i] = new PrilavelLimit(eqid, connected_limit_info.vid);
-                    limit_rsp_list.list[i].set_min_max(connected_limit_info.limit_min, connected_limit_info.limit_max);
                     limit_rsp_list.list[i].units = Marshal.PtrToStringAnsi(connected_limit_info.units);
                     limit_rsp_list.list[i].format = connected_limit_info.format;
                     limit_rsp_list.list[i].size = connected_limit_info.asize;
+                    limit_rsp_list.list[i].set_min_max(connected_limit_info.limit_min, connected_limit_info.limit_max);
 
                     // リミットID取得
                     if (connected_limit_info.limit_count > 0)

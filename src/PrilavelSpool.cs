@@ -466,8 +466,8 @@ public class PrilavelS2F45Send: IDisposable {
 	int	value = 0;
 	TS2F45_attr_save	attr = new TS2F45_attr_save();
 		attr.callback = callback;
-		// PrilavelLimitRspList is stored in the unmanaged block and later marshalled back as the same
-		// object, so the callback fills the object the caller passed in.
+		// PrilavelLimitRspList is held through a GCHandle with the rest of attr, so the callback
+		// fills the object the caller passed in.
 		attr.rsp_info = rsplist;
 		attr.upara = upara;
 	TLIMIT_ERR_LIST	einfo = new TLIMIT_ERR_LIST();
@@ -475,8 +475,7 @@ public class PrilavelS2F45Send: IDisposable {
 		// into it before calling callback_S2F45.
 		attr.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(einfo));
 		Marshal.StructureToPtr(einfo, attr.erptr, false);
-	nint		pptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr));
-		Marshal.StructureToPtr(attr, pptr, false);
+	nint		pptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr));
 	TLIMIT_LIST		info = new TLIMIT_LIST();
 		value = setup_limit_info(ref info, ref this.limit_list);
 		if (value >=0) {
@@ -485,7 +484,7 @@ public class PrilavelS2F45Send: IDisposable {
 		// On failure, both unmanaged blocks are freed here. On success, callback_S2F45 frees them.
 		if (value < 0) {
 			Marshal.FreeCoTaskMem(attr.erptr);
-			Marshal.FreeCoTaskMem(pptr);
+			GCHandle.FromIntPtr(pptr).Free();
 		}
 		// The native limit list is freed whatever the result of the send.
 		prilavel_lib.PrilavelFreeTLIMIT_LIST(ref info);
@@ -493,7 +492,7 @@ public class PrilavelS2F45Send: IDisposable {
 	}
 	private static int callback_S2F45(int eqid, int end_status, ref TLIMIT_ERR_LIST rsp, nint save_ptr)
 	{
-	TS2F45_attr_save	attr = (TS2F45_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F45_attr_save));
+	TS2F45_attr_save	attr = (TS2F45_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 		// vlaack is copied even when end_status is not zero. The full error list is decoded only
 		// on normal completion.
 		attr.rsp_info.vlaack = rsp.vlaack;
@@ -502,7 +501,7 @@ public class PrilavelS2F45Send: IDisposable {
 		}
 		attr.callback(eqid, end_status, ref attr.rsp_info, attr.upara);
 		Marshal.FreeCoTaskMem(attr.erptr);
-		Marshal.FreeCoTaskMem(save_ptr);
+		GCHandle.FromIntPtr(save_ptr).Free();
 		return(0);
 	}
 

@@ -35,6 +35,15 @@ int SetEvent(void *h)
     return 1;
 }
 
+int ResetEvent(void *h)
+{
+    EVENT *e = h;
+    pthread_mutex_lock(&e->lock);
+    e->state = 0;
+    pthread_mutex_unlock(&e->lock);
+    return 1;
+}
+
 unsigned int WaitForSingleObject(void *h, unsigned long long ms)
 {
     EVENT *e = h;
