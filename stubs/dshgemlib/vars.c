@@ -152,10 +152,12 @@ static char *val_text(char *out, int size, int fmt, int n, const void *v)
 
 static int fmt_code(const char *s)
 {
-    static const char *names[] = { "L", "B", "BOOLEAN", "A", "J", "I8", "I1", "I2", "I4", "F8", "F4", "U8", "U1", "U2", "U4" };
+    static const char names[] = "L B BOOLEAN A J I8 I1 I2 I4 F8 F4 U8 U1 U2 U4 ";
     static const int codes[] = { F_L, F_B, F_BOOL, F_A, F_J, F_I8, F_I1, F_I2, F_I4, F_F8, F_F4, F_U8, F_U1, F_U2, F_U4 };
-    int i;
-    for (i = 0; i < 15; i++) if (!strcmp(s, names[i])) return codes[i];
+    const char *p;
+    int i, n = strlen(s);
+    for (p = names, i = 0; *p; p = strchr(p, ' ') + 1, i++)
+        if (!strncmp(p, s, n) && p[n] == ' ') return codes[i];
     return -1;
 }
 
