@@ -110,14 +110,13 @@ public class PrilavelS6F19Send: IDisposable {
 		Marshal.StructureToPtr( einfo, save.erptr, false );
 		// The save block carries the callback, upara and target object across the native call; the
 		// engine gets only saveptr back as an opaque pointer.
-		IntPtr saveptr = Marshal.AllocCoTaskMem( Marshal.SizeOf( save ) );
-		Marshal.StructureToPtr( save, saveptr, false );
+		IntPtr saveptr = GCHandle.ToIntPtr( GCHandle.Alloc( save ) );
 		int ret = prilavel_api.GemSendS6F19( eqid, rpid, save.erptr, cback_s6f19, saveptr );
 		// On a negative result both blocks are freed here; on success callback_S6F19 frees them,
 		// so neither block may be freed in both places.
 		if ( ret < 0 ) {
 			Marshal.FreeCoTaskMem( save.erptr );
-			Marshal.FreeCoTaskMem( saveptr );
+			GCHandle.FromIntPtr( saveptr ).Free();
 		}
 		return ret;
 	}
@@ -134,7 +133,7 @@ public class PrilavelS6F19Send: IDisposable {
 		// The save block is rebuilt from the pointer passed in at send time; its callback and
 		// erinfo are the ones given to send_S6F19.
 		TS6F19_attr_save save = (TS6F19_attr_save)
-			Marshal.PtrToStructure( save_ptr, typeof( TS6F19_attr_save ) );
+			GCHandle.FromIntPtr( save_ptr ).Target;
 		// The reply is converted only when the engine reports success; a conversion failure turns
 		// end_status into -1, so the user callback sees a failure.
 		if ( end_status >= 0 ) {	// 変換
@@ -149,7 +148,7 @@ public class PrilavelS6F19Send: IDisposable {
 		// Both blocks from send_S6F19 are freed last, so save_ptr is invalid once this callback
 		// returns.
 		Marshal.FreeCoTaskMem( save.erptr );
-		Marshal.FreeCoTaskMem( save_ptr );
+		GCHandle.FromIntPtr( save_ptr ).Free();
 		return 0;
 	}
 
@@ -839,7 +838,7 @@ public class PrilavelTraceData: IDisposable {
 		new_up();
 	}
 	public PrilavelTraceData( int eqid ) {
-		trace_class = new PrilavelTrace();
+		trace_class = new PrilavelTrace( eqid );
 		this.eqid = eqid;
 		new_up();
 	}

@@ -112,7 +112,7 @@ namespace ObdeLia
                 for (int i = 0; i < vid_count; i++)
                 {
                     vid_list[i] = rp.vid_list[i];
-                    EquipmentVariable vv = new EquipmentVariable(vid_list[i]);
+                    EquipmentVariable vv = new EquipmentVariable(eqid, vid_list[i]);
                     int sts = add_v_value(vv.format, vv.size, vv.value);
                     // Format 0 is the list format; a non-empty list needs its nested items filled
                     // from the VID's own list.

@@ -158,8 +158,7 @@ namespace ObdeLia
             Marshal.StructureToPtr(info, attr_save.erptr, false);
 
             // コンテキストの確保
-            IntPtr sptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, sptr, false);
+            IntPtr sptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             // 上位へ送信する
             int rrc = prilavel_api.GemSendS5F5(eqid, this.alid_list, this.count, attr_save.erptr, cback_s5f5, sptr);
@@ -168,7 +167,7 @@ namespace ObdeLia
             if (rrc < 0)    // エラー時
             {
                 Marshal.FreeCoTaskMem(attr_save.erptr);
-                Marshal.FreeCoTaskMem(sptr);
+                GCHandle.FromIntPtr(sptr).Free();
             }
             return rrc;
         }
@@ -181,7 +180,7 @@ namespace ObdeLia
         private static int callback_S5F5(int eqid, int end_status, ref TAL_S5F6_LIST allist, IntPtr save_ptr)
         {
             // コンテキストを復元
-            TS5F5_attr_save attr_save = (TS5F5_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS5F5_attr_save));
+            TS5F5_attr_save attr_save = (TS5F5_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             // 処理終了
             if (end_status == 0)
@@ -219,7 +218,7 @@ namespace ObdeLia
             Marshal.FreeCoTaskMem(attr_save.erptr);
             // The context is freed last, because attr_save was read from it and the user callback
             // has already returned.
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
 
             //　終了
             return 0;

@@ -125,8 +125,7 @@ namespace ObdeLia
 
 			// The attribute block travels through native code as an opaque pointer and comes back
 			// as save_ptr in callback_S2F43, which copies it back and frees it.
-			IntPtr sptr_save = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-			Marshal.StructureToPtr(attr_save, sptr_save, false);
+			IntPtr sptr_save = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 			
 			TSPOOL_INFO rinfo = new TSPOOL_INFO();
 
@@ -140,7 +139,7 @@ namespace ObdeLia
 			// the request, ownership passes to the callback.
 			if (rc < 0) {
 				Marshal.FreeCoTaskMem(attr_save.erptr);
-				Marshal.FreeCoTaskMem(sptr_save);
+				GCHandle.FromIntPtr(sptr_save).Free();
 			}
             // The request list is freed on every path, success or failure, because
             // setup_spool_info fills it before the send.
@@ -160,7 +159,7 @@ namespace ObdeLia
 		/// </summary>
 		private static int callback_S2F43(int eqid, int end_status, ref TSPOOL_ERR_INFO rsp, IntPtr save_ptr)
 		{
-			PrilavelS2F43Send.TS2F43_attr_save sattr = (PrilavelS2F43Send.TS2F43_attr_save)Marshal.PtrToStructure(save_ptr, typeof(PrilavelS2F43Send.TS2F43_attr_save));
+			PrilavelS2F43Send.TS2F43_attr_save sattr = (PrilavelS2F43Send.TS2F43_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
 			// rsack is copied even when end_status is nonzero, so the user callback always sees
 			// the acknowledge code; the per-stream error list is filled only on success.
@@ -174,7 +173,7 @@ namespace ObdeLia
 			// The blocks are freed after the user callback returns, so the callback must not keep
 			// references into rsp beyond its own call.
 			Marshal.FreeCoTaskMem(sattr.erptr);
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 
 			return 0;
 		}

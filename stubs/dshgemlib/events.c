@@ -1347,10 +1347,10 @@ API(int, GemSendS1F17, 16, (int eqid, int *onlack, CB_ACK cb, void *upara))
     return answer(eqid, onlack, ack, cb, upara);
 }
 
-/* TIACK 1 unless TIME has 12 or 16 digits. */
+/* TIACK 1 unless TIME has 12, 14 or 16 digits. */
 API(int, GemSendS2F31, 20, (int eqid, const char *datime, int *tiack, CB_ACK cb, void *upara))
 {
-    int n = datime ? strlen(datime) : 0, ack = n != 12 && n != 16;
+    int n = datime ? strlen(datime) : 0, ack = n != 12 && n != 14 && n != 16;
     if (!tables(eqid)) return -1;
     if (!ack && (int)strspn(datime, "0123456789") != n) ack = 1;
     comm_log(eqid, "send S2F31 TIME \"%s\" -> TIACK %d", datime ? datime : "", ack);
