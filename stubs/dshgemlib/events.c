@@ -321,24 +321,25 @@ static void *vars_fn(const char *name)
     return f;
 }
 
-/* The current value of variable vid; an empty list when vars.c doesn't hold it. */
+/* The current value of variable vid (a list: its members, whose vids vars.c holds in val); an
+   empty list when vars.c doesn't hold it. */
 static TV_CONTENT *v_content(int eqid, unsigned int vid)
 {
     int (*get)(int, unsigned int, TV_INFO *) = vars_fn("_GemGetVInfo@12");
     void (*release)(TV_INFO *) = vars_fn("_PrilavelFreeTV_INFO@4");
     TV_CONTENT *v = calloc(1, sizeof *v);
     TV_INFO info;
-    int n;
+    int i, n;
     v->vid = vid;
     memset(&info, 0, sizeof info);
     if (!get || get(eqid, vid, &info) < 0) return v;
-    if (info.format != F_L && info.val) {
-        v->format = info.format;
-        v->asize = info.format == F_A || info.format == F_J ? (int)strlen(info.val) : info.asize;
-        n = v->asize * fmt_size(v->format);
-        v->dptr = calloc(1, n + 1);
-        memcpy(v->dptr, info.val, n);
-    }
+    v->format = info.format;
+    v->asize = info.val ? info.asize : 0;
+    n = v->format == F_L ? (v->asize + 1) * (int)sizeof(void *) : v->asize * fmt_size(v->format) + 1;
+    v->dptr = calloc(1, n);
+    if (v->format != F_L) memcpy(v->dptr, info.val, n - 1);
+    for (i = 0; v->format == F_L && i < v->asize; i++)
+        ((TV_CONTENT **)v->dptr)[i] = v_content(eqid, ((unsigned int *)info.val)[i]);
     if (release) release(&info);
     return v;
 }

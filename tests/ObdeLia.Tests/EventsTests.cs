@@ -21,6 +21,7 @@ namespace ObdeLia.Tests
             "CE 200 LotStart 1 100 101", "CE 201 LotEnd 1", "CE 202 Spare 1",
             "AL 5001 OverTemp 4 1 200 201 Chamber over temperature", "AL 5002 LowPressure 6 0 0 0 Low pressure",
             "TR T1 000010 10 2 1001 1002", "TERM 1",
+            "SV 1001 U4 Temp1 25", "SV 1002 U4 Temp2 26", "SV 1003 A Pressure low",
         };
 
         public void Start(EngineFixture gem)
