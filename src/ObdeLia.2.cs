@@ -792,7 +792,6 @@ namespace ObdeLia
         public PrilavelObjError[] err_list;
         public string rcpbody;
 
-        private int q_countx = 0;
         public int q_count;
         public int s_count = 0;
         public int r_count;
@@ -867,8 +866,7 @@ namespace ObdeLia
             // Only counts 1 to 3 are accepted; any other value returns -1 and changes nothing.
             if (q_count < 1 || q_count > 3) return -1;
 
-            // The value goes to q_countx, not the public q_count, which keeps its own value.
-            this.q_countx = q_count;
+            this.q_count = q_count;
             this.rcpbody = rcpbody;
             this.rmack = rmack;
             return 0;

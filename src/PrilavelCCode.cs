@@ -327,9 +327,8 @@ namespace ObdeLia
       save.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(err));
       Marshal.StructureToPtr(err, save.erptr, false);
 
-      // Create unmanaged memory block
-      IntPtr saveptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(save));
-      Marshal.StructureToPtr(save, saveptr, false);
+      // Create the save handle
+      IntPtr saveptr = GCHandle.ToIntPtr(GCHandle.Alloc(save));
 
       // Setup command class
       TRCMD_INFO info = new TRCMD_INFO();
@@ -341,7 +340,7 @@ namespace ObdeLia
         // After a failed send no callback will run, so both blocks are freed here.
         if (res < 0) {
           Marshal.FreeCoTaskMem(save.erptr);
-          Marshal.FreeCoTaskMem(saveptr);
+          GCHandle.FromIntPtr(saveptr).Free();
         }
       }
       // The command info is needed only during the call and is freed on every path, including when
@@ -351,7 +350,7 @@ namespace ObdeLia
     }
 
     static int callback_S2F41(int eqid, int end_status, ref TRCMD_HERR_INFO rsp, IntPtr save_ptr) {
-      TS2F41_attr_save save = (TS2F41_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F41_attr_save));
+      TS2F41_attr_save save = (TS2F41_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
       // The reply is decoded only on success; on other statuses the caller gets the cleared
       // rsp_info.
       if (end_status == 0) {
@@ -359,7 +358,7 @@ namespace ObdeLia
       }
       save.callback(eqid, end_status, ref save.rsp_info, save.upara);
       Marshal.FreeCoTaskMem(save.erptr);
-      Marshal.FreeCoTaskMem(save_ptr);
+      GCHandle.FromIntPtr(save_ptr).Free();
       return 0;
     }
 

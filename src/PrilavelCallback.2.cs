@@ -382,14 +382,12 @@ namespace ObdeLia {
 
 			TERCMD_HERR_INFO err_info;
 			err_info = default(TERCMD_HERR_INFO);
-			// The error block and the save block are unmanaged memory whose ownership passes to
-			// the native send. If the send succeeds, callback_S2F49 frees both; if it fails, the
+			// The error block and the save handle are owned by the native send from here. If the send succeeds, callback_S2F49 frees both; if it fails, the
 			// code below frees them. Each must be freed exactly once.
 			sav.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(err_info));
 			Marshal.StructureToPtr(err_info, sav.erptr, false);
 
-			sav_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(sav));
-			Marshal.StructureToPtr(sav, sav_ptr, false);
+			sav_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(sav));
 
 			//S2F49
 			TERCMD_INFO info;
@@ -403,7 +401,7 @@ namespace ObdeLia {
 			// released here; otherwise this would leak them.
 			if (res < 0) {
 				Marshal.FreeCoTaskMem(sav.erptr);
-				Marshal.FreeCoTaskMem(sav_ptr);
+				GCHandle.FromIntPtr(sav_ptr).Free();
 			}
 
 			prilavel_lib.PrilavelFreeTERCMD_INFO(ref info);
@@ -418,7 +416,7 @@ namespace ObdeLia {
 		static int callback_S2F49(int eqid, int end_status, ref TERCMD_HERR_INFO rsp, IntPtr save_ptr) {
 			TS2F49_attr_save sav;
 
-			sav = (TS2F49_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F49_attr_save));
+			sav = (TS2F49_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 			sav.rsp_info.clear();
 
 			// The response fields are filled only when end_status is 0; on any other status the
@@ -432,7 +430,7 @@ namespace ObdeLia {
 			// Freed only after the caller's callback returns, so sav.erptr must not be kept past
 			// that callback.
 			Marshal.FreeCoTaskMem(sav.erptr);
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 
 			return 0;
 		}

@@ -1046,12 +1046,11 @@ public class PrilavelS7F25Send: IDisposable {
 		TFPP_INFO einfo = new TFPP_INFO();
 		save.erptr = Marshal.AllocCoTaskMem( Marshal.SizeOf( einfo ) );
  		Marshal.StructureToPtr( einfo, save.erptr, false );
-		IntPtr saveptr = Marshal.AllocCoTaskMem( Marshal.SizeOf( save ) );
-		Marshal.StructureToPtr( save, saveptr, false );
+		IntPtr saveptr = GCHandle.ToIntPtr( GCHandle.Alloc( save ) );
 		int ret = prilavel_api.GemSendS7F25( eqid, fppid, save.erptr, cback_s7f25, saveptr );
 		if ( ret < 0 ) {
 			Marshal.FreeCoTaskMem( save.erptr );
-			Marshal.FreeCoTaskMem( saveptr );
+			GCHandle.FromIntPtr( saveptr ).Free();
 		}
 		return ret;
 	}
@@ -1064,7 +1063,7 @@ public class PrilavelS7F25Send: IDisposable {
 	private static int callback_S7F25( int eqid,
 	                                   int end_status, ref TFPP_INFO einfo, IntPtr save_ptr ) {
 		TS7F25_attr_save save = (TS7F25_attr_save)
-			Marshal.PtrToStructure( save_ptr, typeof( TS7F25_attr_save ) );
+			GCHandle.FromIntPtr( save_ptr ).Target;
 		// The reply is copied into the PrilavelFPP only on a non-negative status, but the user
 		// callback runs in every case.
 		if ( end_status >= 0 ) { // 受信メッセージ解析に成功
@@ -1075,7 +1074,7 @@ public class PrilavelS7F25Send: IDisposable {
 		// callback has returned.
 		if ( end_status == 0 ) prilavel_lib.PrilavelFreeTFPP_INFO( ref einfo );
 		Marshal.FreeCoTaskMem( save.erptr );
-		Marshal.FreeCoTaskMem( save_ptr );
+		GCHandle.FromIntPtr( save_ptr ).Free();
 		return 0;
 	}
 

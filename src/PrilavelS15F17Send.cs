@@ -10,8 +10,8 @@ namespace ObdeLia
     public class PrilavelS15F17Send : IDisposable
     {
 		/// <summary>
-		/// Marshalled into the save pointer so the static callback can reach its caller's state
-		/// again.
+		/// Held by a GCHandle passed as the save pointer so the static callback can reach its
+		/// caller's state again.
 		/// </summary>
 		public struct TS15F17_attr_save
 		{
@@ -137,9 +137,7 @@ namespace ObdeLia
 			Marshal.StructureToPtr( winfo, svdat.erptr,
 									false );
 				
-			IntPtr rptr = Marshal.AllocCoTaskMem( Marshal.SizeOf( svdat ));
-			Marshal.StructureToPtr( svdat, rptr,
-									false );
+			IntPtr rptr = GCHandle.ToIntPtr( GCHandle.Alloc( svdat ));
 			
 			Int32 Wc = prilavel_api.GemSendS15F17( this.eqid,
 											  this.rcpid,
@@ -151,7 +149,7 @@ namespace ObdeLia
 			if( Wc < 0 )
 			{
 				Marshal.FreeCoTaskMem( svdat.erptr );
-				Marshal.FreeCoTaskMem( rptr );
+				GCHandle.FromIntPtr( rptr ).Free();
 			}
 				
 			return Wc;
@@ -163,7 +161,7 @@ namespace ObdeLia
 											 IntPtr save_ptr )
 		{
 			TS15F17_attr_save svdat =
-				(TS15F17_attr_save)Marshal.PtrToStructure( save_ptr, typeof(TS15F17_attr_save) );
+				(TS15F17_attr_save)GCHandle.FromIntPtr( save_ptr ).Target;
 
 			// The response is filled, the delegate called and the buffers freed only when
 			// end_status is 0 or more.
@@ -176,7 +174,7 @@ namespace ObdeLia
 								svdat.upara );
 				
 				Marshal.FreeCoTaskMem( svdat.erptr );
-				Marshal.FreeCoTaskMem( save_ptr );
+				GCHandle.FromIntPtr( save_ptr ).Free();
 			}
 			return 0;
 		}

@@ -112,8 +112,7 @@ namespace ObdeLia
             sp.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(einfo));
             Marshal.StructureToPtr(einfo, sp.erptr, false);
 
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(sp));
-            Marshal.StructureToPtr(sp, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(sp));
 
             int rt = prilavel_api.GemSendS15F3(eqid, rcpid, RemoteCommand, sp.erptr,
                 cback_s15f3, save_ptr);
@@ -121,13 +120,13 @@ namespace ObdeLia
             if (rt < 0)
             {
                 Marshal.FreeCoTaskMem(sp.erptr);
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
             }
             return rt;
         }
         static int callback_S15F3(int eqid, int end_status, ref TRCP_ERR_INFO einfo, IntPtr save_ptr)
         {
-            TS15F3_attr_save sp = (TS15F3_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS15F3_attr_save));
+            TS15F3_attr_save sp = (TS15F3_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             // Replies are decoded only when end_status is non-negative.
             if (end_status >= 0)
             {
@@ -141,7 +140,7 @@ namespace ObdeLia
             if (end_status == 0) prilavel_lib.PrilavelFreeTRCP_ERR_INFO(ref einfo);
             // save_ptr and erptr are single-use; both are released at this point.
             Marshal.FreeCoTaskMem(sp.erptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

@@ -9,8 +9,8 @@ namespace ObdeLia
     public class PrilavelS15F5Send : IDisposable
     {
         /// <summary>
-        /// Context for one asynchronous rename request. It is marshalled to unmanaged memory and
-        /// restored in callback_S15F5.
+        /// Context for one asynchronous rename request. It is held by a GCHandle and restored in
+        /// callback_S15F5.
         /// </summary>
         public struct TS15F5_attr_save
         {
@@ -154,8 +154,7 @@ namespace ObdeLia
             Marshal.StructureToPtr(info, attr_save.erptr, false);
 
             // コンテキストの確保
-            IntPtr sptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, sptr, false);
+            IntPtr sptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             // 上位へ送信する
             int rrc = prilavel_api.GemSendS15F5(eqid, this.rcpid, this.new_rcpid, attr_save.erptr, cback_s15f5, sptr);            
@@ -164,7 +163,7 @@ namespace ObdeLia
             if (rrc < 0)    // エラー時
             {
                 Marshal.FreeCoTaskMem(attr_save.erptr);
-                Marshal.FreeCoTaskMem(sptr);
+                GCHandle.FromIntPtr(sptr).Free();
             }
             return rrc;
         }
@@ -176,7 +175,7 @@ namespace ObdeLia
         private static int callback_S15F5(int eqid, int end_status, ref TRCP_ERR_INFO einfo, IntPtr save_ptr)
         {
             // コンテキストを復元
-            TS15F5_attr_save attr_save = (TS15F5_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS15F5_attr_save));
+            TS15F5_attr_save attr_save = (TS15F5_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             // 処理終了
             if (end_status >= 0)
@@ -197,7 +196,7 @@ namespace ObdeLia
             // メモリの解放
             Marshal.FreeCoTaskMem(attr_save.erptr);
             // The context is freed last, after the user callback has returned.
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
 
             //　終了
             return 0;

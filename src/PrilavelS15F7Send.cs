@@ -9,8 +9,8 @@ namespace ObdeLia
 	public class PrilavelS15F7Send : IDisposable
 	{
 		/// <summary>
-		/// Callback context written to unmanaged memory; erptr holds the native S15F8 reply buffer,
-		/// and both are freed in callback_S15F7.
+		/// Callback context held by a GCHandle; erptr holds the native S15F8 reply buffer, and both
+		/// are freed in callback_S15F7.
 		/// </summary>
 		public struct TS15F7_attr_save	// save data for PrilavelS15F7Send class S15F7 send
 		{
@@ -159,8 +159,7 @@ namespace ObdeLia
 			TRCP_S15F8_INFO erinfo = new TRCP_S15F8_INFO();
 			sp.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(erinfo));
 			Marshal.StructureToPtr(erinfo, sp.erptr, false);
-			IntPtr ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(sp));
-			Marshal.StructureToPtr(sp, ptr, false);
+			IntPtr ptr = GCHandle.ToIntPtr(GCHandle.Alloc(sp));
 
 			// Send processing
 			int status = prilavel_api.GemSendS15F7(eqid, objspec, sp.erptr, cback_s15f7, ptr);
@@ -169,7 +168,7 @@ namespace ObdeLia
 			if (status < 0)
 			{
 				Marshal.FreeCoTaskMem(sp.erptr);
-				Marshal.FreeCoTaskMem(ptr);
+				GCHandle.FromIntPtr(ptr).Free();
 			}
 			return status;
 		}
@@ -185,7 +184,7 @@ namespace ObdeLia
 		static private int callback_S15F7(int eqid, int end_status, ref TRCP_S15F8_INFO einfo, IntPtr save_ptr)
 		{	// S15F7 response callback
 			// Restore save data from pointer
-			TS15F7_attr_save sp = (TS15F7_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS15F7_attr_save));
+			TS15F7_attr_save sp = (TS15F7_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
 			// Any non-negative end status is treated as a reply and copied; the native reply is
 			// freed only in that branch.
@@ -206,7 +205,7 @@ namespace ObdeLia
 			// Freed only after the user callback returns, since sp still refers to this memory's
 			// contents.
 			Marshal.FreeCoTaskMem(sp.erptr);
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 			return 0;
 		}
 

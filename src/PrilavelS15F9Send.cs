@@ -66,18 +66,17 @@ namespace ObdeLia
             // object the caller passed in.
             s15f9_attr.rsp_info = rsp_info;
             TRCP_S15F10_INFO rinfo = new TRCP_S15F10_INFO();
-            // Two unmanaged blocks are used: erptr receives the S15F10 reply and save_ptr carries
-            // the callback state. Both are freed together, here on a negative code, otherwise in
+            // Two blocks are used: erptr receives the S15F10 reply and save_ptr (a GCHandle)
+            // carries the callback state. Both are freed together, here on a negative code, otherwise in
             // callback_S15F9.
             s15f9_attr.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(rinfo));
             Marshal.StructureToPtr(rinfo, s15f9_attr.erptr, false);
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(s15f9_attr));
-            Marshal.StructureToPtr(s15f9_attr, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(s15f9_attr));
             int code = prilavel_api.GemSendS15F9(eqid, rcpid, s15f9_attr.erptr, cback_s15f9, save_ptr);
             if (code < 0)
             {
                 Marshal.FreeCoTaskMem(s15f9_attr.erptr);
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
             }
             return code;
         }
@@ -87,7 +86,7 @@ namespace ObdeLia
         private static prilavel_api.CallbackS15F9Ptr cback_s15f9 = new prilavel_api.CallbackS15F9Ptr(callback_S15F9);
         private static int callback_S15F9(int eqid, int end_status, ref TRCP_S15F10_INFO einfo, IntPtr save_ptr)
         {
-            TS15F9_attr_save attr = (TS15F9_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS15F9_attr_save));
+            TS15F9_attr_save attr = (TS15F9_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             // Reply fields are copied only on a non-negative status. On failure the callback still
             // runs, with the cleared response.
             if (end_status >= 0)
@@ -102,7 +101,7 @@ namespace ObdeLia
             }
             attr.callback(eqid, end_status, ref attr.rsp_info, attr.upara);
             Marshal.FreeCoTaskMem(attr.erptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

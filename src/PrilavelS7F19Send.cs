@@ -74,21 +74,20 @@ namespace ObdeLia
             // right away if the send fails.
             Marshal.StructureToPtr(erinfo, attr_save.erptr, false);
 
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             int ret = prilavel_api.GemSendS7F19(eqid, attr_save.erptr, cback_s7f19, save_ptr);
             if(ret < 0)
             {
                 Marshal.FreeCoTaskMem(attr_save.erptr);
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
             }
             return ret;
         }
         
         private static int callback_S7F19(Int32 eqid, Int32 end_status, ref TPPID_LIST einfo, IntPtr save_ptr)
         {
-            TS7F19_attr_save attr_save = (TS7F19_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS7F19_attr_save));
+            TS7F19_attr_save attr_save = (TS7F19_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             // The list is cleared again before it is filled, whatever end_status the reply has.
             attr_save.list.clear();
@@ -109,7 +108,7 @@ namespace ObdeLia
             // Freed after the user callback returns; a negative send return means this callback
             // never runs.
             Marshal.FreeCoTaskMem(attr_save.erptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

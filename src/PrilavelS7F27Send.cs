@@ -9,8 +9,8 @@ namespace ObdeLia
 	public class PrilavelS7F27Send
 	{
 		/// <summary>
-		/// Copied into unmanaged memory and handed to the native send as the callback context; the
-		/// static callback reads it back and frees it.
+		/// Held by a GCHandle handed to the native send as the callback context; the static
+		/// callback reads it back and frees it.
 		/// </summary>
 		public struct TS7F27_attr_save	// save data for PrilavelS7F27Send class S7F27 send
 		{
@@ -123,8 +123,7 @@ namespace ObdeLia
 			sp.upara = upara;
 			// This block is owned by the pending send: freed here only when the send fails,
 			// otherwise freed by callback_S7F27 after the user callback runs.
-			IntPtr ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(sp));
-			Marshal.StructureToPtr(sp, ptr, false);
+			IntPtr ptr = GCHandle.ToIntPtr(GCHandle.Alloc(sp));
 
 			// PVS information setting
 			TPP_PVS_LIST pvs_info = new TPP_PVS_LIST();
@@ -141,7 +140,7 @@ namespace ObdeLia
 			// The native PVS list is released right after the send call returns, whether or not it
 			// succeeded.
 			prilavel_lib.PrilavelFreeTPP_PVS_LIST(ref pvs_info);
-			if (status < 0) Marshal.FreeCoTaskMem(ptr);
+			if (status < 0) GCHandle.FromIntPtr(ptr).Free();
 			return status;
 		}
 
@@ -152,9 +151,9 @@ namespace ObdeLia
 		{
 			// Restores the context written in send_s7f27; the block must still be live, so it is
 			// freed only after the user callback returns.
-			TS7F27_attr_save sp = (TS7F27_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS7F27_attr_save));
+			TS7F27_attr_save sp = (TS7F27_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 			sp.callback(eqid, end_status, sp.upara);
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 			return 0;
 		}
 

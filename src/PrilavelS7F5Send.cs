@@ -107,8 +107,7 @@ namespace ObdeLia
             attr_save.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(erinfo));
             Marshal.StructureToPtr(erinfo, attr_save.erptr, false);
 
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             // The delegate passed here is the static cback_s7f5 field, which keeps it reachable
             // for as long as the class is loaded, however late the reply comes.
@@ -118,16 +117,16 @@ namespace ObdeLia
             if(ret < 0)
             {
                 Marshal.FreeCoTaskMem(attr_save.erptr);
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
             }
             return ret;
         }
         
         private static int callback_S7F5(Int32 eqid, Int32 end_status, ref TPP_INFO einfo, IntPtr save_ptr)
         {
-            // attr_save is a copy read back from native memory; it is filled in and passed on, and
-            // never written back to save_ptr.
-            TS7F5_attr_save attr_save = (TS7F5_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS7F5_attr_save));
+            // attr_save is a copy of the struct held by save_ptr; its erinfo is the caller's object,
+            // filled in here and passed on.
+            TS7F5_attr_save attr_save = (TS7F5_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             // The reply strings are copied and freed only on success; on failure the callback
             // still runs, with erinfo left as the caller passed it.
@@ -142,7 +141,7 @@ namespace ObdeLia
             // Both blocks are freed after the user callback returns, so the callback must not keep
             // save_ptr.
             Marshal.FreeCoTaskMem(attr_save.erptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 
