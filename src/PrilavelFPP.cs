@@ -27,6 +27,13 @@ namespace ObdeLia
       new_up();
       get_info(0, fppid);
     }
+    /// <summary>
+    /// Reads the formatted process program fppid held for equipment eqid.
+    /// </summary>
+    public PrilavelFPP(int eqid, string fppid) {
+      new_up();
+      get_info(eqid, fppid);
+    }
     ~PrilavelFPP() {
       Dispose();
       PrilavelDebug.OutLogN(190, -1);

@@ -102,7 +102,7 @@ namespace ObdeLia
 
     public int send(string fppid, ref int ackc7, PrilavelCallback.callback_s7f23 callback, uint upara)
     {
-      PrilavelFPP fpp = new PrilavelFPP(fppid);
+      PrilavelFPP fpp = new PrilavelFPP(eqid, fppid);
       // An empty fppid means the id was not accepted, so nothing is sent and -1 is returned.
       if(fpp.fppid == "") return -1;
       set_ppinfo(ref fpp);
@@ -164,7 +164,7 @@ namespace ObdeLia
 
     public int send_wait(string fppid, ref int ackc7)
     {
-      PrilavelFPP fpp = new PrilavelFPP(fppid);
+      PrilavelFPP fpp = new PrilavelFPP(eqid, fppid);
       if (fpp.fppid == "") return -1;
       set_ppinfo(ref fpp);
       fpp.Dispose();

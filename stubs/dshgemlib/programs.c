@@ -341,19 +341,28 @@ static void ercmd_para_free(TERCMD_PARA *p)
 
 static void *last(VEC *v) { return v->n ? v->p[v->n - 1] : NULL; }
 
+/* Reads the next word of *p into w (255 bytes at most); 0 at the end of the line. */
+static int word(const char **p, char *w)
+{
+    int k = 0;
+    if (sscanf(*p, "%255s %n", w, &k) != 1) return 0;
+    *p += k;
+    return 1;
+}
+
 void programs_config(int eqid, const char *line)
 {
-    char a[256], b[256], c[256];
-    int n = 0, k;
-    const char *rest;
+    char key[256], a[256], b[256], c[256];
+    const char *rest = line, *p;
     TPP_INFO *pp;
     TFPP_INFO *f;
+    TFPP_CCODE *cc;
     RCP *r;
     RCMD *cmd;
-    if (eqid < 0 || eqid >= MAX_EQ) return;
-    if (sscanf(line, "PP %255s %n", a, &n) == 1 && n) {
+    int count = 0;
+    if (eqid < 0 || eqid >= MAX_EQ || !word(&rest, key) || !word(&rest, a)) return;
+    if (!strcmp(key, "PP")) {
         pp = calloc(1, sizeof *pp);
-        rest = line + n;
         pp->ppid = dup(a);
         pp->name = dup(a);
         pp->ppid_fmt = pp->ppbody_fmt = F_A;
@@ -362,38 +371,36 @@ void programs_config(int eqid, const char *line)
         pp->ppbody_size = strlen(rest);
         vec_add(&tab[eqid].pp, pp);
     }
-    else if (sscanf(line, "FPP %255s %255s %255s", a, b, c) == 3) {
+    else if (!strcmp(key, "FPP") && word(&rest, b) && word(&rest, c)) {
         f = calloc(1, sizeof *f);
         f->ppid = dup(a);
         f->mdln = dup(b);
         f->softrev = dup(c);
         vec_add(&tab[eqid].fpp, f);
     }
-    else if (sscanf(line, "CCODE %255s%n", a, &n) == 1 && (f = last(&tab[eqid].fpp))) {
-        TFPP_CCODE *cc;
-        int count = 0;
-        for (rest = line + n; sscanf(rest, "%255s%n", b, &k) == 1; rest += k) count++;
+    else if (!strcmp(key, "CCODE") && (f = last(&tab[eqid].fpp))) {
+        for (p = rest; word(&p, b); ) count++;
         cc = ccode_new(F_A, strlen(a), a, count);
-        for (rest = line + n; sscanf(rest, "%255s%n", b, &k) == 1; rest += k) ppara_put(cc, F_A, strlen(b), b);
+        while (word(&rest, b)) ppara_put(cc, F_A, strlen(b), b);
         f->ccode_list = grow(f->ccode_list, f->ccode_count, f->ccode_count + 1, sizeof(void *));
         f->ccode_list[f->ccode_count++] = cc;
     }
-    else if (sscanf(line, "RCP %255s %n", a, &n) == 1 && n) {
+    else if (!strcmp(key, "RCP")) {
         r = calloc(1, sizeof *r);
         r->i.rcpspec = dup(a);
         r->i.name = dup(a);
-        r->i.rcpbody = dup(line + n);
+        r->i.rcpbody = dup(rest);
         r->rev = 1;
         vec_add(&tab[eqid].rcp, r);
     }
-    else if (sscanf(line, "RCPPARA %255s %255s", a, b) == 2 && (r = last(&tab[eqid].rcp))) {
+    else if (!strcmp(key, "RCPPARA") && word(&rest, b) && (r = last(&tab[eqid].rcp))) {
         r->i.para_list = grow(r->i.para_list, r->i.para_count, r->i.para_count + 1, sizeof(void *));
         r->i.para_list[r->i.para_count++] = para_new(a, F_A, strlen(b), b);
     }
-    else if (sscanf(line, "RCMD %255s%n", a, &n) == 1) {
+    else if (!strcmp(key, "RCMD")) {
         cmd = calloc(1, sizeof *cmd);
         cmd->rcmd = dup(a);
-        for (rest = line + n; sscanf(rest, "%255s%n", b, &k) == 1; rest += k) {
+        while (word(&rest, b)) {
             cmd->names = grow(cmd->names, cmd->n, cmd->n + 1, sizeof(char *));
             cmd->names[cmd->n++] = dup(b);
         }
@@ -1697,7 +1704,10 @@ API(int, GemSendS15F17, 24, (int eqid, const char *rcpspec, int rcpseccode, TRCP
     lock();
     if ((i = vec_find(v, rcpspec)) >= 0) s15f18_fill(erinfo, v->p[i], rcpseccode);
     unlock();
-    if (i < 0) rm_reject(&erinfo->rmack, &erinfo->err_count, &erinfo->err_list, "unknown RCPSPEC", rcpspec);
+    if (i < 0) {
+        PrilavelInitTRCP_S15F18_INFO(erinfo, 3, 0, NULL, 0, 0, 0);
+        rm_reject(&erinfo->rmack, &erinfo->err_count, &erinfo->err_list, "unknown RCPSPEC", rcpspec);
+    }
     comm_log(eqid, "send S15F17 RCPSPEC \"%s\" RCPSECCODE %d -> RMACK %d %d sections", rcpspec ? rcpspec : "", rcpseccode,
              erinfo->rmack, (erinfo->r_count > 0) + erinfo->s_count);
     return answer_ptr(eqid, erinfo, callback, upara);
