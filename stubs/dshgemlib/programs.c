@@ -22,7 +22,8 @@ typedef struct { char *rcmd; int n; char **names; } RCMD;
 typedef int (*CB_INT)(int eqid, int end_status, int *v, void *upara);
 typedef int (*CB_PTR)(int eqid, int end_status, void *info, void *upara);
 
-static struct { VEC pp, fpp, rcp, rcmd; } tab[MAX_EQ];
+enum { T_PP, T_FPP, T_RCP, T_RCMD };
+static VEC tab[MAX_EQ][4];
 
 /* ---------------------------------------------------------------- small helpers */
 
@@ -67,20 +68,10 @@ static void vec_add(VEC *v, void *x)
     v->p[v->n++] = x;
 }
 
-static void vec_del(VEC *v, int i)
-{
-    memmove(v->p + i, v->p + i + 1, (--v->n - i) * sizeof(void *));
-}
-
 static VEC *table(int eqid, int which)
 {
-    if (!eq_get(eqid) || eqid >= MAX_EQ) return NULL;
-    return which == 0 ? &tab[eqid].pp : which == 1 ? &tab[eqid].fpp : which == 2 ? &tab[eqid].rcp : &tab[eqid].rcmd;
+    return eq_get(eqid) && eqid < MAX_EQ ? &tab[eqid][which] : NULL;
 }
-#define T_PP 0
-#define T_FPP 1
-#define T_RCP 2
-#define T_RCMD 3
 
 /* Parameters (TRCP_PARA, TRCMD_PARA: same layout). A list value holds size pointers to parameters. */
 static TRCP_PARA *para_new(const char *name, int fmt, int size, const void *val)
@@ -321,6 +312,29 @@ static void rcmd_free(RCMD *c)
     free(c);
 }
 
+static void entry_free(int which, void *e)
+{
+    if (which == T_PP) pp_clear(e);
+    else if (which == T_FPP) fpp_clear(e);
+    else if (which == T_RCP) rcp_clear(e);
+    else { rcmd_free(e); return; }
+    free(e);
+}
+
+/* Puts e under its id: a new entry, or in place of the one it replaces. */
+static void vec_put(VEC *v, int which, void *e)
+{
+    int i = vec_find(v, *(char **)e);
+    if (i < 0) vec_add(v, e);
+    else { entry_free(which, v->p[i]); v->p[i] = e; }
+}
+
+static void vec_drop(VEC *v, int which, int i)
+{
+    entry_free(which, v->p[i]);
+    memmove(v->p + i, v->p + i + 1, (--v->n - i) * sizeof(void *));
+}
+
 static void ercmd_para_free(TERCMD_PARA *p)
 {
     int k;
@@ -369,16 +383,16 @@ void programs_config(int eqid, const char *line)
         pp->ppid_size = strlen(a);
         pp->ppbody = dup(rest);
         pp->ppbody_size = strlen(rest);
-        vec_add(&tab[eqid].pp, pp);
+        vec_add(&tab[eqid][T_PP], pp);
     }
     else if (!strcmp(key, "FPP") && word(&rest, b) && word(&rest, c)) {
         f = calloc(1, sizeof *f);
         f->ppid = dup(a);
         f->mdln = dup(b);
         f->softrev = dup(c);
-        vec_add(&tab[eqid].fpp, f);
+        vec_add(&tab[eqid][T_FPP], f);
     }
-    else if (!strcmp(key, "CCODE") && (f = last(&tab[eqid].fpp))) {
+    else if (!strcmp(key, "CCODE") && (f = last(&tab[eqid][T_FPP]))) {
         for (p = rest; word(&p, b); ) count++;
         cc = ccode_new(F_A, strlen(a), a, count);
         while (word(&rest, b)) ppara_put(cc, F_A, strlen(b), b);
@@ -391,9 +405,9 @@ void programs_config(int eqid, const char *line)
         r->i.name = dup(a);
         r->i.rcpbody = dup(rest);
         r->rev = 1;
-        vec_add(&tab[eqid].rcp, r);
+        vec_add(&tab[eqid][T_RCP], r);
     }
-    else if (!strcmp(key, "RCPPARA") && word(&rest, b) && (r = last(&tab[eqid].rcp))) {
+    else if (!strcmp(key, "RCPPARA") && word(&rest, b) && (r = last(&tab[eqid][T_RCP]))) {
         r->i.para_list = grow(r->i.para_list, r->i.para_count, r->i.para_count + 1, sizeof(void *));
         r->i.para_list[r->i.para_count++] = para_new(a, F_A, strlen(b), b);
     }
@@ -404,24 +418,20 @@ void programs_config(int eqid, const char *line)
             cmd->names = grow(cmd->names, cmd->n, cmd->n + 1, sizeof(char *));
             cmd->names[cmd->n++] = dup(b);
         }
-        vec_add(&tab[eqid].rcmd, cmd);
+        vec_add(&tab[eqid][T_RCMD], cmd);
     }
 }
 
 void programs_reset(int eqid)
 {
-    int i;
+    int t;
     if (eqid < 0 || eqid >= MAX_EQ) return;
     lock();
-    for (i = 0; i < tab[eqid].pp.n; i++) { pp_clear(tab[eqid].pp.p[i]); free(tab[eqid].pp.p[i]); }
-    for (i = 0; i < tab[eqid].fpp.n; i++) { fpp_clear(tab[eqid].fpp.p[i]); free(tab[eqid].fpp.p[i]); }
-    for (i = 0; i < tab[eqid].rcp.n; i++) { rcp_clear(tab[eqid].rcp.p[i]); free(tab[eqid].rcp.p[i]); }
-    for (i = 0; i < tab[eqid].rcmd.n; i++) rcmd_free(tab[eqid].rcmd.p[i]);
-    free(tab[eqid].pp.p);
-    free(tab[eqid].fpp.p);
-    free(tab[eqid].rcp.p);
-    free(tab[eqid].rcmd.p);
-    memset(&tab[eqid], 0, sizeof tab[eqid]);
+    for (t = T_PP; t <= T_RCMD; t++) {
+        while (tab[eqid][t].n) vec_drop(&tab[eqid][t], t, tab[eqid][t].n - 1);
+        free(tab[eqid][t].p);
+        tab[eqid][t].p = NULL;
+    }
     unlock();
 }
 
@@ -429,8 +439,8 @@ void programs_reset(int eqid)
 static int space_left(int eqid)
 {
     int i, used = 0;
-    for (i = 0; i < tab[eqid].pp.n; i++) used += pp_bytes(tab[eqid].pp.p[i]);
-    for (i = 0; i < tab[eqid].rcp.n; i++) used += strlen(((RCP *)tab[eqid].rcp.p[i])->i.rcpbody);
+    for (i = 0; i < tab[eqid][T_PP].n; i++) used += pp_bytes(tab[eqid][T_PP].p[i]);
+    for (i = 0; i < tab[eqid][T_RCP].n; i++) used += strlen(((RCP *)tab[eqid][T_RCP].p[i])->i.rcpbody);
     return SPACE - used;
 }
 
@@ -438,11 +448,9 @@ static int space_left(int eqid)
 
 static void pp_store(VEC *v, const TPP_INFO *info)
 {
-    int i = vec_find(v, info->ppid);
     TPP_INFO *pp = calloc(1, sizeof *pp);
     pp_copy(pp, info);
-    if (i >= 0) { pp_clear(v->p[i]); free(v->p[i]); v->p[i] = pp; }
-    else vec_add(v, pp);
+    vec_put(v, T_PP, pp);
 }
 
 API(int, GemAllocPpInfo, 12, (int eqid, const char *ppid, int *index))
@@ -491,7 +499,7 @@ API(int, GemDelPpInfo, 8, (int eqid, const char *ppid))
     int i;
     if (!v) return -1;
     lock();
-    if ((i = vec_find(v, ppid)) >= 0) { pp_clear(v->p[i]); free(v->p[i]); vec_del(v, i); }
+    if ((i = vec_find(v, ppid)) >= 0) vec_drop(v, T_PP, i);
     unlock();
     return i < 0 ? -1 : 0;
 }
@@ -546,8 +554,8 @@ static void rcp_store(VEC *v, const TRCP_INFO *info)
     RCP *r = calloc(1, sizeof *r);
     rcp_copy(&r->i, info);
     r->rev = 1;
-    if (i >= 0) { r->rev = ((RCP *)v->p[i])->rev + 1; rcp_clear(v->p[i]); free(v->p[i]); v->p[i] = r; }
-    else vec_add(v, r);
+    if (i >= 0) r->rev = ((RCP *)v->p[i])->rev + 1;
+    vec_put(v, T_RCP, r);
 }
 
 API(int, GemAllocRcpInfo, 12, (int eqid, const char *rcpid, int *index))
@@ -594,7 +602,7 @@ API(int, GemDelRcpInfo, 8, (int eqid, const char *rcpid))
     int i;
     if (!v) return -1;
     lock();
-    if ((i = vec_find(v, rcpid)) >= 0) { rcp_clear(v->p[i]); free(v->p[i]); vec_del(v, i); }
+    if ((i = vec_find(v, rcpid)) >= 0) vec_drop(v, T_RCP, i);
     unlock();
     return i < 0 ? -1 : 0;
 }
@@ -1461,7 +1469,7 @@ API(int, GemSendS7F1, 24, (int eqid, const char *ppid, unsigned int length, int 
     int g;
     if (!table(eqid, T_PP) || !ppid) return -1;
     lock();
-    g = vec_find(&tab[eqid].pp, ppid) >= 0 ? 1 : (int)length > space_left(eqid) ? 2 : 0;
+    g = vec_find(&tab[eqid][T_PP], ppid) >= 0 ? 1 : (int)length > space_left(eqid) ? 2 : 0;
     unlock();
     comm_log(eqid, "send S7F1 PPID \"%s\" LENGTH %u -> PPGNT %d", ppid, length, g);
     return answer_int(eqid, g, ppgnt, callback, upara);
@@ -1472,9 +1480,9 @@ static int send_s7f3(int eqid, const TPP_INFO *pp, int *ackc7, CB_INT callback, 
 {
     int a, old = -1;
     lock();
-    if (pp->ppid && (old = vec_find(&tab[eqid].pp, pp->ppid)) >= 0) old = pp_bytes(tab[eqid].pp.p[old]);
+    if (pp->ppid && (old = vec_find(&tab[eqid][T_PP], pp->ppid)) >= 0) old = pp_bytes(tab[eqid][T_PP].p[old]);
     a = !pp->ppid || !pp->ppid[0] ? 1 : pp_bytes(pp) > space_left(eqid) + (old > 0 ? old : 0) ? 2 : 0;
-    if (a == 0) pp_store(&tab[eqid].pp, pp);
+    if (a == 0) pp_store(&tab[eqid][T_PP], pp);
     unlock();
     comm_log(eqid, "send S7F3 PPID \"%s\" %d bytes -> ACKC7 %d", pp->ppid ? pp->ppid : "", pp_bytes(pp), a);
     return answer_int(eqid, a, ackc7, callback, upara);
@@ -1515,7 +1523,7 @@ API(int, GemSendS7F17, 24, (int eqid, char **ppid, int count, int *ackc7, CB_INT
 {
     VEC *v = table(eqid, T_PP);
     char names[512] = "";
-    int i, a = 0, k;
+    int i, a = 0;
     if (!v || count < 0 || (count && !ppid)) return -1;
     lock();
     for (i = 0; i < count; i++) {
@@ -1523,10 +1531,7 @@ API(int, GemSendS7F17, 24, (int eqid, char **ppid, int count, int *ackc7, CB_INT
         if (vec_find(v, ppid[i]) < 0) a = 4;
     }
     for (i = 0; a == 0 && (count ? i < count : v->n > 0); i++) {
-        k = count ? vec_find(v, ppid[i]) : v->n - 1;
-        pp_clear(v->p[k]);
-        free(v->p[k]);
-        vec_del(v, k);
+        vec_drop(v, T_PP, count ? vec_find(v, ppid[i]) : v->n - 1);
     }
     unlock();
     comm_log(eqid, "send S7F17 %d PPIDs%s -> ACKC7 %d", count, names, a);
@@ -1537,15 +1542,16 @@ API(int, GemSendS7F19, 16, (int eqid, TPPID_LIST *list, void *callback, void *up
 {
     VEC *v = table(eqid, T_PP);
     TPPID_LIST local;
+    char names[512] = "";
     int i;
     if (!v) return -1;
     if (!list) list = &local;
     lock();
     list->count = v->n;
     list->ppid_list = calloc(v->n + 1, sizeof(char *));
-    for (i = 0; i < v->n; i++) list->ppid_list[i] = dup(((TPP_INFO *)v->p[i])->ppid);
+    for (i = 0; i < v->n; i++) names_add(names, sizeof names, list->ppid_list[i] = dup(((TPP_INFO *)v->p[i])->ppid));
     unlock();
-    comm_log(eqid, "send S7F19 -> %d PPIDs", list->count);
+    comm_log(eqid, "send S7F19 -> %d PPIDs%s", list->count, names);
     return answer_ptr(eqid, list, callback, upara);
 }
 
@@ -1554,15 +1560,14 @@ API(int, GemSendS7F23Ext, 20, (int eqid, TFPP_INFO *info, int *ackc7, CB_INT cal
 {
     VEC *v = table(eqid, T_FPP);
     TFPP_INFO *f;
-    int a, i;
+    int a;
     if (!v || !info) return -1;
     a = !info->ppid || !info->ppid[0] ? 1 : 0;
     if (a == 0) {
         f = calloc(1, sizeof *f);
         fpp_copy(f, info);
         lock();
-        if ((i = vec_find(v, info->ppid)) >= 0) { fpp_clear(v->p[i]); free(v->p[i]); v->p[i] = f; }
-        else vec_add(v, f);
+        vec_put(v, T_FPP, f);
         unlock();
     }
     comm_log(eqid, "send S7F23 PPID \"%s\" MDLN \"%s\" SOFTREV \"%s\" %d commands -> ACKC7 %d", info->ppid ? info->ppid : "",
