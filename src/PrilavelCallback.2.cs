@@ -382,8 +382,9 @@ namespace ObdeLia {
 
 			TERCMD_HERR_INFO err_info;
 			err_info = default(TERCMD_HERR_INFO);
-			// The error block and the save handle are owned by the native send from here. If the send succeeds, callback_S2F49 frees both; if it fails, the
-			// code below frees them. Each must be freed exactly once.
+			// The error block and the save handle are owned by the native send from here. If the
+			// send succeeds, callback_S2F49 frees both; if it fails, the code below frees them.
+			// Each must be freed exactly once.
 			sav.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(err_info));
 			Marshal.StructureToPtr(err_info, sav.erptr, false);
 

@@ -67,8 +67,8 @@ namespace ObdeLia
             s15f9_attr.rsp_info = rsp_info;
             TRCP_S15F10_INFO rinfo = new TRCP_S15F10_INFO();
             // Two blocks are used: erptr receives the S15F10 reply and save_ptr (a GCHandle)
-            // carries the callback state. Both are freed together, here on a negative code, otherwise in
-            // callback_S15F9.
+            // carries the callback state. Both are freed together, here on a negative code,
+            // otherwise in callback_S15F9.
             s15f9_attr.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(rinfo));
             Marshal.StructureToPtr(rinfo, s15f9_attr.erptr, false);
             IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(s15f9_attr));

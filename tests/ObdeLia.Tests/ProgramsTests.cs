@@ -411,6 +411,10 @@ namespace ObdeLia.Tests
             Assert.True(rcp.get("NOPE") < 0);
             Assert.False(rcp.valid);
             Assert.True(rcp.delete("NOPE") < 0);
+            Assert.Equal(0, rcp.alloc_id("RZ"));
+            Assert.True(rcp.valid);
+            Assert.Equal(0, rcp.delete("RZ"));
+            Assert.True(rcp.get("RZ") < 0);
             var rsp = new PrilavelS15Rsp();
             Assert.Equal(0, new PrilavelS15F9Send(10).send_wait("NOPE", ref rsp));
             Assert.Equal((1, 1, "unknown RCPSPEC \"NOPE\""), (rsp.rmack, rsp.count, rsp.list[0].errtext));
