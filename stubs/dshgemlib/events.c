@@ -6,12 +6,12 @@
      TR trid dsper totsmp repgsz svid...                 trace definition
      SPOOL stream func...                                stream spooled, with its functions
      TERM tid                                            terminal that displays texts
-   The values of variables are held by vars.c: they are read through its exports GemGetVInfo and
-   PrilavelFreeTV_INFO, looked up at run time. */
-#define _GNU_SOURCE
+   The values of variables are held by vars.c: they are read through GemGetVInfo. */
 #include <stdarg.h>
-#include <dlfcn.h>
 #include "dshgemlib.h"
+
+int GemGetVInfo(int eqid, unsigned int vid, TV_INFO *info) __asm__("_GemGetVInfo@12");
+void PrilavelFreeTV_INFO(TV_INFO *info) __asm__("_PrilavelFreeTV_INFO@4");
 
 #define MAXEQ 64
 
@@ -310,29 +310,16 @@ API(void, PrilavelFreeTTEXT_DLIST, 4, (TTEXT_DLIST *list))
 
 /* ---------------------------------------------------------------- values of variables */
 
-static void *vars_fn(const char *name)
-{
-    Dl_info di;
-    void *h, *f = NULL;
-    if (dladdr((void *)vars_fn, &di) && (h = dlopen(di.dli_fname, RTLD_LAZY | RTLD_NOLOAD))) {
-        f = dlsym(h, name);
-        dlclose(h);
-    }
-    return f;
-}
-
 /* The current value of variable vid (a list: its members, whose vids vars.c holds in val); an
    empty list when vars.c doesn't hold it. */
 static TV_CONTENT *v_content(int eqid, unsigned int vid)
 {
-    int (*get)(int, unsigned int, TV_INFO *) = vars_fn("_GemGetVInfo@12");
-    void (*release)(TV_INFO *) = vars_fn("_PrilavelFreeTV_INFO@4");
     TV_CONTENT *v = calloc(1, sizeof *v);
     TV_INFO info;
     int i, n;
     v->vid = vid;
     memset(&info, 0, sizeof info);
-    if (!get || get(eqid, vid, &info) < 0) return v;
+    if (GemGetVInfo(eqid, vid, &info) < 0) return v;
     v->format = info.format;
     v->asize = info.val ? info.asize : 0;
     n = v->format == F_L ? (v->asize + 1) * (int)sizeof(void *) : v->asize * fmt_size(v->format) + 1;
@@ -340,7 +327,7 @@ static TV_CONTENT *v_content(int eqid, unsigned int vid)
     if (v->format != F_L) memcpy(v->dptr, info.val, n - 1);
     for (i = 0; v->format == F_L && i < v->asize; i++)
         ((TV_CONTENT **)v->dptr)[i] = v_content(eqid, ((unsigned int *)info.val)[i]);
-    if (release) release(&info);
+    PrilavelFreeTV_INFO(&info);
     return v;
 }
 
@@ -443,8 +430,6 @@ API(int, GemGetRpList, 8, (int eqid, TBIN_DLIST **list))
 /* The names of the VIDs come from vars.c ("" where it doesn't hold them). */
 API(int, GemGetRpInfo, 12, (int eqid, unsigned int rpid, TRP_INFO *info))
 {
-    int (*get)(int, unsigned int, TV_INFO *) = vars_fn("_GemGetVInfo@12");
-    void (*release)(TV_INFO *) = vars_fn("_PrilavelFreeTV_INFO@4");
     TABLES *t = tables(eqid);
     ENTRY *e;
     TV_INFO v;
@@ -463,9 +448,9 @@ API(int, GemGetRpInfo, 12, (int eqid, unsigned int rpid, TRP_INFO *info))
     info->vname = calloc(info->v_count + 1, sizeof(char *));
     for (i = 0; i < info->v_count; i++) {
         memset(&v, 0, sizeof v);
-        if (get && get(eqid, info->vid[i], &v) >= 0) {
+        if (GemGetVInfo(eqid, info->vid[i], &v) >= 0) {
             info->vname[i] = sdup(v.name);
-            if (release) release(&v);
+            PrilavelFreeTV_INFO(&v);
         }
         else info->vname[i] = sdup("");
     }
