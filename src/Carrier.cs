@@ -272,8 +272,7 @@ namespace ObdeLia
     }
     public int set_state(int st)
     {
-      // Uses the same library call as set_acc_status, so the state is sent as an access status.
-      if (prilavel_api.GemSetCarAccessStatus(eqid, carid, st) >= 0)
+      if (prilavel_api.GemSetCarState(eqid, carid, st) >= 0)
       {
       	state = st;
       	return (PrilavelDef.ACK_OK);
@@ -347,6 +346,7 @@ namespace ObdeLia
       dst.carid = dst.name = carid;
       dst.capacity = capacity;
       dst.id_status = id_status;
+      dst.map_status = map_status;
       dst.location = location;
       dst.usage = usage;
       dst.state = state;

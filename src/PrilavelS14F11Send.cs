@@ -9,7 +9,7 @@ namespace ObdeLia
 	public class PrilavelS14F11Send : IDisposable
 	{
 		/// <summary>
-		/// Callback context copied to unmanaged memory; erptr is the native reply block, freed with
+		/// Callback context passed through a GCHandle; erptr is the native reply block, freed with
 		/// it in callback_S14F11.
 		/// </summary>
 		public struct TS14F11_para_save	// Save data for PrilavelS14F11Send class S14F11 send
@@ -248,8 +248,7 @@ namespace ObdeLia
 			TOBJ_S14_ERR_INFO erinfo = new TOBJ_S14_ERR_INFO();
 			pwk.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(erinfo));
 			Marshal.StructureToPtr(erinfo, pwk.erptr, false);
-			IntPtr ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(pwk));
-			Marshal.StructureToPtr(pwk, ptr, false);
+			IntPtr ptr = GCHandle.ToIntPtr(GCHandle.Alloc(pwk));
 
 			// Send processing
 			int status = prilavel_api.GemSendS14F11(eqid, ref info, pwk.erptr, cback_s14f11, ptr);
@@ -260,7 +259,7 @@ namespace ObdeLia
 			if (status < 0)
 			{
 				Marshal.FreeCoTaskMem(pwk.erptr);
-				Marshal.FreeCoTaskMem(ptr);
+				GCHandle.FromIntPtr(ptr).Free();
 			}
 			return status;
 		}
@@ -276,7 +275,7 @@ namespace ObdeLia
 		static private int callback_S14F11(int eqid, int end_status, ref TOBJ_S14_ERR_INFO einfo, IntPtr save_ptr)
 		{	// S14F11 response callback
 			// Restore save data from pointer
-			TS14F11_para_save sp = (TS14F11_para_save)Marshal.PtrToStructure(save_ptr, typeof(TS14F11_para_save));
+			TS14F11_para_save sp = (TS14F11_para_save)GCHandle.FromIntPtr(save_ptr).Target;
 
 			if (end_status >= 0)
 			{
@@ -295,7 +294,7 @@ namespace ObdeLia
 			// it runs.
 			if (end_status == 0) prilavel_lib.PrilavelFreeTOBJ_S14_ERR_INFO(ref einfo);
 			Marshal.FreeCoTaskMem(sp.erptr);
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 			return 0;
 		}
 

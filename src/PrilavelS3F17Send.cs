@@ -118,14 +118,12 @@ namespace ObdeLia
             ts3f17_attr.rsp_info = rsp_info;
             ts3f17_attr.upara = upara;
             TCACT_ERR_INFO etmp = new TCACT_ERR_INFO();
-            // The error block and the saved state are in unmanaged memory because they must stay
-            // in place until the callback runs.
+            // The error block and the saved state must stay in place until the callback runs.
             ts3f17_attr.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(etmp));
             Marshal.StructureToPtr(etmp, ts3f17_attr.erptr, false);
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(ts3f17_attr));
             // The saved struct holds managed references (callback, rsp_info). They reach the
-            // callback only through this copied block.
-            Marshal.StructureToPtr(ts3f17_attr, save_ptr, false);
+            // callback through this handle.
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(ts3f17_attr));
 
             TCACT_INFO cinfo = new TCACT_INFO();
             err = setup_action_info(ref cinfo);
@@ -139,7 +137,7 @@ namespace ObdeLia
 	        if(err < 0) 
 	        {
 	            Marshal.FreeCoTaskMem(ts3f17_attr.erptr);
-	            Marshal.FreeCoTaskMem(save_ptr);
+	            GCHandle.FromIntPtr(save_ptr).Free();
 	        }
 	        // The request info is released on every path, whether or not the send itself
 	        // succeeded.
@@ -155,8 +153,7 @@ namespace ObdeLia
         private static Int32 callback_S3F17(Int32 eqid, Int32 end_status,
                                             ref TCACT_ERR_INFO rsp, IntPtr save_ptr)
         {
-            TS3F17_attr_save ts3f17_attr = (TS3F17_attr_save)Marshal.PtrToStructure(
-                            save_ptr, typeof(TS3F17_attr_save));        
+            TS3F17_attr_save ts3f17_attr = (TS3F17_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             ts3f17_attr.rsp_info.caack = rsp.caack;
             // A negative end_status carries only caack; the error list is not read.
             if(end_status >= 0)
@@ -182,7 +179,7 @@ namespace ObdeLia
             // are freed on every outcome.
             if(end_status == 0) prilavel_lib.PrilavelFreeTCACT_ERR_INFO( ref(rsp) );
             Marshal.FreeCoTaskMem(ts3f17_attr.erptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return(0);
         }
 

@@ -10,7 +10,7 @@ namespace ObdeLia
     public class PrilavelS3F23Send : IDisposable
     {
 		/// <summary>
-		/// Marshalled to unmanaged memory and passed to the engine as the callback's save pointer,
+		/// Held by a GCHandle passed to the engine as the callback's save pointer,
 		/// so the callback can find its caller's response object, delegate and user parameter
 		/// again.
 		/// </summary>
@@ -166,9 +166,7 @@ namespace ObdeLia
 				
 			// Both buffers belong to the engine once the send succeeds and are released inside
 			// callback_S3F23.
-			rptr = Marshal.AllocCoTaskMem( Marshal.SizeOf( svdat ));
-			Marshal.StructureToPtr( svdat, rptr,
-									false );
+			rptr = GCHandle.ToIntPtr( GCHandle.Alloc( svdat ));
 			
 			TPORTG_INFO rinfo = new TPORTG_INFO();
 
@@ -185,7 +183,7 @@ namespace ObdeLia
 			if( Wc < 0 )
 			{
 				Marshal.FreeCoTaskMem( svdat.erptr );
-				Marshal.FreeCoTaskMem( rptr );
+				GCHandle.FromIntPtr( rptr ).Free();
 			}
 
 			// The port-group info is released whether or not the send succeeded.
@@ -200,7 +198,7 @@ namespace ObdeLia
 											IntPtr save_ptr )
 		{
 			TS3F23_attr_save svdat =
-				(TS3F23_attr_save)Marshal.PtrToStructure( save_ptr, typeof(TS3F23_attr_save) );
+				(TS3F23_attr_save)GCHandle.FromIntPtr( save_ptr ).Target;
 
 			svdat.rsp_info.caack = rsp.caack;
 			Int32 count = rsp.err_count;
@@ -222,7 +220,7 @@ namespace ObdeLia
 			prilavel_lib.PrilavelFreeTCACT_ERR_INFO( ref rsp );
 
 			Marshal.FreeCoTaskMem( svdat.erptr );
-			Marshal.FreeCoTaskMem( save_ptr );
+			GCHandle.FromIntPtr( save_ptr ).Free();
 
 			return 0;
 		}

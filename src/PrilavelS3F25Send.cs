@@ -114,12 +114,11 @@ namespace ObdeLia
             save_attr.upara = upara;
             TCACT_ERR_INFO einfo;
             einfo = new TCACT_ERR_INFO();
-            // Both native buffers must live until the callback runs, so they are freed there on
-            // success and here only when sending fails.
+            // The native buffer and the saved state must live until the callback runs, so they are
+            // freed there on success and here only when sending fails.
             save_attr.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(einfo));
             Marshal.StructureToPtr(einfo, save_attr.erptr, false);
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(save_attr));
-            Marshal.StructureToPtr(save_attr, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(save_attr));
             TPORT_INFO info;
             info = new TPORT_INFO();
             prilavel_lib.PrilavelInitTPORT_INFO(ref info, action_info.action, action_info.port, action_info.count);
@@ -136,7 +135,7 @@ namespace ObdeLia
             if (rsp < 0)
             {
                 Marshal.FreeCoTaskMem(save_attr.erptr);
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
             }
             prilavel_lib.PrilavelFreeTPORT_INFO(ref info);
             return rsp;
@@ -150,7 +149,7 @@ namespace ObdeLia
 
         private static int callback_S3F25(int eqid, int end_status, ref TCACT_ERR_INFO rsp, IntPtr save_ptr)
         {
-            TS3F25_attr_save save_attr = (TS3F25_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS3F25_attr_save));
+            TS3F25_attr_save save_attr = (TS3F25_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             if (end_status == 0)
             {
                 setup_err_info(ref save_attr.rsp_info, ref rsp);
@@ -159,7 +158,7 @@ namespace ObdeLia
             // Releases the buffers allocated in send_s3f25, so each save_ptr must reach this
             // callback exactly once.
             Marshal.FreeCoTaskMem(save_attr.erptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

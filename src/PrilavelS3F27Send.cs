@@ -10,8 +10,8 @@ namespace ObdeLia
     public class PrilavelS3F27Send : IDisposable
     {
         /// <summary>
-        /// Context for one asynchronous request. It is marshalled into unmanaged memory for the
-        /// native library and restored in callback_S3F27.
+        /// Context for one asynchronous request. A GCHandle to it goes to the native library and
+        /// is read back in callback_S3F27.
         /// </summary>
         public struct TS3F27_attr_save {
             public uint upara;
@@ -182,8 +182,7 @@ namespace ObdeLia
             Marshal.StructureToPtr(err_info, attr_save.erptr, false);
 
             // コンテキストの確保
-            IntPtr sptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, sptr, false);
+            IntPtr sptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             // 送信要求情報の設定
             TACCESS_INFO tinfo = new TACCESS_INFO();
@@ -207,7 +206,7 @@ namespace ObdeLia
             if (rrc < 0)    // エラー時
             {
                 Marshal.FreeCoTaskMem(attr_save.erptr);
-                Marshal.FreeCoTaskMem(sptr);
+                GCHandle.FromIntPtr(sptr).Free();
             }
             // The request structure is released as soon as the send call returns, on both success
             // and failure, before the reply arrives.
@@ -222,7 +221,7 @@ namespace ObdeLia
         private static int callback_S3F27(int eqid, int end_status, ref TACCESS_ERR_INFO rsp, IntPtr save_ptr)
         {
             // コンテキストを復元
-            TS3F27_attr_save attr_save = (TS3F27_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS3F27_attr_save));
+            TS3F27_attr_save attr_save = (TS3F27_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             // 処理終了
             if (end_status == 0)
@@ -237,9 +236,8 @@ namespace ObdeLia
 
             // メモリの解放
             Marshal.FreeCoTaskMem(attr_save.erptr);
-            // Freed after the user callback has returned, because attr_save was copied from this
-            // block.
-            Marshal.FreeCoTaskMem(save_ptr);
+            // Freed after the user callback has returned.
+            GCHandle.FromIntPtr(save_ptr).Free();
 
             //　終了
             return 0;

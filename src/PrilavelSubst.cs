@@ -217,6 +217,7 @@ namespace ObdeLia
 			TSUBST_INFO xsub = new TSUBST_INFO();
 			int ret = prilavel_api.GemGetSubstInfo(eqid, substid, ref xsub);
 			if (ret < 0) return -1;
+			this.substid = name = substid;
 
 			acquired_id = Marshal.PtrToStringAnsi(xsub.acquiredID);	// acquired substrate ID
 			lot_id = Marshal.PtrToStringAnsi(xsub.lotID);			// lot ID
