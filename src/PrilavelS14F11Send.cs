@@ -178,7 +178,7 @@ namespace ObdeLia
 			if (cj_class == null) cj_class = new PrilavelCj();
 			// The copy runs from the argument into this instance, so a later parameterless send
 			// repeats the same job.
-			cj_class.copy(ref this.cj_class);
+			set_info(ref cj_class);
 			if (cj_class.prepare_set(ref pinfo) < 0) return -1;
 			return send_S14F11(ref pinfo, ref rsp_info, callback, upara);
 		}
@@ -193,7 +193,7 @@ namespace ObdeLia
 		public int send(ref PrilavelCj cj_class, ref PrilavelS14Rsp rsp_info, PrilavelCallback.callback_s14f11 callback, uint upara)
 		{
 			if (cj_class == null) cj_class = new PrilavelCj();
-			cj_class.copy(ref this.cj_class);
+			set_info(ref cj_class);
 			if (cj_class.prepare_set(ref pinfo) < 0) return -1;
 			return send_S14F11(ref pinfo, ref rsp_info, callback, upara);
 		}
@@ -310,8 +310,8 @@ namespace ObdeLia
 		{
 			// Replaces the instance CJob with a new one built from cjid; the old one is not
 			// disposed.
-			cj_class = new PrilavelCj(cjid);
-			return send_wait(ref cj_class, ref rsp_info);
+			PrilavelCj cj = new PrilavelCj(cjid);
+			return send_wait(ref cj, ref rsp_info);
 		}
 
 		/// <summary>
@@ -323,7 +323,7 @@ namespace ObdeLia
 		public int send_wait(ref PrilavelCj cj_class, ref PrilavelS14Rsp rsp_info)
 		{
 			if (cj_class == null) cj_class = new PrilavelCj();
-			cj_class.copy(ref this.cj_class);
+			set_info(ref cj_class);
 			return send_wait(ref rsp_info);
 		}
 

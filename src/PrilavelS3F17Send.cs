@@ -204,6 +204,7 @@ namespace ObdeLia
 	            // rsp_info left empty.
 	            if(err == 0)
 	            {
+	                rsp_info.caack = rinfo.caack;
 	                int count = rinfo.err_count;
 	                if(count > 0)
 	                {

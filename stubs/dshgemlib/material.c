@@ -8,6 +8,7 @@
      OBJ objid               an object known to the other end (S14F11)
    The other end answers S3F17/S3F23/S3F25/S3F27/S14F11 at once: accepted for ids these tables
    hold, else CAACK 3 / OBJACK 1 with ERRCODE 3 (unknown object instance). */
+#include <stdarg.h>
 #include <stddef.h>
 #include <stdint.h>
 #include "dshgemlib.h"
@@ -27,34 +28,34 @@ static TAB tab[MAXEQ];
 
 typedef int (*CB_REPLY)(int eqid, int end_status, void *erinfo, void *upara);
 
-static const char *ca_actions[] = {"Bind", "CancelBind", "CancelCarrier", "CancelCarrierAtPort",
-    "CancelCarrierNotification", "CancelCarrierOut", "CarrierIn", "CarrierNotification", "CarrierOut",
-    "CarrierReCreate", "CarrierRelease", "ProceedWithCarrier", NULL};
-static const char *ca_attrs[] = {"ObjType", "ObjID", "Capacity", "CarrierAccessingStatus",
-    "CarrierIDStatus", "ContentMap", "LocationID", "SlotMap", "SlotMapStatus", "SubstrateCount", "Usage", NULL};
+/* Name tables: the names one after the other, each ending with its 0 byte (tcc leaves a table of
+   pointers unrelocated in a shared library on some targets). */
+static const char ca_actions[] = "Bind\0CancelBind\0CancelCarrier\0CancelCarrierAtPort\0"
+    "CancelCarrierNotification\0CancelCarrierOut\0CarrierIn\0CarrierNotification\0CarrierOut\0"
+    "CarrierReCreate\0CarrierRelease\0ProceedWithCarrier\0";
+static const char ca_attrs[] = "ObjType\0ObjID\0Capacity\0CarrierAccessingStatus\0CarrierIDStatus\0"
+    "ContentMap\0LocationID\0SlotMap\0SlotMapStatus\0SubstrateCount\0Usage\0";
 /* kind of each carrier action attribute: s text, i number, c content map, m slot map */
 static const char ca_kind[] = "ssiiicsmiis";
-static const char *cj_attrs[] = {"ObjID", "CarrierInputSpec", "CurrentPRJob", "DataCollectionPlan",
-    "MtrlOutByStatus", "MtrlOutSpec", "PauseEvent", "ProcessingCtrlSpec", "ProcessingOrderMgmt",
-    "PRJobStatusList", "StartMethod", "State", NULL};
+static const char cj_attrs[] = "ObjID\0CarrierInputSpec\0CurrentPRJob\0DataCollectionPlan\0MtrlOutByStatus\0"
+    "MtrlOutSpec\0PauseEvent\0ProcessingCtrlSpec\0ProcessingOrderMgmt\0PRJobStatusList\0StartMethod\0State\0";
 
 /* ---------------------------------------------------------------- helpers */
 
 static char *dup(const char *s) { return s ? strdup(s) : NULL; }
 static const char *str(const char *s) { return s ? s : ""; }
 
-static int name_index(const char **names, const char *s)
+static int name_index(const char *names, const char *s)
 {
     int i;
-    for (i = 0; s && names[i]; i++) if (!strcmp(names[i], s)) return i;
+    for (i = 0; s && *names; i++, names += strlen(names) + 1) if (!strcmp(names, s)) return i;
     return -1;
 }
 
-static const char *name_at(const char **names, int i)
+static const char *name_at(const char *names, int i)
 {
-    int n = 0;
-    while (names[n]) n++;
-    return i >= 0 && i < n ? names[i] : NULL;
+    for (; i > 0 && *names; i--) names += strlen(names) + 1;
+    return i == 0 && *names ? names : NULL;
 }
 
 static int cakind(int i) { return i >= 0 && i < (int)sizeof ca_kind - 1 ? ca_kind[i] : 0; }
@@ -135,6 +136,26 @@ static int err_put(TERR_INFO **l, int n, int order, int code, const char *text)
     err_free(l[order]);
     l[order] = err_new(code, text);
     return 0;
+}
+
+/* Appends to the text of a log line. */
+static void cat(char *out, int size, const char *fmt, ...)
+{
+    va_list ap;
+    int k = strlen(out);
+    va_start(ap, fmt);
+    if (k < size - 1) vsnprintf(out + k, size - k, fmt, ap);
+    va_end(ap);
+}
+
+/* name="text" or name=number for each parameter of a port or port group action */
+static void params_text(char *out, int size, TPORT_PARA **l, int n)
+{
+    int i;
+    for (i = 0; i < n; i++)
+        if (l[i]->pval_fmt == F_A || l[i]->pval_fmt == F_J) cat(out, size, " %s=\"%s\"", l[i]->paramname, str(l[i]->paramval));
+        else if (l[i]->pval_fmt == F_L || l[i]->pval_size < 1) cat(out, size, " %s", l[i]->paramname);
+        else cat(out, size, " %s=%lld", l[i]->paramname, value_int(l[i]->pval_fmt, l[i]->paramval));
 }
 
 static int sw_u1(SW *w, int v) { unsigned char b = (unsigned char)v; return sw_item(w, F_U1, &b, 1); }
@@ -761,10 +782,18 @@ API(int, GemSendS3F17, 20, (int eqid, TCACT_INFO *info, TCACT_ERR_INFO *erinfo, 
 {
     TCACT_ERR_INFO tmp, *er = erinfo ? erinfo : &tmp;
     TAB *t = sending(eqid);
-    int known;
+    char text[1024] = "";
+    int known, i, k;
     if (!t || !info) return -1;
-    comm_log(eqid, "send S3F17 CARRIERACTION \"%s\" CARRIERSPEC \"%s\" PTN %d %d attrs",
-             str(info->caction), str(info->carspec), info->ptn, info->cp_count);
+    for (i = 0; i < info->cp_count; i++) {
+        k = cakind(info->cp_list[i]->attr_index);
+        cat(text, sizeof text, " %s", str(name_at(ca_attrs, info->cp_list[i]->attr_index)));
+        if (k == 's') cat(text, sizeof text, "=\"%s\"", str(info->cp_list[i]->cattrdata));
+        if (k == 'i') cat(text, sizeof text, "=%d", (int)(intptr_t)info->cp_list[i]->cattrdata);
+        if (k == 'c' || k == 'm') cat(text, sizeof text, "[%d]", *(int *)info->cp_list[i]->cattrdata);
+    }
+    comm_log(eqid, "send S3F17 CARRIERACTION \"%s\" CARRIERSPEC \"%s\" PTN %d %d attrs:%s",
+             str(info->caction), str(info->carspec), info->ptn, info->cp_count, text);
     lock();
     known = find(t->cars, t->car_count, info->carspec) >= 0;
     unlock();
@@ -940,10 +969,12 @@ API(int, GemSendS3F23, 20, (int eqid, TPORTG_INFO *info, TCACT_ERR_INFO *erinfo,
 {
     TCACT_ERR_INFO tmp, *er = erinfo ? erinfo : &tmp;
     TAB *t = sending(eqid);
+    char text[1024] = "";
     int known;
     if (!t || !info) return -1;
-    comm_log(eqid, "send S3F23 PGRPACTION \"%s\" PORTGRPNAME \"%s\" %d params",
-             str(info->portgrpaction), str(info->portgrpname), info->pn_count);
+    params_text(text, sizeof text, (TPORT_PARA **)info->pn_list, info->pn_count);
+    comm_log(eqid, "send S3F23 PGRPACTION \"%s\" PORTGRPNAME \"%s\" %d params:%s",
+             str(info->portgrpaction), str(info->portgrpname), info->pn_count, text);
     lock();
     known = find_str(t->groups, t->group_count, info->portgrpname) >= 0;
     unlock();
@@ -956,9 +987,11 @@ API(int, GemSendS3F25, 20, (int eqid, TPORT_INFO *info, TCACT_ERR_INFO *erinfo, 
 {
     TCACT_ERR_INFO tmp, *er = erinfo ? erinfo : &tmp;
     TAB *t = sending(eqid);
-    char ptn[16];
+    char ptn[16], text[1024] = "";
     if (!t || !info) return -1;
-    comm_log(eqid, "send S3F25 PORTACTION \"%s\" PTN %d %d params", str(info->portaction), info->ptn, info->pn_count);
+    params_text(text, sizeof text, info->pn_list, info->pn_count);
+    comm_log(eqid, "send S3F25 PORTACTION \"%s\" PTN %d %d params:%s", str(info->portaction), info->ptn,
+             info->pn_count, text);
     snprintf(ptn, sizeof ptn, "%d", info->ptn);
     if (port_known(t, info->ptn)) PrilavelInitTCACT_ERR_INFO(er, 0, 0);
     else cact_reject(er, "port", ptn);
@@ -1095,11 +1128,12 @@ API(void, PrilavelFreeTACCESS_ERR_INFO, 4, (TACCESS_ERR_INFO *info))
 API(int, GemSendS3F27, 20, (int eqid, TACCESS_INFO *info, TACCESS_ERR_INFO *erinfo, CB_REPLY callback, void *upara))
 {
     TACCESS_ERR_INFO tmp, *er = erinfo ? erinfo : &tmp;
-    char text[64];
+    char text[1024] = "";
     TAB *t = sending(eqid);
     int i, bad = 0;
     if (!t || !info) return -1;
-    comm_log(eqid, "send S3F27 ACCESSMODE %d %d ports", info->accessmode, info->port_count);
+    for (i = 0; i < info->port_count; i++) cat(text, sizeof text, " %d", info->port_list[i]);
+    comm_log(eqid, "send S3F27 ACCESSMODE %d %d ports:%s", info->accessmode, info->port_count, text);
     for (i = 0; i < info->port_count; i++) bad += !port_known(t, info->port_list[i]);
     PrilavelInitTACCESS_ERR_INFO_Ext(er, bad || info->accessmode < 0 || info->accessmode > 1 ? 3 : 0, bad);
     for (i = 0; i < info->port_count; i++)
@@ -1496,15 +1530,18 @@ API(int, PrilavelMakeS14F11Response, 20, (TOBJ_INFO *pinfo, TOBJ_ERR_INFO *erinf
 API(int, GemSendS14F11, 20, (int eqid, TOBJ_INFO *info, TOBJ_S14_ERR_INFO *erinfo, CB_REPLY callback, void *upara))
 {
     TOBJ_S14_ERR_INFO tmp, *er = erinfo ? erinfo : &tmp;
-    char text[300];
+    char text[1024] = "";
     SW w;
     SR r;
     DSHMSG m;
     TAB *t = sending(eqid);
     int known;
     if (!t || !info) return -1;
-    comm_log(eqid, "send S14F11 OBJSPEC \"%s\" OBJID \"%s\" %d attrs", str(info->objspec), str(info->objid),
-             info->attr_count);
+    for (known = 0; known < info->attr_count; known++)
+        cat(text, sizeof text, " %s", str(info->attr_list[known]->attrid ? info->attr_list[known]->attrid :
+                                          name_at(cj_attrs, info->attr_list[known]->attrid_index)));
+    comm_log(eqid, "send S14F11 OBJSPEC \"%s\" OBJID \"%s\" %d attrs:%s", str(info->objspec), str(info->objid),
+             info->attr_count, text);
     memset(er, 0, sizeof *er);
     lock();
     known = find_str(t->objs, t->obj_count, info->objid) >= 0;
