@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Threading;
 using ObdeLia;
 using Xunit;
 using HSMS = SsDotNet35.SsDotNet35;
@@ -48,10 +49,14 @@ namespace ObdeLia.Tests
         {
             Exception failure = null;
             DSHMSG rmsg = new DSHMSG();
+            var done = new ManualResetEventSlim();
             eq.start_poll((int id, uint trid, ref DSHMSG m) => {
-                try { answer(trid, m); } catch (Exception e) { failure = e; }
+                try { answer(trid, m); } catch (Exception e) { failure = e; } finally { done.Set(); }
             });
-            try { Assert.Equal(0, PrilavelEquipment.send_request_wait(HOST, ref smsg, ref rmsg)); }
+            try {
+                Assert.Equal(0, PrilavelEquipment.send_request_wait(HOST, ref smsg, ref rmsg));
+                Assert.True(done.Wait(5000));
+            }
             finally { eq.stop_poll(); Marshal.FreeHGlobal(smsg.buffer); }
             Assert.Null(failure);
             return rmsg;
@@ -151,6 +156,16 @@ namespace ObdeLia.Tests
             Assert.Equal(-1, ca.caction_index);
             Assert.Equal(0, new PrilavelS3F17Send(HOST, ref ca).send_wait(ref rsp));
             Assert.Equal(1, rsp.caack);
+
+            int called = 0;
+            Assert.Equal(0, host.disable(0, (id, st, u) => 0, 0));
+            try {
+                Assert.Equal(-1, new PrilavelS3F17Send(HOST, ref ca).send(ref rsp, (int id, int st, ref PrilavelCarActionRsp r, uint u) => {
+                    called++; return 0;
+                }, 0));
+            }
+            finally { host.enable((id, st, u) => 0, 0); }
+            Assert.Equal(0, called);
         }
 
         [Fact]
