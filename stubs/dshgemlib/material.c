@@ -7,7 +7,8 @@
      PORTGROUP name          a port group known to the other end (S3F23)
      OBJ objid               an object known to the other end (S14F11)
    The other end answers S3F17/S3F23/S3F25/S3F27/S14F11 at once: accepted for ids these tables
-   hold, else CAACK 3 / OBJACK 1 with ERRCODE 3 (unknown object instance). */
+   hold, else CAACK 3 / OBJACK 1 with ERRCODE 3 (unknown object instance); CAACK 1 for a carrier
+   action it doesn't know, CAACK 3 for an access mode other than 0 or 1. */
 #include <stdarg.h>
 #include <stddef.h>
 #include <stdint.h>
@@ -131,8 +132,9 @@ static void errs_free(TERR_INFO **l, int n)
 /* Puts an error at order, or at the first empty place when order < 0. */
 static int err_put(TERR_INFO **l, int n, int order, int code, const char *text)
 {
+    if (!l) return -1;
     if (order < 0) for (order = 0; order < n && l[order]; order++);
-    if (!l || order >= n) return -1;
+    if (order >= n) return -1;
     err_free(l[order]);
     l[order] = err_new(code, text);
     return 0;
