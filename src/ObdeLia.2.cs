@@ -470,10 +470,9 @@ namespace ObdeLia
             TPRJ_ERR_INFO prj_err_info = new TPRJ_ERR_INFO();
             attr_save.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(prj_err_info));
             Marshal.StructureToPtr(prj_err_info, attr_save.erptr, false);
-            IntPtr attrptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            // attr_save carries managed references (rsp_info, callback) into unmanaged memory so
+            // attr_save carries managed references (rsp_info, callback) through a GC handle so
             // the callback can recover them; the native side gets only attrptr.
-            Marshal.StructureToPtr(attr_save, attrptr, false);
+            IntPtr attrptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             // After a successful send, erptr and attrptr belong to the pending request and are
             // freed by callback_S16F15, not here.
@@ -487,7 +486,7 @@ namespace ObdeLia
             if (rtn < 0)
             {
                 Marshal.FreeCoTaskMem(attr_save.erptr);
-                Marshal.FreeCoTaskMem(attrptr);
+                GCHandle.FromIntPtr(attrptr).Free();
             }
 
             return rtn;
@@ -502,7 +501,7 @@ namespace ObdeLia
         {
             // save_ptr is the block filled in send_S16F15; it is read back here and freed at the
             // end, so each request's callback must run exactly once.
-            TS16F15_attr_save attr_save = (TS16F15_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS16F15_attr_save));
+            TS16F15_attr_save attr_save = (TS16F15_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
 
             if (end_status >= 0)
@@ -534,7 +533,7 @@ namespace ObdeLia
             // Both blocks are freed only after the user callback returns, so nothing read from
             // them may be kept past that call.
             Marshal.FreeCoTaskMem(attr_save.erptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

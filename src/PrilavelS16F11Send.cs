@@ -164,8 +164,7 @@ namespace ObdeLia
 			TPRJ_ERR_INFO errinfo = new TPRJ_ERR_INFO();
 			sa.erptr = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(Marshal.SizeOf(errinfo));
 			Marshal.StructureToPtr(errinfo, sa.erptr, false);
-			IntPtr save_ptr = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(System.Runtime.InteropServices.Marshal.SizeOf(sa));
-			System.Runtime.InteropServices.Marshal.StructureToPtr(sa, save_ptr, false);
+			IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(sa));
 			// Ownership of erptr and save_ptr passes to callback_S16F11 on success; it frees both,
 			// so they must not be freed here as well.
 			ret = prilavel_api.GemSendS16F11(this.eqid, ref pinfo, sa.erptr, cback_s16f11, save_ptr);
@@ -176,7 +175,7 @@ namespace ObdeLia
 			// leaking them.
 			if (ret < 0) {
 				Marshal.FreeCoTaskMem(sa.erptr);
-				Marshal.FreeCoTaskMem(save_ptr);
+				GCHandle.FromIntPtr(save_ptr).Free();
 			}
 			return ret;
 		}
@@ -190,8 +189,7 @@ namespace ObdeLia
 		{
 			IntPtr[] sbuf;
 
-			TS16F11_attr_save sa = (TS16F11_attr_save)System.Runtime.InteropServices.Marshal.PtrToStructure(save_ptr,
-				typeof(TS16F11_attr_save));
+			TS16F11_attr_save sa = (TS16F11_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 			// Error and project lists are filled only for a non-negative end status; on failure
 			// the user callback still runs with the cleared response.
 			if (end_status >= 0) {
@@ -207,7 +205,7 @@ namespace ObdeLia
 			}
 			sa.callback(eqid, end_status, ref sa.rsp_info, sa.upara);
 			Marshal.FreeCoTaskMem(sa.erptr);
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 			return 0;
 		}
 		//-------------- SEND_WAIT --------------
@@ -267,7 +265,7 @@ namespace ObdeLia
 		}
 
 		/// <summary>
-		/// Marshalled into unmanaged memory to carry the caller's context through the native call
+		/// Held through a GC handle to carry the caller's context through the native call
 		/// into the static callback.
 		/// </summary>
 		public struct TS16F11_attr_save {

@@ -110,8 +110,7 @@ namespace ObdeLia
 			usave.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(erinf));
 			Marshal.StructureToPtr(erinf, usave.erptr, false);
 
-			IntPtr uptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(usave));
-			Marshal.StructureToPtr(usave, uptr, false);
+			IntPtr uptr = GCHandle.ToIntPtr(GCHandle.Alloc(usave));
 
 			int ret = prilavel_api.GemSendS16F19(eqid, usave.erptr, cback_s16f19, uptr);
 			// A negative return means no callback will come, so both blocks must be freed here or
@@ -119,7 +118,7 @@ namespace ObdeLia
 			if (ret < 0)
 			{
 				Marshal.FreeCoTaskMem(usave.erptr);
-				Marshal.FreeCoTaskMem(uptr);
+				GCHandle.FromIntPtr(uptr).Free();
 			}
 
 			return	ret;
@@ -136,7 +135,7 @@ namespace ObdeLia
 			IntPtr save_ptr)    // user point pointer
 		{
 			TS16F19_attr_save usave = 
-				(TS16F19_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS16F19_attr_save));
+				(TS16F19_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
 			// On a fault the list stays empty, but the user callback still runs with the failing
 			// end_status.
@@ -169,7 +168,7 @@ namespace ObdeLia
 
 			// free memory space
 			Marshal.FreeCoTaskMem(usave.erptr);
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 
 			return(0);
 		}

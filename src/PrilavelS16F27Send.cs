@@ -10,7 +10,7 @@ namespace ObdeLia
     public class PrilavelS16F27Send : IDisposable
     {
         /// <summary>
-        /// Context for one asynchronous request. It is marshalled to unmanaged memory and restored
+        /// Context for one asynchronous request. It is held through a GC handle and restored
         /// in callback_S16F27.
         /// </summary>
         public struct TS16F27_attr_save
@@ -201,8 +201,7 @@ namespace ObdeLia
             Marshal.StructureToPtr(info2, attr_save.erptr, false);
 
             // コンテキストの確保
-            IntPtr sptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, sptr, false);
+            IntPtr sptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             rrc = prilavel_api.GemSendS16F27(eqid, ref info, attr_save.erptr, cback_s16f27, sptr);
 
@@ -212,7 +211,7 @@ namespace ObdeLia
             if (rrc < 0)    // エラー時
             {
                 Marshal.FreeCoTaskMem(attr_save.erptr);
-                Marshal.FreeCoTaskMem(sptr);
+                GCHandle.FromIntPtr(sptr).Free();
             }
             return rrc;
         }
@@ -224,7 +223,7 @@ namespace ObdeLia
         private static int callback_S16F27(int eqid, int end_status, ref TCJ_CMD_ERR_INFO einfo, IntPtr save_ptr)
         {
             // コンテキストを復元
-            TS16F27_attr_save attr_save = (TS16F27_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS16F27_attr_save));
+            TS16F27_attr_save attr_save = (TS16F27_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             // 処理終了
             if (end_status >= 0 )
@@ -249,7 +248,7 @@ namespace ObdeLia
             // メモリの解放
             Marshal.FreeCoTaskMem(attr_save.erptr);
             // The context is freed after the user callback, because attr_save was read from it.
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
 
             //　終了
             return 0;

@@ -166,8 +166,7 @@ namespace ObdeLia
             sp.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(einfo));
             Marshal.StructureToPtr(einfo, sp.erptr, false);
 
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(sp));
-            Marshal.StructureToPtr(sp, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(sp));
 
             rt = prilavel_api.GemSendS16F5(eqid, ref pinfo, sp.erptr, cback_s16f5, save_ptr);
             // The command info can be freed now; the native send has returned by this point.
@@ -176,13 +175,13 @@ namespace ObdeLia
             if (rt < 0)
             {
                 Marshal.FreeCoTaskMem(sp.erptr);
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
             }
             return rt;
         }
         static int callback_S16F5(int eqid, int end_status, ref TPRJ_CMD_ERR_INFO einfo, IntPtr save_ptr)
         {
-            TS16F5_attr_save sp = (TS16F5_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS16F5_attr_save));
+            TS16F5_attr_save sp = (TS16F5_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             // The reply is decoded only on a non-negative status. On error the callback still
             // runs, with the response cleared at send time.
             if (end_status >= 0)
@@ -210,7 +209,7 @@ namespace ObdeLia
             // Both blocks are released after the callback, so a later use of the pointer is
             // invalid.
             Marshal.FreeCoTaskMem(sp.erptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

@@ -656,21 +656,20 @@ public class PrilavelS16F17Send: IDisposable {
 	TPRJ_ERR_INFO	einfo = new TPRJ_ERR_INFO();
 		attr.erptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(einfo));
 		Marshal.StructureToPtr(einfo, attr.erptr, false);
-	nint		pptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr));
-		Marshal.StructureToPtr(attr, pptr, false);
+	nint		pptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr));
 		value = prilavel_api.GemSendS16F17(eqid, ref info, attr.erptr, cback_s16f17, pptr);
 		// The request list can be freed as soon as GemSendS16F17 returns. Only erptr and pptr must
 		// live until the callback runs.
 		prilavel_lib.PrilavelFreeTPRJ_DEQ_INFO(ref info);
 		if (value < 0) {
 			Marshal.FreeCoTaskMem(attr.erptr);
-			Marshal.FreeCoTaskMem(pptr);
+			GCHandle.FromIntPtr(pptr).Free();
 		}
 	return(value);
 	}
 	private static int callback_S16F17(int eqid, int end_status, ref TPRJ_ERR_INFO einfo, nint save_ptr)
 	{
-	TS16F17_attr_save	attr = (TS16F17_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS16F17_attr_save));
+	TS16F17_attr_save	attr = (TS16F17_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 		// Reply fields are read only when end_status is not negative. The user callback is called
 		// either way.
 		if (end_status >= 0) {
@@ -694,7 +693,7 @@ public class PrilavelS16F17Send: IDisposable {
 		}
 		attr.callback(eqid, end_status, ref attr.rsp_info, attr.upara);
 		Marshal.FreeCoTaskMem(attr.erptr);
-		Marshal.FreeCoTaskMem(save_ptr);
+		GCHandle.FromIntPtr(save_ptr).Free();
 		return(0);
 	}
 
