@@ -347,12 +347,10 @@ namespace ObdeLia
             this.str_data = value;
         }
 
-        /// <summary>
-        /// Unlike the string overload, attr_index is left unchanged here.
-        /// </summary>
         public void set_num_attr(int attr_index, int value)
         {
             this.attrid = get_attrid_from_index(attr_index);
+            this.attr_index = attr_index;
             this.num_data = value;
         }
 
@@ -388,13 +386,12 @@ namespace ObdeLia
 
             for (int i = 0; i < this.status_count; i++)
             {
-                dst.mtrl_out_status[i] = new PrilavelMaterialOutStatus();
                 if (this.mtrl_out_status[i].car_slot == null)
                 {
                     this.mtrl_out_status[i].car_slot = new PrilavelCjCarSlotList();
                 }
                 // add_MaterialOutStatus resizes from dst.status_count, which clear set to 0, so
-                // entry i ends up at index i and the preset slot is replaced.
+                // entry i ends up at index i.
                 dst.add_MaterialOutStatus(this.mtrl_out_status[i].car_slot.carid,
                                 this.mtrl_out_status[i].status);
                 for (int j = 0; j < this.mtrl_out_status[i].car_slot.slot_count; j++)
@@ -408,7 +405,6 @@ namespace ObdeLia
 
             for (int i = 0; i < this.spec_count; i++)
             {
-                dst.mtrl_out_spec[i] = new PrilavelMaterialOutSpec();
                 if (this.mtrl_out_spec[i].src_car_slot == null)
                 {
                     this.mtrl_out_spec[i].src_car_slot = new PrilavelCjCarSlotList();

@@ -296,7 +296,7 @@ namespace ObdeLia
                         }
                         // A carrier is handed to info and its temporary freed only on success; on
                         // failure the loop breaks and the whole info is released below.
-                        if (ret == 0)
+                        if (ret >= 0)
                         {
                             prilavel_lib.PrilavelPutPrjCarInfo(ref info, ref car);
                             prilavel_lib.PrilavelFreeTCAR_INFO(ref car);
@@ -548,7 +548,6 @@ namespace ObdeLia
                 for (i = 0; i < carid_count; i++)
                 {
                     dst.add_carid(carid_list[i]);
-                    dst.add_car_class(car_class_list[i]);
                 }
             }
             else
@@ -558,8 +557,6 @@ namespace ObdeLia
                     dst.add_mid(mid_list[i]);
                 }
             }
-            // Carrier classes are copied again here after the mf block, so for format 13 dst gets
-            // each class twice and car_class_count twice carid_count.
             for (i = 0; i < car_class_count; i++)
             {
                 dst.add_car_class(car_class_list[i]);

@@ -51,6 +51,7 @@ namespace ObdeLia
 
 		public PrilavelS16F11Send()
 		{
+			this.prj_class = new PrilavelPrj();
 			new_up();
 		}
 
@@ -64,6 +65,7 @@ namespace ObdeLia
 		public PrilavelS16F11Send(int eqid)
 		{
 			this.eqid = eqid;
+			this.prj_class = new PrilavelPrj();
 			new_up();
 		}
 

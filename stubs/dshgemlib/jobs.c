@@ -18,7 +18,9 @@ static struct {
     TPRJ_INFO **prj;
 } tab[64];
 
-static const char *cj_attr[] = { "ObjID", "CarrierInputSpec", "CurrentPRJob", "DataCollectionPlan",
+/* Names of the control job attributes by index (char arrays: a table of pointers would need
+   relocations that tcc leaves out of a shared library on some targets). */
+static const char cj_attr[12][20] = { "ObjID", "CarrierInputSpec", "CurrentPRJob", "DataCollectionPlan",
     "MtrlOutByStatus", "MtrlOutSpec", "PauseEvent", "ProcessingCtrlSpec", "ProcessingOrderMgmt",
     "PRJobStatusList", "StartMethod", "State" };
 
@@ -409,16 +411,19 @@ static void cj_free(TOBJ_INFO *o)
 static TCAR_INFO *car_copy(const TCAR_INFO *s)
 {
     TCAR_INFO *c = dupmem(s, sizeof *s);
+    TSLOT_INFO *t;
     int i;
     c->carid = dupstr(s->carid);
     c->usage = dupstr(s->usage);
     c->location = dupstr(s->location);
-    c->slot_list = s->slot_count > 0 ? malloc(s->slot_count * sizeof(TSLOT_INFO *)) : NULL;
+    c->slot_list = NULL;
+    c->slot_count = 0;
     for (i = 0; i < s->slot_count; i++) {
-        c->slot_list[i] = dupmem(s->slot_list[i], sizeof(TSLOT_INFO));
-        c->slot_list[i]->mid = dupstr(s->slot_list[i]->mid);
-        c->slot_list[i]->substid = dupstr(s->slot_list[i]->substid);
-        c->slot_list[i]->substloc = dupstr(s->slot_list[i]->substloc);
+        if (!(t = s->slot_list[i])) continue;
+        PUSH(c->slot_list, c->slot_count, dupmem(t, sizeof *t));
+        c->slot_list[c->slot_count - 1]->mid = dupstr(t->mid);
+        c->slot_list[c->slot_count - 1]->substid = dupstr(t->substid);
+        c->slot_list[c->slot_count - 1]->substloc = dupstr(t->substloc);
     }
     return c;
 }
@@ -450,6 +455,7 @@ static TRCP_INFO *rcp_copy(const TRCP_INFO *s)
     c->state = s->state;
     c->rcpbody = dupstr(s->rcpbody);
     for (i = 0; i < s->para_count; i++) {
+        if (!s->para_list[i]) continue;
         p = dupmem(s->para_list[i], sizeof *p);
         p->rcpparnm = dupstr(p->rcpparnm);
         p->rcpparval = dupval(p->par_fmt, p->par_size, p->rcpparval);
@@ -463,6 +469,7 @@ static void rcp_free(TRCP_INFO *r)
     int i;
     if (!r) return;
     for (i = 0; i < r->para_count; i++) {
+        if (!r->para_list[i]) continue;
         free(r->para_list[i]->rcpparnm);
         free(r->para_list[i]->rcpparval);
         free(r->para_list[i]);
@@ -934,17 +941,17 @@ static void log_ids(char *buf, int size, char **ids, int n)
     for (i = 0; i < n && (k = strlen(buf)) < size - 40; i++) snprintf(buf + k, size - k, " \"%s\"", ids[i] ? ids[i] : "");
 }
 
-/* The other end's answer for a list of process job ids: the ids it holds are listed, each
-   unknown one gets an error, and ACKA is true when all are held. */
-static void answer_prj_ids(int eqid, char **ids, int n, TPRJ_ERR_INFO *e)
+/* The other end's answer for a list of process job ids: the ids it holds are listed (all of
+   them when all is set), each unknown one gets an error, and ACKA is true when all are held. */
+static void answer_prj_ids(int eqid, char **ids, int n, int all, TPRJ_ERR_INFO *e)
 {
     char text[300];
     int i;
     PrilavelInitTPRJ_ERR_INFO(e, n, 1, 0);
     if (n == 0) PrilavelPutTPRJ_ERR_INFO(e, 13, "no PRJOBID given");
     for (i = 0; i < n; i++) {
-        if (prj_held(eqid, ids[i])) PrilavelPutTPRJ_ERR_PRJID(e, ids[i]);
-        else {
+        if (all || prj_held(eqid, ids[i])) PrilavelPutTPRJ_ERR_PRJID(e, ids[i]);
+        if (!prj_held(eqid, ids[i])) {
             snprintf(text, sizeof text, "unknown PRJOBID %s", ids[i] ? ids[i] : "");
             PrilavelPutTPRJ_ERR_INFO(e, 3, text);
         }
@@ -988,7 +995,7 @@ API(int, GemSendS16F11, 20, (int eqid, TPRJ_INFO *info, TPRJ_ERR_INFO *erinfo, C
     if (!eq_get(eqid) || !info || !erinfo) return -1;
     log_prj(line, sizeof line, info);
     comm_log(eqid, "%s", line);
-    answer_prj_ids(eqid, &info->prjobid, 1, erinfo);
+    answer_prj_ids(eqid, &info->prjobid, 1, 1, erinfo);
     return replied(eqid, erinfo, callback, upara);
 }
 
@@ -1004,7 +1011,7 @@ API(int, GemSendS16F15, 20, (int eqid, TPRJ_LIST *list, TPRJ_ERR_INFO *erinfo, C
         ids[i] = list->prj_list[i]->prjobid;
     }
     comm_log(eqid, "%s", line);
-    answer_prj_ids(eqid, ids, list->prj_count, erinfo);
+    answer_prj_ids(eqid, ids, list->prj_count, 0, erinfo);
     free(ids);
     return replied(eqid, erinfo, callback, upara);
 }
@@ -1016,7 +1023,7 @@ API(int, GemSendS16F17, 20, (int eqid, TPRJ_DEQ_INFO *info, TPRJ_ERR_INFO *erinf
     snprintf(line, sizeof line, "send S16F17 %d PRJOBID", info->prj_count);
     log_ids(line, sizeof line, info->prj_list, info->prj_count);
     comm_log(eqid, "%s", line);
-    answer_prj_ids(eqid, info->prj_list, info->prj_count, erinfo);
+    answer_prj_ids(eqid, info->prj_list, info->prj_count, 0, erinfo);
     return replied(eqid, erinfo, callback, upara);
 }
 
