@@ -387,6 +387,7 @@ namespace ObdeLia
                             if (ptr_list[i] != IntPtr.Zero)
                             {
                                 car_class_list[i] = new Carrier();
+                                car_class_count++;
                                 TCAR_INFO car = new TCAR_INFO();
                                 car = (TCAR_INFO)Marshal.PtrToStructure(ptr_list[i], typeof(TCAR_INFO));
                                 // add_carid grows carid_list from carid_count, which is 0 after

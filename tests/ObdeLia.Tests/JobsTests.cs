@@ -13,7 +13,7 @@ namespace ObdeLia.Tests
     /// </summary>
     public class JobLinks : IDisposable
     {
-        public PrilavelEquipment Eq, Host;
+        public PrilavelEquipment Sender, Receiver;
         public PrilavelPrjCmd PrjCmd;
         public PrilavelPrj Prj;
         public PrilavelMultiPrj MultiPrj;
@@ -22,16 +22,16 @@ namespace ObdeLia.Tests
 
         public void Start(EngineFixture gem)
         {
-            if (Eq != null) return;
-            Eq = new PrilavelEquipment(14, gem.Config("eq14.cfg", "DEVICE 14", "PEER 15", "PRJSPACE 10",
+            if (Sender != null) return;
+            Sender = new PrilavelEquipment(14, gem.Config("eq14.cfg", "DEVICE 14", "PEER 15", "PRJSPACE 10",
                 "PRJ PJ1 3 14 W1 W2", "PRJ PJ2 0 14 W3", "CJ CJ1 2"), 0);
-            Host = new PrilavelEquipment(15, gem.Config("eq15.cfg", "DEVICE 15", "PEER 14"), 0);
-            Assert.Equal(0, Eq.start(""));
-            Assert.Equal(0, Host.start(""));
-            Assert.Equal(0, Eq.enable((id, st, u) => 0, 0));
-            Assert.Equal(0, Host.enable((id, st, u) => 0, 0));
-            foreach (int f in new[] { 5, 11, 15, 17, 27 }) Assert.Equal(0, Host.set_pri_msg(16, f));
-            Host.start_poll(Received);
+            Receiver = new PrilavelEquipment(15, gem.Config("eq15.cfg", "DEVICE 15", "PEER 14"), 0);
+            Assert.Equal(0, Sender.start(""));
+            Assert.Equal(0, Receiver.start(""));
+            Assert.Equal(0, Sender.enable((id, st, u) => 0, 0));
+            Assert.Equal(0, Receiver.enable((id, st, u) => 0, 0));
+            foreach (int f in new[] { 5, 11, 15, 17, 27 }) Assert.Equal(0, Receiver.set_pri_msg(16, f));
+            Receiver.start_poll(Received);
         }
 
         /// <summary>The receiving program: decodes each request and answers it.</summary>
@@ -75,7 +75,7 @@ namespace ObdeLia.Tests
 
         public void Dispose()
         {
-            if (Host != null) Host.stop_poll();
+            if (Receiver != null) Receiver.stop_poll();
         }
     }
 
@@ -115,45 +115,40 @@ namespace ObdeLia.Tests
             return Array.FindLast(log, l => l.Contains("EQ14 recv S16F" + (function + 1)));
         }
 
-        static PrilavelCjAttr Attr(int index)
-        {
-            return new PrilavelCjAttr(index);
-        }
-
         [Fact]
         public void ControlJobIsStoredReadBackAndCommanded()
         {
             var cj = new PrilavelCj(14);
             Assert.True(cj.alloc_id("CJ2") >= 0);
-            var text = Attr(PrilavelEnum.ATTRID.SINGLE_TEXT);
+            var text = new PrilavelCjAttr(PrilavelEnum.ATTRID.SINGLE_TEXT);
             text.text_list.add_text("CAR1");
             text.text_list.add_text("CAR2");
-            var status = Attr(PrilavelEnum.ATTRID.S14F9_STATUS);
+            var status = new PrilavelCjAttr(PrilavelEnum.ATTRID.S14F9_STATUS);
             status.add_MaterialOutStatus("CAR1", 1);
             status.add_slot(0, 1);
             status.add_slot(0, 2);
             status.add_MaterialOutStatus("CAR2", 2);
             status.add_slot(1, 5);
-            var spec = Attr(PrilavelEnum.ATTRID.S14F9_SPEC);
+            var spec = new PrilavelCjAttr(PrilavelEnum.ATTRID.S14F9_SPEC);
             spec.add_MaterialOutSpec("CAR1", "CAR3");
             spec.add_src_slot(0, 1);
             spec.add_dst_slot(0, 4);
             spec.add_MaterialOutSpec("CAR2", "CAR4");
-            var pause = Attr(PrilavelEnum.ATTRID.PAUSE_EVENT);
+            var pause = new PrilavelCjAttr(PrilavelEnum.ATTRID.PAUSE_EVENT);
             pause.pause_event.add_ceid(100);
             pause.pause_event.add_ceid(200);
-            var proc = Attr(PrilavelEnum.ATTRID.PROCESS_CONTROL);
+            var proc = new PrilavelCjAttr(PrilavelEnum.ATTRID.PROCESS_CONTROL);
             proc.add_prj_proc("PJ1");
             IntPtr speed = Marshal.AllocHGlobal(4);
             Marshal.WriteInt32(speed, 1500);
             proc.proc_control_spec[0].add_control_rule("SPEED", U4, 1, speed);
             proc.proc_control_spec[0].add_output_rule(2, U4, 1, speed);
-            var states = Attr(PrilavelEnum.ATTRID.STATE_OR_CONTROL);
+            var states = new PrilavelCjAttr(PrilavelEnum.ATTRID.STATE_OR_CONTROL);
             states.prj_state_list.add_prj_state("PJ1", 3);
             states.prj_state_list.add_prj_state("PJ2", 0);
             var start = new PrilavelCjAttr();
             start.set_num_attr(PrilavelEnum.ATTRID.STATION_NUMBER, 1);
-            foreach (var a in new[] { Attr(PrilavelEnum.ATTRID.CARRIERID), text, status, spec, pause, proc, states, start })
+            foreach (var a in new[] { new PrilavelCjAttr(PrilavelEnum.ATTRID.CARRIERID), text, status, spec, pause, proc, states, start })
             {
                 var x = a;
                 cj.add_attr(ref x);
@@ -263,6 +258,7 @@ namespace ObdeLia.Tests
             var back = new PrilavelPrj(14);
             Assert.Equal(0, back.get("PJ3"));
             Assert.Equal(new[] { "CAR1", "CAR2" }, back.carid_list);
+            Assert.Equal(2, back.car_class_count);
             Assert.Equal(2, back.car_class_list[0].slot_count);
             Assert.Equal(2, back.car_class_list[0].slot_list[1].SlotId);
             Assert.Equal(3, back.car_class_list[1].slot_list[0].SlotId);
