@@ -296,7 +296,7 @@ namespace ObdeLia
                         }
                         // A carrier is handed to info and its temporary freed only on success; on
                         // failure the loop breaks and the whole info is released below.
-                        if (ret == 0)
+                        if (ret >= 0)
                         {
                             prilavel_lib.PrilavelPutPrjCarInfo(ref info, ref car);
                             prilavel_lib.PrilavelFreeTCAR_INFO(ref car);
@@ -387,6 +387,7 @@ namespace ObdeLia
                             if (ptr_list[i] != IntPtr.Zero)
                             {
                                 car_class_list[i] = new Carrier();
+                                car_class_count++;
                                 TCAR_INFO car = new TCAR_INFO();
                                 car = (TCAR_INFO)Marshal.PtrToStructure(ptr_list[i], typeof(TCAR_INFO));
                                 // add_carid grows carid_list from carid_count, which is 0 after
@@ -548,7 +549,6 @@ namespace ObdeLia
                 for (i = 0; i < carid_count; i++)
                 {
                     dst.add_carid(carid_list[i]);
-                    dst.add_car_class(car_class_list[i]);
                 }
             }
             else
@@ -558,8 +558,6 @@ namespace ObdeLia
                     dst.add_mid(mid_list[i]);
                 }
             }
-            // Carrier classes are copied again here after the mf block, so for format 13 dst gets
-            // each class twice and car_class_count twice carid_count.
             for (i = 0; i < car_class_count; i++)
             {
                 dst.add_car_class(car_class_list[i]);
