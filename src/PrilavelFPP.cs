@@ -20,15 +20,8 @@ namespace ObdeLia
       new_up();
     }
     /// <summary>
-    /// Reads the formatted process program fppid from the library (equipment 0). When the library
-    /// does not hold it, fppid is left empty, which the senders take as "not accepted".
-    /// </summary>
-    public PrilavelFPP(string fppid) {
-      new_up();
-      get_info(0, fppid);
-    }
-    /// <summary>
-    /// Reads the formatted process program fppid held for equipment eqid.
+    /// Reads the formatted process program fppid held for equipment eqid. When the library does
+    /// not hold it, fppid is left empty, which the senders take as "not accepted".
     /// </summary>
     public PrilavelFPP(int eqid, string fppid) {
       new_up();
