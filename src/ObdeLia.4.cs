@@ -1308,10 +1308,6 @@ namespace ObdeLia
         public Int32 repgsz;
         public Int32 svid_count;
         public IntPtr svid_list;
-        /// <summary>
-        /// dsper as a number, filled by PrilavelSetupDsper (as PrilavelDsperToBin returns it).
-        /// </summary>
-        public Int32 dsper_bin;
     }
     /// <summary>
     /// value points to asize values of the given format.

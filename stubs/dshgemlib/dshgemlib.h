@@ -964,7 +964,6 @@ typedef struct TTRACE_INFO {
     int repgsz;
     int svid_count;
     unsigned int *svid_list;         /* svid_count entries */
-    int dsper_bin;                   /* set by PrilavelSetupDsper */
 } TTRACE_INFO;
 
 typedef struct TVLIMIT_EVENT_INFO {

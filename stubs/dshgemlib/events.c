@@ -998,11 +998,6 @@ API(int, PrilavelPutTTRACE_INFO, 12, (TTRACE_INFO *info, int order, unsigned int
     return 0;
 }
 
-API(void, PrilavelSetupDsper, 4, (TTRACE_INFO *info))
-{
-    info->dsper_bin = dsper_bin(info->dsper);
-}
-
 API(void, PrilavelFreeTTRACE_INFO, 4, (TTRACE_INFO *info))
 {
     if (!info) return;
@@ -1019,7 +1014,6 @@ API(int, GemGetTrInfo, 12, (int eqid, const char *trid, TTRACE_INFO *info))
     lock();
     if ((r = trace(tables(eqid), trid)) && PrilavelInitTTRACE_INFO(info, r->trid, r->dsper, r->totsmp, r->repgsz, r->count) == 0) {
         memcpy(info->svid_list, r->svids, r->count * sizeof(unsigned int));
-        PrilavelSetupDsper(info);
         rt = 0;
     }
     unlock();
