@@ -66,6 +66,19 @@ API(int, GemTerminateLibrary, 0, (void))
     return 0;
 }
 
+/* Empties the tables, the queue and the settings of one link. */
+static void eq_clear(int eqid)
+{
+    vars_reset(eqid);
+    events_reset(eqid);
+    programs_reset(eqid);
+    material_reset(eqid);
+    jobs_reset(eqid);
+    msg_reset(eqid);
+    free(eqs[eqid].config);
+    memset(&eqs[eqid], 0, sizeof(EQ));
+}
+
 static int setup_error(char *err_str, int rt, const char *text, int eqid)
 {
     if (err_str) snprintf(err_str, 256, text, eqid);
@@ -84,13 +97,7 @@ API(int, GemSetupEquipment, 16, (int eqid, const char *sysconf, int restore_bkup
     if (eq->active) return setup_error(err_str, -2, "EQ-%d already set up", eqid);
     if (!sysconf || !(f = fopen(sysconf, "r")))
         return setup_error(err_str, -3, "EQ-%d config file can't be opened", eqid);
-    vars_reset(eqid);
-    events_reset(eqid);
-    programs_reset(eqid);
-    material_reset(eqid);
-    jobs_reset(eqid);
-    msg_reset(eqid);
-    memset(eq, 0, sizeof *eq);
+    eq_clear(eqid);
     eq->peer = -1;
     eq->config = strdup(sysconf);
     while (fgets(line, sizeof line, f)) {
@@ -113,15 +120,7 @@ API(int, GemSetupEquipment, 16, (int eqid, const char *sysconf, int restore_bkup
 API(void, GemTerminateEquipment, 4, (int eqid))
 {
     EQ *eq = eq_get(eqid);
-    if (!eq) return;
-    vars_reset(eqid);
-    events_reset(eqid);
-    programs_reset(eqid);
-    material_reset(eqid);
-    jobs_reset(eqid);
-    msg_reset(eqid);
-    free(eq->config);
-    memset(eq, 0, sizeof *eq);
+    if (eq) eq_clear(eqid);
 }
 
 API(int, GemGetEqCommState, 4, (int eqid))
