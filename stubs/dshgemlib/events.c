@@ -387,7 +387,8 @@ static void log_body(int eqid, const char *head, SW *w, const char *tail)
 {
     DSHMSG m;
     char text[1024];
-    sw_msg(w, &m, 0, 0, 0);
+    m.length = w->len;
+    m.buffer = w->buf;
     sml(text, sizeof text, &m);
     comm_log(eqid, "%s %s%s", head, text, tail);
     free(w->buf);

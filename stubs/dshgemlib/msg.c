@@ -60,13 +60,19 @@ int sw_str(SW *w, const char *s) { return sw_item(w, F_A, s ? s : "", s ? (int)s
 int sw_u4(SW *w, unsigned int v) { return sw_item(w, F_U4, &v, 1); }
 int sw_bin(SW *w, int v) { unsigned char b = (unsigned char)v; return sw_item(w, F_B, &b, 1); }
 
+/* A body written into the caller's buffer is copied into the message's own block: the caller's
+   buffer may be a managed array, which may move once the call has returned. */
 void sw_msg(SW *w, DSHMSG *m, int s, int f, int wbit)
 {
     m->stream = s;
     m->function = f;
     m->wbit = wbit;
     m->length = w->len;
-    m->buffer = w->buf;
+    if (w->cap < 0) m->buffer = w->buf;
+    else {
+        m->buffer = realloc(m->buffer, w->len > 0 ? w->len : 1);
+        memcpy(m->buffer, w->buf, w->len);
+    }
 }
 
 void sr_init(SR *r, const DSHMSG *m)
@@ -193,13 +199,15 @@ DSHMSG *msg_new(int s, int f, const unsigned char *body, int len)
     return m;
 }
 
+/* The message gets a block of len bytes of its own for the items put into it (buff, often a
+   managed array, may move after the call); PrilavelFreeMsg releases it once it has been sent. */
 API(void, PrilavelSetupMsgForSend, 24, (DSHMSG *m, int s, int f, int wbit, unsigned char *buff, int len))
 {
     m->stream = s;
     m->function = f;
     m->wbit = wbit;
     m->length = 0;
-    m->buffer = buff;
+    m->buffer = realloc(m->buffer, len > 0 ? len : 1);
 }
 
 API(void, PrilavelFreeMsg, 4, (DSHMSG *m))
@@ -383,7 +391,7 @@ API(int, GemSendPrimary, 20, (int eqid, DSHMSG *smsg, DSHMSG **rmsg, CB_MSG call
 }
 
 /* Sends the reply to a received primary: it goes back to the link that sent the primary. The
-   sent message is handed to callback as a native copy, which the callback frees. */
+   sent message is then handed to callback, which frees it. */
 API(int, PrilavelResponseSxFy, 16, (int eqid, unsigned int trid, DSHMSG *rmsg, CB_RSP callback))
 {
     TRANS *t, **pp;
@@ -410,11 +418,7 @@ API(int, PrilavelResponseSxFy, 16, (int eqid, unsigned int trid, DSHMSG *rmsg, C
             free(t);
         }
     }
-    if (callback) {
-        copy = msg_new(rmsg->stream, rmsg->function, rmsg->buffer, rmsg->length);
-        callback(eqid, copy);
-        free(copy);
-    }
+    if (callback) callback(eqid, rmsg);
     return 0;
 }
 

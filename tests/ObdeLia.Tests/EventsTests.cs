@@ -68,7 +68,7 @@ namespace ObdeLia.Tests
         static DSHMSG Msg(int s, int f)
         {
             var m = new DSHMSG();
-            prilavel_lib.PrilavelSetupMsgForSend(ref m, s, f, 1, Marshal.AllocHGlobal(512), 512);
+            prilavel_lib.PrilavelSetupMsgForSend(ref m, s, f, 1, new byte[512], 512);
             return m;
         }
 
@@ -80,7 +80,7 @@ namespace ObdeLia.Tests
             var r = new DSHMSG();
             links.OnMessage = handler;
             Assert.Equal(0, PrilavelEquipment.send_request_wait(8, ref m, ref r));
-            Marshal.FreeHGlobal(m.buffer);
+            PrilavelEquipment.prilavel_free_msg_buffer(ref m);
             Assert.Equal(m.function + 1, r.function);
             var body = new byte[r.length];
             Marshal.Copy(r.buffer, body, 0, r.length);
