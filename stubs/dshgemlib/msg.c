@@ -321,6 +321,7 @@ static unsigned int deliver(int eqid, const DSHMSG *m, CB_MSG callback, void *up
     EQ *eq = eq_get(eqid), *peer = eq ? eq_get(eq->peer) : NULL;
     QENTRY *e, **q;
     TRANS *t;
+    unsigned int trid;
     int n = 0;
     if (!peer || !registered(peer, m->stream, m->function)) return 0;
     lock();
@@ -343,11 +344,12 @@ static unsigned int deliver(int eqid, const DSHMSG *m, CB_MSG callback, void *up
         trans = t;
         if (tp) *tp = t;
     }
+    trid = e->trid;             /* e is the receiver's once unlocked */
     unlock();
-    log_msg(eqid, "send", e->trid, m);
-    log_msg(eq->peer, "recv", e->trid, m);
+    log_msg(eqid, "send", trid, m);
+    log_msg(eq->peer, "recv", trid, m);
     if (peer->q_event) SetEvent(peer->q_event);
-    return e->trid;
+    return trid;
 }
 
 /* Sends a primary. The peer link answers through its receive queue; with no peer the other end
