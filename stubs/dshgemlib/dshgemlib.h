@@ -1069,6 +1069,8 @@ long long value_int(int fmt, const void *v);
 void sml(char *out, int size, const DSHMSG *m);
 
 DSHMSG *msg_new(int s, int f, const unsigned char *body, int len);
+char *dup(const char *s);
+void free_strs(char **l, int n);
 void msg_reset(int eqid);
 
 /* Each table module reads its own config lines and clears its tables of one eqid. */

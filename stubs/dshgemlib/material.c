@@ -43,7 +43,6 @@ static const char cj_attrs[] = "ObjID\0CarrierInputSpec\0CurrentPRJob\0DataColle
 
 /* ---------------------------------------------------------------- helpers */
 
-static char *dup(const char *s) { return s ? strdup(s) : NULL; }
 static const char *str(const char *s) { return s ? s : ""; }
 
 static int name_index(const char *names, const char *s)
@@ -67,13 +66,6 @@ static void *append(void *list, int *count, void *item)
     void **l = realloc(list, (*count + 1) * sizeof(void *));
     l[(*count)++] = item;
     return l;
-}
-
-static void free_strs(char **l, int n)
-{
-    int i;
-    for (i = 0; l && i < n; i++) free(l[i]);
-    free(l);
 }
 
 /* Index of the entry whose first member (its id string) is id, else -1. */

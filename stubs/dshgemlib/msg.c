@@ -184,6 +184,20 @@ void sml(char *out, int size, const DSHMSG *m)
     while (r.pos < r.len && (int)strlen(out) < size - 40) sml_item(&r, out, size);
 }
 
+/* A malloc'd copy of s, NULL for NULL. */
+char *dup(const char *s)
+{
+    return s ? strdup(s) : NULL;
+}
+
+/* Frees n strings and the list that holds them. */
+void free_strs(char **l, int n)
+{
+    int i;
+    for (i = 0; l && i < n; i++) free(l[i]);
+    free(l);
+}
+
 /* ---------------------------------------------------------------- messages */
 
 DSHMSG *msg_new(int s, int f, const unsigned char *body, int len)

@@ -27,8 +27,6 @@ static VEC tab[MAX_EQ][4];
 
 /* ---------------------------------------------------------------- small helpers */
 
-static char *dup(const char *s) { return s ? strdup(s) : NULL; }
-
 /* A copy of size elements of the format with a closing 0 byte; NULL for a list. */
 static void *val_dup(int fmt, int size, const void *v)
 {
