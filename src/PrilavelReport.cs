@@ -146,6 +146,7 @@ namespace ObdeLia
 
             rinfo.free();
             rinfo.eqid = eqid;
+            rinfo.rpid = rpid;
             rinfo.vid_list = new UInt32[v_count];
             rinfo.vid_count = v_count;
             for (int i=0; i<v_count; ++i)

@@ -343,6 +343,7 @@ static int get_info(int eqid, unsigned int vid, int kind, TV_INFO *info)
     if (one && v->min) info->min = dup_val(v->format, 1, v->min);
     if (one && v->max) info->max = dup_val(v->format, 1, v->max);
     if (one && v->def) info->nominal = dup_val(v->format, 1, v->def);
+    if (v->format == F_L) info->nominal = dup_val(F_L, 1, &v->asize);   /* a list's member count */
     info->units = strdup(v->units);
     info->limitid_count = v->nlim;
     info->limitid_list = calloc(v->nlim + 1, sizeof(int));

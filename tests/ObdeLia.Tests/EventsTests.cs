@@ -17,11 +17,11 @@ namespace ObdeLia.Tests
         public Action<uint, DSHMSG> OnMessage;
 
         static readonly string[] Tables = {
-            "RP 100 Temps 1001 1002", "RP 101 Pressure 1003",
+            "RP 100 Temps 1001 1002", "RP 101 Pressure 1003", "RP 102 Pairs 1003 4104",
             "CE 200 LotStart 1 100 101", "CE 201 LotEnd 1", "CE 202 Spare 1",
             "AL 5001 OverTemp 4 1 200 201 Chamber over temperature", "AL 5002 LowPressure 6 0 0 0 Low pressure",
             "TR T1 000010 10 2 1001 1002", "TERM 1",
-            "SV 1001 U4 Temp1 25", "SV 1002 U4 Temp2 26", "SV 1003 A Pressure low",
+            "SV 1001 U4 Temp1 25", "SV 1002 U4 Temp2 26", "SV 1003 A Pressure low", "DV 4104 L Pair 1001,1002",
         };
 
         public void Start(EngineFixture gem)
@@ -121,6 +121,16 @@ namespace ObdeLia.Tests
             Assert.Equal(0, new PrilavelS6F19Send(8).send_wait(301, ref content));
             Assert.Equal(new uint[] { 1002 }, content.vid_list);
             Assert.Contains("EQ8 send S6F19 RPTID 301 -> S6F20 <L1", gem.Log());
+
+            // A report holding a list variable gives its id and the list's member values.
+            var pairs = new PrilavelRpContent();
+            Assert.Equal(0, new PrilavelReport(8, 102).get_content(ref pairs));
+            Assert.Equal(102u, pairs.rpid);
+            foreach (var c in new[] { pairs, new PrilavelRpContent(8, 102) })
+            {
+                Assert.Equal(new uint[] { 1003, 4104 }, c.vid_list);
+                Assert.Equal(new[] { 25, 26 }, c.v_list[1].v_L_list.list.Select(v => Marshal.ReadInt32(v.value)));
+            }
 
             Assert.Equal(0, rp.set_rp_link(3, new[] { 1001, 1002, 1003 }));
             Assert.Equal(3, new PrilavelReport(8, 300).v_count);
