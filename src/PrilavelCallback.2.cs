@@ -474,7 +474,7 @@ namespace ObdeLia {
 			prilavel_lib.PrilavelInitTERCMD_INFO(ref rinfo, cmd_info.objspec, cmd_info.cmd, cmd_info.count);
 			for (int i = 0; i < cmd_info.count; i++) {
 				/* normal and cp_para */
-				if (cmd_info.list[i].count == 1) {
+				if (cmd_info.list[i].count == 1 && cmd_info.list[i].multi_flag == 0) {
 					res = prilavel_lib.PrilavelAddTERCMD_INFO_PARA(ref rinfo, cmd_info.list[i].para_list[0].name, cmd_info.list[i].para_list[0].format, cmd_info.list[i].para_list[0].size, cmd_info.list[i].para_list[0].value);
 					if (res < 0) {
 						break;
@@ -489,15 +489,17 @@ namespace ObdeLia {
 						}
 					}
 				}
-				/* nested cp_para */
+				/* nested cp_para: a parameter marked multi nests its mlist entries under its name */
 				else {
-					int lcount = cmd_info.list[i].count;
-					res = prilavel_lib.PrilavelAddTERCMD_INFO_PARA(ref rinfo, cmd_info.list[i].cp_name, 0, lcount, IntPtr.Zero);
+					bool multi = cmd_info.list[i].multi_flag != 0;
+					PrilavelObjParaList nest = multi ? cmd_info.mlist[i] : cmd_info.list[i];
+					int lcount = nest.count;
+					res = prilavel_lib.PrilavelAddTERCMD_INFO_PARA(ref rinfo, multi ? cmd_info.list[i].para_list[0].name : cmd_info.list[i].cp_name, 0, lcount, IntPtr.Zero);
 					if (res < 0) {
 						break;
 					}
 					for (int j = 0; j < lcount; j++) {
-						res = prilavel_lib.PrilavelAddTERCMD_PARA_EXT(ref rinfo, cmd_info.list[i].para_list[j].name, j, cmd_info.list[i].para_list[j].format, cmd_info.list[i].para_list[j].size, cmd_info.list[i].para_list[j].value);
+						res = prilavel_lib.PrilavelAddTERCMD_PARA_EXT(ref rinfo, nest.para_list[j].name, j, nest.para_list[j].format, nest.para_list[j].size, nest.para_list[j].value);
 						if (res < 0) {
 							break;
 						}

@@ -209,8 +209,7 @@ namespace ObdeLia
 		}
 
         /// <summary>
-        /// Builds fresh entries in dst without disposing the old ones. mlist is not copied, so
-        /// multi-parameters are lost in the copy.
+        /// Builds fresh entries in dst without disposing the old ones.
         /// </summary>
         public void copy(ref PrilavelERCmd dst) {
             dst.objspec = this.objspec;
@@ -218,10 +217,16 @@ namespace ObdeLia
             dst.count = this.count;
 			System.Array.Resize(ref dst.list, this.count);
 			System.Array.Resize(ref dst.sub_list, this.count);
+			System.Array.Resize(ref dst.mlist, this.count);
             for(int index = 0; index < this.count; index++) {
 				dst.list[index] = new PrilavelObjParaList();
 				dst.sub_list[index] = new PrilavelDataItemList();
                 this.list[index].copy(ref dst.list[index]);
+				dst.list[index].multi_flag = this.list[index].multi_flag;
+				if(this.mlist[index] != null) {
+					dst.mlist[index] = new PrilavelObjParaList();
+					this.mlist[index].copy(ref dst.mlist[index]);
+				}
                 if(this.sub_list != null)	{
 					if(this.sub_list[index] != null) {
 						this.sub_list[index].copy(ref dst.sub_list[index]);

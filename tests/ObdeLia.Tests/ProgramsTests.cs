@@ -132,12 +132,18 @@ namespace ObdeLia.Tests
             cmd.add_sub_para(1, "1");
             cmd.add_sub_para(1, "2");
             cmd.add_para("MODE", "FAST");
+            cmd.add_para("PPID", 0, 2, IntPtr.Zero);
+            Assert.Equal(0, cmd.set_multi(3));
+            cmd.add_multi_para(3, "LOTID", "L2");
+            cmd.add_multi_para(3, "SPEED", "9");
             var send = new PrilavelS2F49Send(10, ref cmd);
             var rsp = new PrilavelRCmdRsp();
             int status = -1;
             Assert.Equal(0, send.send(ref rsp, (int id, int st, ref PrilavelRCmdRsp r, uint u) => { status = st; return 0; }, 0));
-            Assert.Equal((0, 3, 1, "MODE", 1), (status, rsp.hcack, rsp.count, rsp.list[0].cp_name, rsp.list[0].cp_ack));
-            Assert.Contains("EQ10 send S2F49 OBJSPEC \"OBJ1\" RCMD \"START\" 3 params LOTID SLOTS MODE -> HCACK 3", gem.Log());
+            // MODE and the nested SPEED are names START doesn't take.
+            Assert.Equal((0, 3, 2), (status, rsp.hcack, rsp.count));
+            Assert.Equal(new[] { ("MODE", 1), ("SPEED", 1) }, rsp.list.Take(2).Select(a => (a.cp_name, a.cp_ack)));
+            Assert.Contains("EQ10 send S2F49 OBJSPEC \"OBJ1\" RCMD \"START\" 4 params LOTID SLOTS MODE PPID -> HCACK 3", gem.Log());
 
             var stop = new PrilavelERCmd(10, "OBJ1", "STOP");
             send.set_info(ref stop);
