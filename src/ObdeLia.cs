@@ -767,6 +767,7 @@ public
 //----
 PrilavelPortGroupAction()
 {
+	new_up();
 } // ()
 
 //----
@@ -775,6 +776,7 @@ public
 PrilavelPortGroupAction(string action, string group_name)
 {
 	set_info(action, group_name);
+	new_up();
 } // ()
 
 //----
@@ -783,6 +785,7 @@ public
 PrilavelPortGroupAction(int eqid)
 {
 	this.eqid = eqid;
+	new_up();
 } // ()
 
 //----
@@ -792,6 +795,7 @@ PrilavelPortGroupAction(int eqid, string action, string group_name)
 {
 	this.eqid = eqid;
 	set_info(action, group_name);
+	new_up();
 } // ()
 
 //------------
@@ -874,6 +878,7 @@ void
 free()
 {
 	for ( int i = 0; i < count; i++ ) list[i].free();
+	count = 0;
 } // free
 
 //--------
@@ -893,8 +898,7 @@ public void
 //--------
 set_info(string action, string group_name)
 {
-	// Parameter values are released but count and list stay, so entries already added remain
-	// listed.
+	// Parameter values are released and count reset, so entries added before are dropped.
 	free();
 
 	this.action = action;
