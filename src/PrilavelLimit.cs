@@ -32,11 +32,6 @@ namespace ObdeLia
         private static bool[] activated = new bool[8];
 
         private static IntPtr[] evt_handle = new IntPtr[8];          // event handle for waiting limit events
-        /// <summary>
-        /// Shared by all equipment ids. The new thread reads it at startup, so two start calls made
-        /// close together for different ids can both see the later value.
-        /// </summary>
-        private static int eqid_monitor = 0;			    // equipment id handed to the monitor thread
 
         //2 init
         public int eqid = 0;
@@ -392,13 +387,11 @@ namespace ObdeLia
         {
             if (monitor_activated[eqid] != 0) return;
 
-            // This has to be written before the thread starts, because the thread reads it only
-            // once, at entry.
-            eqid_monitor = eqid;
             ev_handler[eqid] = handler;
             monitor_activated[eqid] = 1;
-            thread[eqid] = new Thread(new ThreadStart(MonitorThread));
-            thread[eqid].Start();
+            // The thread gets its own eqid as its start parameter.
+            thread[eqid] = new Thread(new ParameterizedThreadStart(MonitorThread));
+            thread[eqid].Start(eqid);
         }
 
         /// <summary>
@@ -410,12 +403,12 @@ namespace ObdeLia
             activated[eqid] = false;
         }
 
-        private static void MonitorThread()
+        private static void MonitorThread(object eqid)
         {
             int rt = 0;
             uint stt;
 
-            int eid = eqid_monitor;
+            int eid = (int)eqid;
             TVLIMIT_EVENT_INFO vinfo = new TVLIMIT_EVENT_INFO();
             // Manual-reset event with an initial state of non-signalled. The native side signals
             // it when limit events are queued.
@@ -533,19 +526,15 @@ namespace ObdeLia
         }
 
         /// <summary>
-        /// Stores a deep copy, so the caller keeps ownership of info. The copy is made only when
-        /// info holds at least one limit; otherwise the new entry stays empty. The new element uses
+        /// Stores a deep copy, so the caller keeps ownership of info. An entry without limits keeps
+        /// its vid, which asks the other end to clear that variable's limits. The new element uses
         /// this list's eqid.
         /// </summary>
         public void add_limit(ref PrilavelLimit info)
         {
             Array.Resize(ref list, count + 1);
             list[count] = new PrilavelLimit(eqid);
-
-            for (int i = 0; i < info.count; i++)
-            {
-                info.copy(ref list[count]);
-            }
+            info.copy(ref list[count]);
 
             count++;
         }

@@ -531,7 +531,9 @@ public class PrilavelS2F45Send: IDisposable {
 		prilavel_lib.PrilavelInitTLIMIT_LIST(ref list, limit_list.count);
 		for (int i=0; i < limit_list.count; i++) {
 		TLIMIT_INFO	info = new TLIMIT_INFO();
-			limit_list.list[i].set_prepare(ref info);
+			// An entry without limits (-2) goes out with its VID alone, which clears that VID's limits.
+			if (limit_list.list[i].set_prepare(ref info) == -2)
+				prilavel_lib.PrilavelInitTLIMIT_INFO(ref info, limit_list.list[i].vid, limit_list.list[i].format, limit_list.list[i].size, 0);
 			value = prilavel_lib.PrilavelAddTLIMIT_LIST(ref list, ref info);
 			// Each TLIMIT_INFO is freed straight after it is added, so the list must keep its own
 			// copy of the entry.

@@ -1,5 +1,7 @@
 /* Stand-in for the Win32 event calls of kernel32.dll that ObdeLia's PrilavelLimit event monitor
-   and the dshgemlib stand-in use: manual- or auto-reset events on pthreads. */
+   and the dshgemlib stand-in use: manual- or auto-reset events on pthreads. A closed event is
+   marked, not freed: dshgemlib may still hold a limit monitor's event after the monitor closed
+   it, and a call on a closed handle then fails, as Win32's do. */
 #include <pthread.h>
 #include <stdlib.h>
 #include <time.h>
@@ -7,12 +9,14 @@
 
 #define WAIT_OBJECT_0 0
 #define WAIT_TIMEOUT 0x102
+#define WAIT_FAILED 0xFFFFFFFF
 
 typedef struct {
     pthread_mutex_t lock;
     pthread_cond_t cond;
     int manual;
     int state;
+    int closed;
 } EVENT;
 
 void *CreateEvent(int security, int manual, int state, void *name)
@@ -29,6 +33,7 @@ int SetEvent(void *h)
 {
     EVENT *e = h;
     pthread_mutex_lock(&e->lock);
+    if (e->closed) return pthread_mutex_unlock(&e->lock), 0;
     e->state = 1;
     pthread_cond_broadcast(&e->cond);
     pthread_mutex_unlock(&e->lock);
@@ -39,6 +44,7 @@ int ResetEvent(void *h)
 {
     EVENT *e = h;
     pthread_mutex_lock(&e->lock);
+    if (e->closed) return pthread_mutex_unlock(&e->lock), 0;
     e->state = 0;
     pthread_mutex_unlock(&e->lock);
     return 1;
@@ -54,8 +60,8 @@ unsigned int WaitForSingleObject(void *h, unsigned long long ms)
     t.tv_nsec += (ms % 1000) * 1000000;
     if (t.tv_nsec >= 1000000000) { t.tv_sec++; t.tv_nsec -= 1000000000; }
     pthread_mutex_lock(&e->lock);
-    while (!e->state && rt != ETIMEDOUT) rt = pthread_cond_timedwait(&e->cond, &e->lock, &t);
-    rt = e->state ? WAIT_OBJECT_0 : WAIT_TIMEOUT;
+    while (!e->state && !e->closed && rt != ETIMEDOUT) rt = pthread_cond_timedwait(&e->cond, &e->lock, &t);
+    rt = e->closed ? WAIT_FAILED : e->state ? WAIT_OBJECT_0 : WAIT_TIMEOUT;
     if (e->state && !e->manual) e->state = 0;
     pthread_mutex_unlock(&e->lock);
     return rt;
@@ -64,8 +70,11 @@ unsigned int WaitForSingleObject(void *h, unsigned long long ms)
 int CloseHandle(void *h)
 {
     EVENT *e = h;
-    pthread_cond_destroy(&e->cond);
-    pthread_mutex_destroy(&e->lock);
-    free(e);
-    return 1;
+    int rt;
+    pthread_mutex_lock(&e->lock);
+    rt = !e->closed;
+    e->closed = 1;
+    pthread_cond_broadcast(&e->cond);
+    pthread_mutex_unlock(&e->lock);
+    return rt;
 }

@@ -298,6 +298,14 @@ namespace ObdeLia.Tests
             Assert.Equal(new uint[] { 1001 }, rsp.list.Take(rsp.count).Select(l => l.vid));
             Assert.Equal(50.0, Data(rsp.list[0].upper_db[0], PrilavelFmt.D).Float64Value);
             request.clear();
+            var none = new PrilavelLimit(EQ, 1001);                  // no limits: clears the VID's limits
+            request.add_limit(ref none);
+            s2f45.set_list(ref request);
+            Assert.Equal(0, s2f45.send_wait(ref acks));
+            Assert.Contains("EQ6 send S2F45 1 VIDs 1001 (0 limits) VLAACK 0", gem.Log());
+            Assert.Equal(0, s2f47.send_wait(ref rsp));
+            Assert.Equal(0, rsp.count);
+            request.clear();
             request.add_limit(ref bad);
             Assert.True(request.set() < 0);                          // the multi-variable set checks too
             Assert.Equal(-1, new PrilavelLimit(EQ, 1002).delete(2999));
@@ -309,13 +317,31 @@ namespace ObdeLia.Tests
         {
             var peer = new PrilavelEquipment(PEER, gem.Config("vars7.cfg", "DEVICE 7", "SV 1003 U4 Count 70 0 1000"), 0);
             Assert.Equal(0, peer.start(""));
-            var limit = new PrilavelLimit(PEER, 1003);
-            limit.add_limitid(1, PrilavelLib.DataToPtr(80), PrilavelLib.DataToPtr(60));
-            Assert.Equal(0, limit.set());
+            var own = new StatusVariable(EQ, 1003);
+            Assert.Equal(0, own.set_value(70u));
+            foreach (int id in new[] { EQ, PEER }) {
+                var limit = new PrilavelLimit(id, 1003);
+                limit.add_limitid(1, PrilavelLib.DataToPtr(80), PrilavelLib.DataToPtr(60));
+                Assert.Equal(0, limit.set());
+            }
+            // The monitors of two links, started one after the other, each run for their own link.
             var seen = new System.Collections.Concurrent.BlockingCollection<(int, uint, uint, int)>();
+            var seenOwn = new System.Collections.Concurrent.BlockingCollection<(int, uint, uint, int)>();
+            PrilavelLimit.start_event_monitor(EQ, (id, vid, value, dir) => seenOwn.Add((id, vid, Data(value, 44).UInt32Value, dir)));
             PrilavelLimit.start_event_monitor(PEER, (id, vid, value, dir) => seen.Add((id, vid, Data(value, 44).UInt32Value, dir)));
-            for (int i = 0; i < 200 && !PrilavelLimit.get_event_monitor_state(PEER); i++) Thread.Sleep(10);
+            for (int i = 0; i < 200 && !(PrilavelLimit.get_event_monitor_state(EQ) && PrilavelLimit.get_event_monitor_state(PEER)); i++) Thread.Sleep(10);
+            Assert.True(PrilavelLimit.get_event_monitor_state(EQ));
             Assert.True(PrilavelLimit.get_event_monitor_state(PEER));
+            Assert.Equal(0, own.set_value(90u));
+            Assert.True(seenOwn.TryTake(out var ownUp, 2000));
+            Assert.Equal((EQ, 1003u, 90u, 1), ownUp);
+
+            // A crossing after the monitor has stopped returns and reaches no handler.
+            PrilavelLimit.stop_event_monitor(EQ);
+            Thread.Sleep(100);
+            Assert.Equal(0, own.set_value(50u));
+            Assert.False(seenOwn.TryTake(out _, 100));
+            Assert.Equal(0, new PrilavelLimit(EQ, 1003).delete());
 
             var sv = new StatusVariable(PEER, 1003);
             Assert.Equal(0, sv.set_value(90u));
