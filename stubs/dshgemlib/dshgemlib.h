@@ -53,9 +53,8 @@ typedef struct {
 typedef struct { unsigned int vid; int format; int asize; void *value; } TV_VALUE;
 typedef struct { int count; TV_VALUE *vv_list; } TV_VALUE_LIST;
 
-/* g1 struct mirrors; same fields and order as /tmp/mirrors/g1.cs (x86_64, natural alignment).
- * Pointers to other groups' structs use tags: struct TERR_INFO, struct TSLOT_INFO,
- * struct TRP_CONTENT, struct TOUT_RULE, struct TERCMD_PARA. */
+/* Same fields and order as the C# structs in src/ObdeLia.4.cs, natural alignment. A pointer to a
+ * struct declared further down is written as struct TAG *, so those typedefs carry their tag. */
 
 typedef struct TACCESS_INFO {
     int accessmode;
@@ -277,7 +276,6 @@ typedef struct TERCMD_INFO {
     struct TERCMD_PARA **cp_list;
 } TERCMD_INFO;
 
-/* g2: mirrors of the C# structs in g2.cs (same fields, same order). Needs base.h (DSHMSG). */
 
 typedef struct TERR_INFO {
     int errcode;
@@ -504,8 +502,6 @@ typedef struct TPPINQ_INFO {
     int length;
 } TPPINQ_INFO;
 
-/* g3 mirrors. Needs base.h (DSHMSG) first. Pointers to other groups' structs are written as
- * struct TAG * (TERR_INFO, TCAR_INFO, TCMD_PARA, TV_CONTENT: their typedefs must carry that tag). */
 
 typedef struct TPP_INFO {
     char *ppid;
@@ -740,8 +736,6 @@ typedef struct TRP_CONTENT {
     struct TV_CONTENT **v_list;
 } TRP_CONTENT;
 
-/* g4: mirrors of the C# structs in g4.cs (same fields, same order). Every typedef carries its tag.
- * Pointers to other groups' structs use struct TAG * (TERR_INFO, from g2). */
 
 typedef struct TRP_DEFINE {
     unsigned int rpid;
@@ -1007,6 +1001,15 @@ typedef struct TV_CONTENT {
 #define F_U2 42
 #define F_U4 44
 
+/* Kinds of id item whose format GemSetDataFormat sets (X_FMT_* of src/prilavel_const.cs). */
+#define X_VID 1
+#define X_RPID 8
+#define X_CEID 9
+#define X_DATAID 10
+#define X_ERRCODE 17
+#define X_COUNT 18
+int GemGetDataFormat(int x) __asm__("_GemGetDataFormat@4");
+
 typedef int (*CB_DEFAULT)(int eqid, int end_status, void *upara);
 typedef int (*CB_MSG)(int eqid, int end_status, DSHMSG *rmsg, void *upara);
 typedef int (*CB_RSP)(int eqid, DSHMSG *rmsg);
@@ -1049,7 +1052,7 @@ void sw_init(SW *w, unsigned char *buf, int cap);
 int sw_item(SW *w, int fmt, const void *data, int count);
 int sw_list(SW *w, int count);
 int sw_str(SW *w, const char *s);
-int sw_u4(SW *w, unsigned int v);
+int sw_id(SW *w, int x, unsigned int v);
 int sw_bin(SW *w, int v);
 void sw_msg(SW *w, DSHMSG *m, int s, int f, int wbit);
 

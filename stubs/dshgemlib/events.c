@@ -377,7 +377,7 @@ static void rp_content(int eqid, unsigned int rpid, TRP_CONTENT *c)
 static int sw_rp(SW *w, const TRP_CONTENT *c)
 {
     int i;
-    if (sw_list(w, 2) < 0 || sw_u4(w, c->rpid) < 0 || sw_list(w, c->v_count) < 0) return -1;
+    if (sw_list(w, 2) < 0 || sw_id(w, X_RPID, c->rpid) < 0 || sw_list(w, c->v_count) < 0) return -1;
     for (i = 0; i < c->v_count; i++) if (sw_v(w, c->v_list[i]) < 0) return -1;
     return 0;
 }
@@ -745,7 +745,7 @@ API(int, PrilavelEncodeS6F11, 24, (int eqid, unsigned int ceid, int dataid, DSHM
     unlock();
     if (!e) return -1;
     sw_init(&w, buff, buflen);
-    if (sw_list(&w, 3) < 0 || sw_u4(&w, dataid) < 0 || sw_u4(&w, ceid) < 0 || sw_list(&w, n) < 0) rt = -1;
+    if (sw_list(&w, 3) < 0 || sw_id(&w, X_DATAID, dataid) < 0 || sw_id(&w, X_CEID, ceid) < 0 || sw_list(&w, n) < 0) rt = -1;
     for (i = 0; !rt && i < n; i++) {
         rp_content(eqid, rps[i], &c);
         rt = sw_rp(&w, &c);

@@ -7,7 +7,7 @@
 
 #define RESERVED_MAX 16
 
-static int data_format[16];
+static int data_format[X_COUNT];
 static int debug_flag, log_mode, log_life, mdln_len_free;
 static unsigned int reserved[64][3][RESERVED_MAX];
 
@@ -54,15 +54,15 @@ API(int, GemSetReservedSvid, 12, (int eqid, int index, unsigned int svid)) { ret
 /* The SECS format used for one kind of data item (x), e.g. the ids or the texts. */
 API(int, GemSetDataFormat, 8, (int x, int format))
 {
-    static const char valid[] = {F_L, F_B, F_BOOL, F_A, F_J, F_I8, F_I1, F_I2, F_I4, F_F8, F_F4, F_U8, F_U1, F_U2, F_U4, 0};
-    if (x < 0 || x >= 16 || !memchr(valid, format, sizeof valid - 1)) return -1;
+    static const char valid[] = {F_B, F_BOOL, F_A, F_J, F_I8, F_I1, F_I2, F_I4, F_F8, F_F4, F_U8, F_U1, F_U2, F_U4, 0};
+    if (x < 0 || x >= X_COUNT || !memchr(valid, format, sizeof valid - 1)) return -1;
     data_format[x] = format;
     return 0;
 }
 
 API(int, GemGetDataFormat, 4, (int x))
 {
-    if (x < 0 || x >= 16) return -1;
+    if (x < 0 || x >= X_COUNT) return -1;
     return data_format[x] ? data_format[x] : F_U4;
 }
 

@@ -161,7 +161,7 @@ static int w_errs(SW *w, TERR_INFO **l, int n)
     for (i = 0; i < n; i++) if (l[i]) k++;
     if (sw_list(w, k)) return -1;
     for (i = 0; i < n; i++)
-        if (l[i] && (sw_list(w, 2) || sw_u4(w, l[i]->errcode) || sw_str(w, l[i]->errtext))) return -1;
+        if (l[i] && (sw_list(w, 2) || sw_id(w, X_ERRCODE, l[i]->errcode) || sw_str(w, l[i]->errtext))) return -1;
     return 0;
 }
 
@@ -1166,7 +1166,7 @@ static int make_s3f28(TACCESS_ERR_INFO *er, DSHMSG *smsg, unsigned char *buff, i
     rc = sw_list(&w, 2) || sw_u1(&w, er->caack) || sw_list(&w, k);
     for (i = 0; !rc && i < er->err_count; i++)
         if ((e = er->err_list[i]))
-            rc = sw_list(&w, 3) || sw_u1(&w, e->port) || sw_u4(&w, e->errcode) || sw_str(&w, e->errtext);
+            rc = sw_list(&w, 3) || sw_u1(&w, e->port) || sw_id(&w, X_ERRCODE, e->errcode) || sw_str(&w, e->errtext);
     return made(&w, smsg, 3, 28, rc);
 }
 
@@ -1287,7 +1287,7 @@ static int w_cjdata(SW *w, int idx, void *d)
         return 0;
     case 6:
         if (sw_list(w, pe->ce_count)) return -1;
-        for (i = 0; i < pe->ce_count; i++) if (sw_u4(w, pe->ceid_list[i])) return -1;
+        for (i = 0; i < pe->ce_count; i++) if (sw_id(w, X_CEID, pe->ceid_list[i])) return -1;
         return 0;
     case 9:
         if (sw_list(w, ps->prj_count)) return -1;

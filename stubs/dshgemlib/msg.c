@@ -57,7 +57,24 @@ int sw_item(SW *w, int fmt, const void *data, int count)
 
 int sw_list(SW *w, int count) { return sw_item(w, F_L, NULL, count); }
 int sw_str(SW *w, const char *s) { return sw_item(w, F_A, s ? s : "", s ? (int)strlen(s) : 0); }
-int sw_u4(SW *w, unsigned int v) { return sw_item(w, F_U4, &v, 1); }
+/* An id item of kind x in the format set for that kind (U4 unless set). */
+int sw_id(SW *w, int x, unsigned int v)
+{
+    int f = GemGetDataFormat(x);
+    union { unsigned char c; unsigned short s; unsigned int i; unsigned long long l; float f4; double f8; } u;
+    char text[16];
+    switch (f) {
+    case F_A: case F_J: snprintf(text, sizeof text, "%u", v); return sw_item(w, f, text, strlen(text));
+    case F_F4: u.f4 = (float)v; break;
+    case F_F8: u.f8 = v; break;
+    case F_I8: case F_U8: u.l = v; break;
+    case F_I4: case F_U4: u.i = v; break;
+    case F_I2: case F_U2: u.s = (unsigned short)v; break;
+    default: u.c = (unsigned char)v;
+    }
+    return sw_item(w, f, &u, 1);
+}
+
 int sw_bin(SW *w, int v) { unsigned char b = (unsigned char)v; return sw_item(w, F_B, &b, 1); }
 
 /* A body written into the caller's buffer is copied into the message's own block: the caller's
@@ -222,6 +239,12 @@ API(void, PrilavelSetupMsgForSend, 24, (DSHMSG *m, int s, int f, int wbit, unsig
     m->wbit = wbit;
     m->length = 0;
     m->buffer = realloc(m->buffer, len > 0 ? len : 1);
+}
+
+/* The body of a message. */
+API(unsigned char *, PrilavelGetVbPtr, 4, (DSHMSG *m))
+{
+    return m ? m->buffer : NULL;
 }
 
 API(void, PrilavelFreeMsg, 4, (DSHMSG *m))

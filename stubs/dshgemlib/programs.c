@@ -1013,7 +1013,7 @@ static int sw_paras(SW *w, int n, TRCP_PARA **list)
     return rc;
 }
 
-/* <L 2 <U1 ack> <L n <L 2 <U4 ERRCODE> <A ERRTEXT>>...>> */
+/* <L 2 <U1 ack> <L n <L 2 ERRCODE <A ERRTEXT>>...>> */
 static int sw_ack_errs(SW *w, int ack, int n, TERR_INFO **list)
 {
     int i, k = 0, rc;
@@ -1021,7 +1021,7 @@ static int sw_ack_errs(SW *w, int ack, int n, TERR_INFO **list)
     for (i = 0; list && i < n; i++) if (list[i]) k++;
     rc = sw_list(w, 2) | sw_item(w, F_U1, &a, 1) | sw_list(w, k);
     for (i = 0; list && i < n; i++)
-        if (list[i]) rc |= sw_list(w, 2) | sw_u4(w, list[i]->errcode) | sw_str(w, list[i]->errtext);
+        if (list[i]) rc |= sw_list(w, 2) | sw_id(w, X_ERRCODE, list[i]->errcode) | sw_str(w, list[i]->errtext);
     return rc;
 }
 

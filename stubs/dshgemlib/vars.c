@@ -1033,7 +1033,7 @@ API(int, PrilavelMakeS2F45ResponseExt, 16, (TLIMIT_ERR_LIST *erlist, DSHMSG *sms
     rt = sw_list(&w, 2) | sw_bin(&w, erlist->vlaack) | sw_list(&w, erlist->err_count);
     for (i = 0; i < erlist->err_count; i++) {
         e = erlist->limit_list[i];
-        rt |= sw_list(&w, 3) | sw_u4(&w, e->vid) | sw_bin(&w, e->lvack) | sw_list(&w, e->lmt_count);
+        rt |= sw_list(&w, 3) | sw_id(&w, X_VID, e->vid) | sw_bin(&w, e->lvack) | sw_list(&w, e->lmt_count);
         for (j = 0; j < e->lmt_count; j++)
             rt |= sw_list(&w, 2) | sw_bin(&w, e->limit_id[j]) | sw_bin(&w, e->limitack[j]);
     }

@@ -238,7 +238,10 @@ namespace ObdeLia.Tests
         {
             var m = new DSHMSG();
             IntPtr buf = Marshal.AllocHGlobal(1024);
-            Assert.Equal(0, prilavel_lib.PrilavelEncodeS6F11(8, 200, 3, ref m, buf, 1024));
+            Assert.Equal(0, gem.Engine.set_data_format(prilavel_const.X_FMT_CEID, PrilavelFmt.I2U));
+            try { Assert.Equal(0, prilavel_lib.PrilavelEncodeS6F11(8, 200, 3, ref m, buf, 1024)); }
+            finally { gem.Engine.set_data_format(prilavel_const.X_FMT_CEID, PrilavelFmt.I4U); }
+            Assert.Equal(new byte[] { 0xA9, 2, 0, 200 }, Enumerable.Range(8, 4).Select(i => Marshal.ReadByte(m.buffer, i)));   // <U2 200>
             var cinfo = new PrilavelCeContent(9);
             int rc = -1;
             var body = Request(m, (trid, sm) => { rc = cinfo.decode(ref sm); new PrilavelS6F12Response(9).response(trid, 0); });

@@ -141,9 +141,9 @@ namespace ObdeLia.Tests
             Assert.Equal(prilavel_const.ST_COMM_DISABLED, a.get_comm_state());
             Assert.Equal(0, a.get_HSMS_selection_state());
 
-            Assert.Equal(0, gem.Engine.set_data_format(2, 16));
-            Assert.Equal(16, gem.Engine.get_data_format(2));
-            Assert.True(gem.Engine.set_data_format(2, 99) < 0);
+            Assert.Equal(0, gem.Engine.set_data_format(prilavel_const.X_FMT_OPID, 16));
+            Assert.Equal(16, gem.Engine.get_data_format(prilavel_const.X_FMT_OPID));
+            Assert.True(gem.Engine.set_data_format(prilavel_const.X_FMT_OPID, 99) < 0);
             Assert.False(string.IsNullOrEmpty(PrilavelEngine.get_SN()));
             PrilavelEngine.set_rsp_sent_wait_time(5);
             Assert.Equal(0, PrilavelEngine.wait_rsp_sent(trid + 1000));
