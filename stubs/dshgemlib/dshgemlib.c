@@ -129,12 +129,13 @@ API(int, GemGetEqCommState, 4, (int eqid))
     return eq ? eq->state : -1;
 }
 
-/* S1F13 goes out and the other end answers S1F14 with COMMACK 0. */
+/* S1F13 goes out and the other end answers S1F14 with COMMACK 0; with S1F13 send off, the other
+   end's S1F13 comes in and is answered. */
 API(int, GemEnable, 12, (int eqid, CB_DEFAULT callback, void *upara))
 {
     EQ *eq = eq_get(eqid);
     if (!eq) return -1;
-    comm_log(eqid, "S1F13 enable");
+    comm_log(eqid, eq->s1f13_send ? "S1F13 enable" : "recv S1F13 enable");
     eq->state = ST_COMMUNICATING;
     if (callback) callback(eqid, 0, upara);
     return 0;

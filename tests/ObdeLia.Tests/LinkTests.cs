@@ -140,6 +140,9 @@ namespace ObdeLia.Tests
             Assert.Equal(0, ended);
             Assert.Equal(prilavel_const.ST_COMM_DISABLED, a.get_comm_state());
             Assert.Equal(0, a.get_HSMS_selection_state());
+            Assert.Equal(0, a.enable((id, st, up) => 0, 0));          // S1F13 send off: the other end's S1F13
+            Assert.Equal(prilavel_const.ST_COMMUNICATING, a.get_comm_state());
+            Assert.Contains("EQ3 recv S1F13 enable", gem.Log());
 
             Assert.Equal(0, gem.Engine.set_data_format(prilavel_const.X_FMT_OPID, 16));
             Assert.Equal(16, gem.Engine.get_data_format(prilavel_const.X_FMT_OPID));
