@@ -276,7 +276,6 @@ typedef struct TERCMD_INFO {
     struct TERCMD_PARA **cp_list;
 } TERCMD_INFO;
 
-
 typedef struct TERR_INFO {
     int errcode;
     char *errtext;
@@ -501,7 +500,6 @@ typedef struct TPPINQ_INFO {
     char *ppid;
     int length;
 } TPPINQ_INFO;
-
 
 typedef struct TPP_INFO {
     char *ppid;
@@ -735,7 +733,6 @@ typedef struct TRP_CONTENT {
     int v_count;
     struct TV_CONTENT **v_list;
 } TRP_CONTENT;
-
 
 typedef struct TRP_DEFINE {
     unsigned int rpid;
