@@ -360,18 +360,21 @@ namespace ObdeLia
 
     public int set_car_slot(int slotid, string substid, string mid, string loc)
     {
-      // Appends into spare capacity without resizing, and fails once slot_count reaches capacity.
+      // Appends into spare capacity, growing the array back to capacity if needed, and fails once
+      // slot_count reaches capacity.
       if (slot_count >= capacity) return (PrilavelDef.ACK_NG);
+      if (slot_list.Length < capacity) Array.Resize(ref slot_list, capacity);
       slot_list[slot_count++] = new PrilavelCarSlot(slotid, substid, mid, loc);
       return (PrilavelDef.ACK_OK);
     }
     public int set_car_slot(int index, int slotid, string substid, string mid, string loc)
     {
-      // Overwrites the slot at index but still adds one to slot_count, so replacing a slot raises
-      // the count.
-      if (index >= capacity) return (PrilavelDef.ACK_NG);
+      // Overwrites the slot at index, or appends when index equals slot_count; an index past the
+      // current count is refused so no empty entries are left.
+      if (index >= capacity || index > slot_count) return (PrilavelDef.ACK_NG);
+      if (slot_list.Length < capacity) Array.Resize(ref slot_list, capacity);
       slot_list[index] = new PrilavelCarSlot(slotid, substid, mid, loc);
-      slot_count++;
+      if (index == slot_count) slot_count++;
       return (PrilavelDef.ACK_OK);
     }
   }
