@@ -191,7 +191,7 @@ namespace ObdeLia
 				return Wc;
 			
 			Wc = this.set_alid( minfo.alid );
-			if( Wc != 0 )
+			if( Wc < 0 )
 			{
 				prilavel_lib.PrilavelFreeTAL_S5F1_INFO( ref minfo );
 				return -1;
