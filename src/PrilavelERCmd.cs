@@ -146,8 +146,8 @@ namespace ObdeLia
 		}
 		public int decode(ref DSHMSG smsg) {
 			TERCMD_INFO base1 = new TERCMD_INFO();
-			// The values are read into locals before clear() runs, and clear() empties the arrays
-			// so that add_para indices line up with k.
+			// The values are read into locals before clear() runs, and clear() empties the arrays;
+			// each parameter's items then go to the entry add_para has just added, at count - 1.
 			int rt;			this.free();
 			rt = prilavel_lib.PrilavelDecodeS2F49(ref smsg, ref base1);
 			if(rt < 0) {
@@ -166,7 +166,7 @@ namespace ObdeLia
 					string cpname = Marshal.PtrToStringAnsi(param.cpname);
 					int cpx_count = param.cpx_count;
 					// A null cpx_list means a plain value list: one item is added as a scalar, and
-					// several items become a format-0 list at index k.
+					// several items become a format-0 list in the entry just added.
 					if(cpx_count > 0 && param.cpx_list == System.IntPtr.Zero) {
 						int[] ppp_fmt = new int[cpx_count];
 						Marshal.Copy(param.cpval_fmt, ppp_fmt,0,cpx_count);
@@ -179,7 +179,7 @@ namespace ObdeLia
 						else {							
 							this.add_para(cpname, 0, cpx_count, System.IntPtr.Zero);
 							for(int j = 0; j < cpx_count; j++) {
-								this.add_sub_para(k, ppp_fmt[j], ppp_size[j], ppp_val[j]);
+								this.add_sub_para(this.count - 1, ppp_fmt[j], ppp_size[j], ppp_val[j]);
 							}							
 						}
 					}
@@ -187,7 +187,7 @@ namespace ObdeLia
 						IntPtr[] ppp_list = new IntPtr[cpx_count];
 						Marshal.Copy(param.cpx_list, ppp_list, 0, cpx_count);
 						this.add_para(cpname, 0, cpx_count, System.IntPtr.Zero);
-						this.set_multi(k);
+						this.set_multi(this.count - 1);
 						for(int j = 0; j < cpx_count; j++) {
 							TERCMD_PARA param1 = (TERCMD_PARA)Marshal.PtrToStructure(ppp_list[j], typeof(TERCMD_PARA));
 							cpname = Marshal.PtrToStringAnsi(param1.cpname);
@@ -197,7 +197,7 @@ namespace ObdeLia
 							Marshal.Copy(param1.cpval_size,tmp_size,0,1);
 							IntPtr[] tmp_val = new IntPtr[1];
 							Marshal.Copy(param1.cpval,tmp_val,0,1);
-							this.add_multi_para(k, cpname, tmp_fmt[0],tmp_size[0],tmp_val[0]);
+							this.add_multi_para(this.count - 1, cpname, tmp_fmt[0],tmp_size[0],tmp_val[0]);
 						}
 					}
 				}
