@@ -155,7 +155,7 @@ namespace ObdeLia
                                     System.Runtime.InteropServices.Marshal.PtrToStructure(sub_par_point[i], typeof(TRCMD_PARA));
                                 // Sub-parameter names are dropped; only format, size and value are
                                 // kept.
-                                add_sub_para(n, spinfo.cpval_fmt, spinfo.cpval_size, spinfo.cpval);
+                                add_sub_para(count - 1, spinfo.cpval_fmt, spinfo.cpval_size, spinfo.cpval);
                             }
                         }
                     }
