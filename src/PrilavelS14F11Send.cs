@@ -279,8 +279,8 @@ namespace ObdeLia
 
 			if (end_status >= 0)
 			{
-				// The response is filled for any non-negative end status, but the native reply is
-				// freed below only when end status is exactly 0.
+				// The response is filled, and the native reply freed below, for any non-negative
+				// end status.
 				sp.rsp_info.init_set("", einfo.objack);
 				sp.rsp_info.cj_class.setup_attr_list(einfo.attr_list, einfo.attr_count);
 				sp.rsp_info.count = einfo.err_count;
@@ -292,7 +292,7 @@ namespace ObdeLia
 
 			// Freed after the user callback so the attribute and error pointers stay valid while
 			// it runs.
-			if (end_status == 0) prilavel_lib.PrilavelFreeTOBJ_S14_ERR_INFO(ref einfo);
+			if (end_status >= 0) prilavel_lib.PrilavelFreeTOBJ_S14_ERR_INFO(ref einfo);
 			Marshal.FreeCoTaskMem(sp.erptr);
 			GCHandle.FromIntPtr(save_ptr).Free();
 			return 0;
