@@ -81,15 +81,12 @@ namespace ObdeLia
     private static prilavel_api.CallbackS16F21Ptr cback_s16f21 = new prilavel_api.CallbackS16F21Ptr(callback_S16F21);
 
     /// <summary>
-    /// A negative end status skips the user callback, but the saved block is still freed.
+    /// The user callback is invoked for every end status, and the saved block is then freed.
     /// </summary>
     static private int callback_S16F21(int eqid, int end_status, ref int space, IntPtr save_ptr)
     {
       TS16F21_attr_save attr = (TS16F21_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS16F21_attr_save));
-      if (end_status >=0)
-      {
       attr.callback(eqid, end_status, ref space, attr.upara);
-      }
 
       Marshal.FreeCoTaskMem(save_ptr);
       return (0);
