@@ -99,7 +99,7 @@ namespace ObdeLia
 
       prilavel_lib.PrilavelInitTV_VALUE_LIST(ref val_list, num);
 
-      // A failed add stops the loop, but the message is still sent with the values added so far.
+      // A failed add stops the loop and returns the error without sending the message.
       for (int i=0; i<num; i++)
       {
         ret = prilavel_lib.PrilavelAddTV_VALUE_LIST(ref val_list,
@@ -107,7 +107,9 @@ namespace ObdeLia
           v_list.list[i].value);
         if (ret < 0)
         {
-          break;
+          Marshal.FreeCoTaskMem(save_ptr);
+          prilavel_lib.PrilavelFreeTV_VALUE_LIST(ref val_list);
+          return (ret);
         }
       }
       ret = prilavel_api.GemSendS2F15(eqid, ref val_list, ref eac, cback_s2f15, save_ptr);
@@ -146,7 +148,8 @@ namespace ObdeLia
           v_list.list[i].value);
         if (ret < 0)
         {
-          break;
+          prilavel_lib.PrilavelFreeTV_VALUE_LIST(ref val_list);
+          return (ret);
         }
       }
       ret = prilavel_api.GemSendS2F15(eqid, ref val_list, ref eac, null, IntPtr.Zero);
