@@ -102,12 +102,12 @@ namespace ObdeLia
             // a negative ret then prevents the send.
             TTRACE_INFO tfinfo = new TTRACE_INFO();
 
-            // The result of the init call is overwritten by the loop when svid_count is above 0,
-            // so an init failure is only caught when there are no svids.
+            // The loop runs only while the init call has succeeded, so an init failure is caught
+            // whether or not there are svids.
             int ret = prilavel_lib.PrilavelInitTTRACE_INFO(ref tfinfo,
                 tr_info.traceid, tr_info.dsper, tr_info.total_sample, tr_info.group_size, tr_info.svid_count);
 
-            for (int i = 0; i < tr_info.svid_count; i++)
+            for (int i = 0; ret >= 0 && i < tr_info.svid_count; i++)
             {
                 ret = prilavel_lib.PrilavelPutTTRACE_INFO(ref tfinfo, i, tr_info.svid_list[i]);
                 if (ret < 0)
@@ -153,7 +153,7 @@ namespace ObdeLia
             int ret = prilavel_lib.PrilavelInitTTRACE_INFO(ref tfinfo,
                 tr_info.traceid, tr_info.dsper, tr_info.total_sample, tr_info.group_size, tr_info.svid_count);
 
-            for (int i = 0; i < tr_info.svid_count; i++)
+            for (int i = 0; ret >= 0 && i < tr_info.svid_count; i++)
             {
                 ret = prilavel_lib.PrilavelPutTTRACE_INFO(ref tfinfo, i, tr_info.svid_list[i]);
                 if (ret < 0)
