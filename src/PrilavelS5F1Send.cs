@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace ObdeLia
@@ -102,10 +103,12 @@ namespace ObdeLia
             // negative value.
             IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
             Marshal.StructureToPtr(attr_save, save_ptr, false);
+            lock (pending_callbacks) pending_callbacks[save_ptr] = callback;
 
             int ret = prilavel_api.GemNotifyAlarm(eqid, alid, alflag, cback_s5f1, save_ptr);
             if(ret < 0)
             {
+                lock (pending_callbacks) pending_callbacks.Remove(save_ptr);
                 Marshal.FreeCoTaskMem(save_ptr);
             }
             return ret;
@@ -121,6 +124,7 @@ namespace ObdeLia
             
             attr_save.callback(eqid, end_status, alid, attr_save.upara);
             
+            lock (pending_callbacks) pending_callbacks.Remove(save_ptr);
             Marshal.FreeCoTaskMem(save_ptr);
             return 0;
         }
@@ -132,6 +136,7 @@ namespace ObdeLia
             public PrilavelCallback.callback_s5f1 callback;
         }
         static private prilavel_api.CallbackNotifyAlarmPtr cback_s5f1 = new prilavel_api.CallbackNotifyAlarmPtr(callback_NotifyAlarm);
+        static private readonly Dictionary<IntPtr, PrilavelCallback.callback_s5f1> pending_callbacks = new Dictionary<IntPtr, PrilavelCallback.callback_s5f1>();
 
         //
         // Wait until callback is called.
