@@ -80,15 +80,15 @@ public class PrilavelSpoolList: IDisposable {
 			Marshal.Copy(info.stre_list, pptr, 0, info.s_count);
 			for (int i=0; i < info.s_count; i++) {
 			TSTRE_INFO tinfo = (TSTRE_INFO)Marshal.PtrToStructure(pptr[i], typeof(TSTRE_INFO));
-				// add_stream appends at index i, because the list must start empty. With earlier
-				// entries still present, list[i] below would point to the wrong unit.
+				// add_stream appends at the end of the list, so the unit it just added is
+				// list[count-1], even when earlier entries are still present.
 				this.add_stream(tinfo.stream);
 			// Set Receive Function List
 				if (tinfo.f_count > 0) {
 				int[]	fptr = new int[tinfo.f_count];
 					Marshal.Copy(tinfo.func_list, fptr, 0, tinfo.f_count);
 					for (int j=0; j < tinfo.f_count; j++) {
-						this.list[i].add_func(fptr[j]);
+						this.list[this.count-1].add_func(fptr[j]);
 					}
 				}
 			}
