@@ -46,6 +46,7 @@ namespace ObdeLia
                 // values.
                 if (v_L_list != null) v_L_list.Dispose();
                 v_L_list = null;
+                free();
                 GC.SuppressFinalize(this);
                 disposed = true;
                 PrilavelDebug.OutLogN(177, 0);
