@@ -355,7 +355,7 @@ namespace ObdeLia
       if (!valid || format != PrilavelDef.F_BOOL) return (PrilavelDef.ACK_NG);
       if (val) data = 0x01;
       // A bool is checked as a single byte of 0 or 1.
-      return (check_value(data));
+      return (do_check_value(PrilavelLib.DataToPtr(data)));
     }
     public int check_value(short val)
     {
@@ -404,7 +404,9 @@ namespace ObdeLia
       if (!valid || (format != PrilavelDef.F_ASCII && format != PrilavelDef.F_JIS8)) return (PrilavelDef.ACK_NG);
       if (val == null) val = "";
       ptr = Marshal.StringToCoTaskMemAnsi(val);
-      return (do_check_value(ptr));
+      int ret = prilavel_api.GemCheckSvVal(eqid, VariableId, ptr, val.Length);
+      Marshal.FreeCoTaskMem(ptr);
+      return (ret);
     }
 
     //===============================================================================
