@@ -229,15 +229,17 @@ namespace ObdeLia
 				prilavel_lib.PrilavelInitTSTRE_INFO(ref sinfo, sp_info.list[i].stream, count);
 
 				for (int j = 0; j < count; j++) {
-					// A failed put only ends this stream's function loop; the partial stream is
-					// still added below, and that add's rc replaces this one.
+					// A failed put ends this stream's function loop; the partial stream is then
+					// not added, and this rc is returned.
 					rc = prilavel_lib.PrilavelPutTSTRE_INFO(ref sinfo, sp_info.list[i].func_list[j]);
 					if (rc < 0) {
 						break;
 					}
 				}
 				// The stream entry is freed right after it is added, on both success and failure.
-				rc=prilavel_lib.PrilavelPutTSPOOL_INFO(ref rinfo, ref sinfo);
+				if (rc >= 0) {
+					rc=prilavel_lib.PrilavelPutTSPOOL_INFO(ref rinfo, ref sinfo);
+				}
 				prilavel_lib.PrilavelFreeTSTRE_INFO(ref sinfo);
 
 				if (rc < 0) {
