@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace ObdeLia
 {
@@ -881,7 +882,7 @@ namespace ObdeLia
         public static extern void PrilavelInitTPORTG_INFO(ref TPORTG_INFO info, string paction, string group_name, int para_count);
 
         [DllImport("dshgemlib.dll", EntryPoint = "_PrilavelAddTPORTG_INFO@20", CharSet = CharSet.Ansi)]
-        public static extern int PrilavelAddTPORTG_INFO(ref TPORTG_INFO info, byte[] pname, int fmt, int asize, byte pval);
+        public static extern int PrilavelAddTPORTG_INFO(ref TPORTG_INFO info, byte[] pname, int fmt, int asize, byte[] pval);
 
         [DllImport("dshgemlib.dll", EntryPoint = "_PrilavelAddTPORTG_INFO@20", CharSet = CharSet.Ansi)]
         public static extern int PrilavelAddTPORTG_INFO(ref TPORTG_INFO info, string pname, int fmt, int asize, IntPtr pval);
@@ -1247,7 +1248,7 @@ namespace ObdeLia
 
         // S7F25
         [DllImport("dshgemlib.dll", EntryPoint = "_PrilavelDecodeS7F25@12", CharSet = CharSet.Ansi)]
-        public static extern int PrilavelDecodeS7F25(ref DSHMSG smsg, string ppid, int buffsize);
+        public static extern int PrilavelDecodeS7F25(ref DSHMSG smsg, StringBuilder ppid, int buffsize);
 
         [DllImport("dshgemlib.dll", EntryPoint = "_PrilavelDecodeS7F25@12", CharSet = CharSet.Ansi)]
         public static extern int PrilavelDecodeS7F25(ref DSHMSG smsg, byte[] ppid, int buffsize);
@@ -2546,7 +2547,7 @@ namespace ObdeLia
         public static extern bool ResetEvent(IntPtr hevent);
 
         [DllImport("kernel32.dll", EntryPoint = "WaitForSingleObject")]
-        public static extern System.UInt32 WaitForSingleObject(IntPtr h, ulong t);
+        public static extern System.UInt32 WaitForSingleObject(IntPtr h, uint t);
 
         [DllImport("kernel32.dll", EntryPoint = "ReleaseMutex")]
         public static extern void ReleaseMutex(IntPtr h);
