@@ -445,7 +445,7 @@ namespace ObdeLia
 
             byte num = 0;
             if (val == true) num = 1;
-            return check_value(num);
+            return do_check_value(PrilavelLib.DataToPtr(num));
         }
         public int check_value(Int16 val)
         {
@@ -503,7 +503,8 @@ namespace ObdeLia
                 return -1;
             if (val == null) val = "";
             IntPtr outPtr = Marshal.StringToCoTaskMemAnsi(val);
-            int ret = do_check_value(outPtr);
+            int ret = prilavel_api.GemCheckVVal(eqid, VariableId, outPtr, val.Length);
+            Marshal.FreeCoTaskMem(outPtr);
             return ret;
         }
 

@@ -590,7 +590,8 @@ public class PrilavelDV: IDisposable {
 		if ( val == null ) val = "";
 		int ret;
 		IntPtr ptr = Marshal.StringToCoTaskMemAnsi( val );
-		ret = do_check_value( ptr );
+		ret = prilavel_api.GemCheckDvVal( eqid, id, ptr, val.Length );
+		Marshal.FreeCoTaskMem( ptr );
 		return ret;
 	}
 
