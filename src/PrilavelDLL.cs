@@ -142,9 +142,9 @@ public class PrilavelS6F19Send: IDisposable {
 		}
 		/*----------------------------------------------------*/
 		save.callback( eqid, end_status, ref save.erinfo, save.upara );
-		// The engine content is released only when end_status is exactly zero, after the user
+		// The engine content is released for any non-negative end_status, after the user
 		// callback has returned.
-		if ( end_status == 0 ) prilavel_lib.PrilavelFreeTRP_CONTENT( ref einfo );
+		if ( end_status >= 0 ) prilavel_lib.PrilavelFreeTRP_CONTENT( ref einfo );
 		// Both blocks from send_S6F19 are freed last, so save_ptr is invalid once this callback
 		// returns.
 		Marshal.FreeCoTaskMem( save.erptr );
@@ -1070,9 +1070,9 @@ public class PrilavelS7F25Send: IDisposable {
 			save.erinfo.setup_info( ref einfo );
 		}
 		save.callback( eqid, end_status, ref save.erinfo, save.upara );
-		// The engine reply is released only when end_status is exactly zero, after the user
+		// The engine reply is released for any non-negative end_status, after the user
 		// callback has returned.
-		if ( end_status == 0 ) prilavel_lib.PrilavelFreeTFPP_INFO( ref einfo );
+		if ( end_status >= 0 ) prilavel_lib.PrilavelFreeTFPP_INFO( ref einfo );
 		Marshal.FreeCoTaskMem( save.erptr );
 		GCHandle.FromIntPtr( save_ptr ).Free();
 		return 0;

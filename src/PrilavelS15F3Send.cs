@@ -135,9 +135,9 @@ namespace ObdeLia
                 PrilavelObjError.copy_err_list(einfo.err_list, ref sp.rspinfo.list, einfo.err_count);
             }
             sp.callback(eqid, end_status, ref sp.rspinfo, sp.upara);
-            // The native error data is freed only when end_status is exactly 0, and only after the
+            // The native error data is freed for any non-negative end_status, and only after the
             // user callback has returned.
-            if (end_status == 0) prilavel_lib.PrilavelFreeTRCP_ERR_INFO(ref einfo);
+            if (end_status >= 0) prilavel_lib.PrilavelFreeTRCP_ERR_INFO(ref einfo);
             // save_ptr and erptr are single-use; both are released at this point.
             Marshal.FreeCoTaskMem(sp.erptr);
             GCHandle.FromIntPtr(save_ptr).Free();

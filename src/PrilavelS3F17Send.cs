@@ -175,9 +175,9 @@ namespace ObdeLia
             // The user callback runs before the buffers are freed, so the response is complete
             // when it sees it.
             ts3f17_attr.callback( eqid, end_status, ref ts3f17_attr.rsp_info, ts3f17_attr.upara);
-            // The native error list is released only on end_status 0, while both unmanaged blocks
-            // are freed on every outcome.
-            if(end_status == 0) prilavel_lib.PrilavelFreeTCACT_ERR_INFO( ref(rsp) );
+            // The native error list is released on a non-negative end_status, while both unmanaged
+            // blocks are freed on every outcome.
+            if(end_status >= 0) prilavel_lib.PrilavelFreeTCACT_ERR_INFO( ref(rsp) );
             Marshal.FreeCoTaskMem(ts3f17_attr.erptr);
             GCHandle.FromIntPtr(save_ptr).Free();
             return(0);
