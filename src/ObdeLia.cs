@@ -1190,16 +1190,15 @@ send_s6f11(PrilavelCallback.callback_s6f11 callback, uint upara)
 	attr_info.upara = upara;
 	attr_info.ceid = ceid;
 
-	// The caller's callback and upara are packed into unmanaged memory that outlives this call. On
+	// The caller's callback and upara are held by a GCHandle that outlives this call. On
 	// success, callback_NotifyEvent frees it. On failure, the code below frees it.
-	IntPtr attr_ptr = Marshal.AllocCoTaskMem 	(Marshal.SizeOf(attr_info));
-	Marshal.StructureToPtr(attr_info, attr_ptr, false);
+	IntPtr attr_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_info));
 
 	int msg_status = prilavel_api.GemNotifyEvent(eqid,  ceid, cback_s6f11, attr_ptr);
 
 	// A negative status means the native side kept no reference, so the block would leak unless
 	// freed here. A zero or positive status leaves ownership with the callback.
-	if ( msg_status < 0 ) Marshal.FreeCoTaskMem(attr_ptr);
+	if ( msg_status < 0 ) GCHandle.FromIntPtr(attr_ptr).Free();
 
 	return msg_status;
 
@@ -1220,11 +1219,11 @@ send_s6f11(PrilavelCallback.callback_s6f11 callback, uint upara)
 		// Runs from the native layer once GemNotifyEvent finishes. save_ptr is the block built in
 		// send_s6f11, so the native side must hand it back unchanged, and this must run exactly
 		// once per successful send so the block is freed exactly once.
-		TS6F11_attr_save attr_save = (TS6F11_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS6F11_attr_save));
+		TS6F11_attr_save attr_save = (TS6F11_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
 		attr_save.callback(eqid, msg_end_status, ceid, attr_save.upara);
 
-		Marshal.FreeCoTaskMem(save_ptr);
+		GCHandle.FromIntPtr(save_ptr).Free();
 
 		return 0;
 	} // callback_NotifyEvent

@@ -774,12 +774,11 @@ public class PrilavelS2F31Send: IDisposable {
 		TS2F31_attr_save save;
 		save.callback = callback;
 		save.upara = upara;
-		IntPtr saveptr = Marshal.AllocCoTaskMem( Marshal.SizeOf( save ) );
-		Marshal.StructureToPtr( save, saveptr, false );
+		IntPtr saveptr = GCHandle.ToIntPtr( GCHandle.Alloc( save ) );
  		int ret = prilavel_api.GemSendS2F31( eqid, date_time, ref tiack, cback_s2f31, saveptr );
 		// On a negative result the engine will not use saveptr, so it is freed here; otherwise
 		// callback_S2F31 frees it.
-		if ( ret < 0 ) Marshal.FreeCoTaskMem( saveptr );
+		if ( ret < 0 ) GCHandle.FromIntPtr( saveptr ).Free();
 		return ret;
 	}
 	static prilavel_api.CallbackS2F31Ptr cback_s2f31 = new prilavel_api.CallbackS2F31Ptr( callback_S2F31 );
@@ -789,10 +788,9 @@ public class PrilavelS2F31Send: IDisposable {
 	private static int callback_S2F31( int eqid,
 	                                   int end_status, ref int tiack, IntPtr save_ptr ) {
 		TS2F31_attr_save save =
-			(TS2F31_attr_save)Marshal.PtrToStructure(
-				save_ptr, typeof( TS2F31_attr_save ) );
+			(TS2F31_attr_save)GCHandle.FromIntPtr( save_ptr ).Target;
 		save.callback( eqid, end_status, ref tiack, save.upara );
-		Marshal.FreeCoTaskMem( save_ptr );
+		GCHandle.FromIntPtr( save_ptr ).Free();
 		return 0;
 	}
 

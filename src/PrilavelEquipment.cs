@@ -33,8 +33,8 @@ namespace ObdeLia {
         private static prilavel_api.CallbackSendPrimaryPtrA cback_request = new prilavel_api.CallbackSendPrimaryPtrA(callback_send_request);
 
         /// <summary>
-        /// Copied into unmanaged memory and handed to the native call as the user pointer; the
-        /// matching static callback reads it back, runs the caller's delegate and frees the block.
+        /// Held by a GCHandle and handed to the native call as the user pointer; the matching
+        /// static callback reads it back, runs the caller's delegate and frees the handle.
         /// </summary>
         public struct TEnable_attr_save {
             public UInt32 upara;
@@ -257,20 +257,19 @@ namespace ObdeLia {
             save.upara = upara;
             // If the native call fails, no callback will come, so the block is freed here;
             // otherwise callback_enable frees it.
-            IntPtr mem = Marshal.AllocCoTaskMem(Marshal.SizeOf(save));
-            Marshal.StructureToPtr(save, mem, false);
+            IntPtr mem = GCHandle.ToIntPtr(GCHandle.Alloc(save));
             int rt = prilavel_api.GemEnable(eqid, cback_enable, mem);
-            if (rt < 0) Marshal.FreeCoTaskMem(mem);
+            if (rt < 0) GCHandle.FromIntPtr(mem).Free();
 			return rt;
 		}
 		/// <summary>
 		/// Runs once per accepted enable request: it reads the saved delegate back, calls it, then
-		/// releases the memory that enable allocated.
+		/// releases the handle that enable allocated.
 		/// </summary>
 		static int callback_enable(int eqid, int end_status, IntPtr save_ptr) {
-            TEnable_attr_save save = (TEnable_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TEnable_attr_save));
+            TEnable_attr_save save = (TEnable_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 			save.callback(eqid, end_status, save.upara);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 		public int cancel() {
@@ -281,16 +280,15 @@ namespace ObdeLia {
 			save = new TDisable_attr_save();
             save.callback = callback;
             save.upara = upara;
-            IntPtr mem = Marshal.AllocCoTaskMem(Marshal.SizeOf(save));
-            Marshal.StructureToPtr(save, mem, false);
+            IntPtr mem = GCHandle.ToIntPtr(GCHandle.Alloc(save));
             int rt = prilavel_api.GemDisable(eqid, ceid, cback_disable, mem);
-            if (rt < 0) Marshal.FreeCoTaskMem(mem);
+            if (rt < 0) GCHandle.FromIntPtr(mem).Free();
 			return rt;
 		}
 		static int callback_disable(int eqid, int end_status, IntPtr save_ptr) {
-            TDisable_attr_save save = (TDisable_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TDisable_attr_save));
+            TDisable_attr_save save = (TDisable_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 			save.callback(eqid, end_status, save.upara);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
         public static int send_request(ref DSHMSG smsg, ref DSHMSG rmsg, PrilavelCallback.callback_send_request callback, UInt32 upara) {
@@ -305,21 +303,20 @@ namespace ObdeLia {
 			save = new TRequest_attr_save();
             save.upara = upara;
             save.callback = callback;
-            IntPtr mem = Marshal.AllocCoTaskMem(Marshal.SizeOf(save));
-            Marshal.StructureToPtr(save, mem, false);
+            IntPtr mem = GCHandle.ToIntPtr(GCHandle.Alloc(save));
             int rt = prilavel_api.GemSendPrimary(eqid, ref smsg, ref save.rptr, cback_request, mem);
-            if (rt < 0) Marshal.FreeCoTaskMem(mem);
+            if (rt < 0) GCHandle.FromIntPtr(mem).Free();
 			return rt;
 		}
 		public static int callback_send_request(int eqid, int end_status, ref DSHMSG rmsg, IntPtr save_ptr) {
-            TRequest_attr_save save = (TRequest_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TRequest_attr_save));
+            TRequest_attr_save save = (TRequest_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             save.callback(eqid, end_status, ref rmsg, save.upara);
 			// The reply is freed only when end_status is 0, so the callback must copy out anything
 			// it needs before it returns.
 			if (end_status == 0) {
 				prilavel_lib.PrilavelFreeMsg(ref rmsg);
 			}
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
         /// <summary>

@@ -169,11 +169,10 @@ namespace ObdeLia
       save.callback = callback;
       save.upara = upara;
 
-      // Create unmanaged memory block
-      IntPtr saveptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(save));
+      // Create GCHandle
+      IntPtr saveptr = GCHandle.ToIntPtr(GCHandle.Alloc(save));
             // The driver keeps saveptr until the S2F33 reply arrives; callback_S2F33 frees it, so
             // it is released here only when the send fails.
-            Marshal.StructureToPtr(save, saveptr, false);
 
       // Setup report classes
       prilavel_lib.PrilavelInitTRP_LIST(ref trp_list, count);
@@ -186,8 +185,8 @@ namespace ObdeLia
       // Send S2F33
       int res = prilavel_api.GemSendS2F33(eqid, ref trp_list, ref drack, cback_s2f33, saveptr);
       // On success the block must stay alive; freeing it here would leave the callback reading
-      // released memory.
-      if (res < 0) Marshal.FreeCoTaskMem(saveptr);
+      // a freed handle.
+      if (res < 0) GCHandle.FromIntPtr(saveptr).Free();
       // The report list is only needed for the call itself, so it is released whether the send
       // succeeded or not.
       prilavel_lib.PrilavelFreeTRP_LIST(ref trp_list);
@@ -199,9 +198,9 @@ namespace ObdeLia
     /// it, then frees the block the send allocated.
     /// </summary>
     static int callback_S2F33(int eqid, int end_status, ref int drack, IntPtr save_ptr) {
-      TS2F33_attr_save save = (TS2F33_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F33_attr_save));
+      TS2F33_attr_save save = (TS2F33_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
       save.callback(eqid, end_status, ref drack, save.upara);
-      Marshal.FreeCoTaskMem(save_ptr);
+      GCHandle.FromIntPtr(save_ptr).Free();
       return 0;
     }
 

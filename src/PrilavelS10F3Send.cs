@@ -123,26 +123,25 @@ namespace ObdeLia
 			save = new TS10F3_attr_save();
 			save.callback = callback;
 			save.upara = upara;
-			// The caller's callback and upara go into unmanaged memory that outlives this call.
+			// The caller's callback and upara go into a GCHandle that outlives this call.
 			// The static callback frees it when the send completes.
-			IntPtr p = System.Runtime.InteropServices.Marshal.AllocCoTaskMem (System.Runtime.InteropServices.Marshal.SizeOf (save));
-			System.Runtime.InteropServices.Marshal.StructureToPtr (save, p, false);
+			IntPtr p = System.Runtime.InteropServices.GCHandle.ToIntPtr (System.Runtime.InteropServices.GCHandle.Alloc (save));
 
 			rc = prilavel_api.GemSendS10F3 (eqid, t_info.tid, t_info.text, ref ackc10, cback_s10f3, p);
 			// On a negative rc no callback will come, so the block is freed here. Otherwise it is
 			// left for callback_S10F3 to free.
 			if (rc < 0)
-				System.Runtime.InteropServices.Marshal.FreeCoTaskMem (p);
+				System.Runtime.InteropServices.GCHandle.FromIntPtr (p).Free ();
 
 			return rc;
 		}
 
 		private static int callback_S10F3 (int eqid, int end_status, ref int ackc10, IntPtr save_ptr)
 		{
-			TS10F3_attr_save save = (TS10F3_attr_save)System.Runtime.InteropServices.Marshal.PtrToStructure (save_ptr, typeof(TS10F3_attr_save));
+			TS10F3_attr_save save = (TS10F3_attr_save)System.Runtime.InteropServices.GCHandle.FromIntPtr (save_ptr).Target;
 			save.callback (eqid, end_status, ref ackc10, save.upara);
 			// Freed only after the user callback returns, so it frees each allocated block once.
-			System.Runtime.InteropServices.Marshal.FreeCoTaskMem (save_ptr);
+			System.Runtime.InteropServices.GCHandle.FromIntPtr (save_ptr).Free ();
 			return 0;
 		}
 

@@ -88,11 +88,10 @@ namespace ObdeLia
             TS10F5_attr_save ss = new TS10F5_attr_save();
             ss.callback = callback;
             ss.upara = upara;
-            // The callback and upara are copied to unmanaged memory so the native library can hand
+            // The callback and upara are held in a GCHandle so the native library can hand
             // them back to callback_S10F5; this block is freed there on completion, or below if
             // the send fails.
-            IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(System.Runtime.InteropServices.Marshal.SizeOf(ss));
-            Marshal.StructureToPtr(ss, ptr, false);
+            IntPtr ptr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(ss));
             TTERMTEXT_INFO msg = new TTERMTEXT_INFO();
             prilavel_lib.PrilavelInitTTERMTEXT_INFO(ref msg, this.t_info.tid, this.t_info.count);
             for (int n = 0; n < this.t_info.count; n++)
@@ -108,7 +107,7 @@ namespace ObdeLia
             // be freed here; otherwise ownership stays with the callback.
             if (rc < 0)
             {
-                System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ptr);
+                System.Runtime.InteropServices.GCHandle.FromIntPtr(ptr).Free();
             }
             return rc;
         }
@@ -124,9 +123,9 @@ namespace ObdeLia
             TS10F5_attr_save ss;
             // Rebuilds the saved callback and upara from the block allocated in send_s10f5, then
             // frees that block after the user callback returns.
-            ss = (TS10F5_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS10F5_attr_save));
+            ss = (TS10F5_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             ss.callback(eqid, end_status, ref ackc10, ss.upara);
-            System.Runtime.InteropServices.Marshal.FreeCoTaskMem(save_ptr);
+            System.Runtime.InteropServices.GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

@@ -69,10 +69,9 @@ namespace ObdeLia
       TS16F21_attr_save attr = new TS16F21_attr_save();
       attr.callback = callback;
       attr.upara = upara;
-      IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr));
-      Marshal.StructureToPtr(attr, save_ptr, false);
+      IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr));
       int ret = prilavel_api.GemSendS16F21(eqid, ref prjspace, cback_s16f21, save_ptr);
-      if (ret < 0) Marshal.FreeCoTaskMem(save_ptr);
+      if (ret < 0) GCHandle.FromIntPtr(save_ptr).Free();
 
       return (ret);
     }
@@ -85,10 +84,10 @@ namespace ObdeLia
     /// </summary>
     static private int callback_S16F21(int eqid, int end_status, ref int space, IntPtr save_ptr)
     {
-      TS16F21_attr_save attr = (TS16F21_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS16F21_attr_save));
+      TS16F21_attr_save attr = (TS16F21_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
       attr.callback(eqid, end_status, ref space, attr.upara);
 
-      Marshal.FreeCoTaskMem(save_ptr);
+      GCHandle.FromIntPtr(save_ptr).Free();
       return (0);
     }
 

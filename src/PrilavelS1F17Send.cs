@@ -68,11 +68,10 @@ namespace ObdeLia
       TS1F17_attr_save attr = new TS1F17_attr_save();
       attr.callback = callback;
       attr.upara = upara;
-      IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr));
-      Marshal.StructureToPtr(attr, save_ptr, false);
+      IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr));
       int ret = prilavel_api.GemSendS1F17(eqid, ref onlack, cback_s1f17, save_ptr);
       // With a negative result no callback will come, so the saved block is freed here.
-      if (ret < 0) Marshal.FreeCoTaskMem(save_ptr);
+      if (ret < 0) GCHandle.FromIntPtr(save_ptr).Free();
       return (ret);
     }
 
@@ -81,11 +80,11 @@ namespace ObdeLia
 
     static private int callback_S1F17(int eqid, int end_status, ref int onlack, IntPtr save_ptr)
     {
-      TS1F17_attr_save attr = (TS1F17_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS1F17_attr_save));
+      TS1F17_attr_save attr = (TS1F17_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
       attr.callback(eqid, end_status, ref onlack, attr.upara);
 
       // Frees the data block allocated in send_s1f17, so each send maps to exactly one callback.
-      Marshal.FreeCoTaskMem(save_ptr);
+      GCHandle.FromIntPtr(save_ptr).Free();
       return (0);
     }
 

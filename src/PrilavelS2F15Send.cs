@@ -90,10 +90,9 @@ namespace ObdeLia
       attr.callback = callback;
       attr.upara = upara;
       attr.EacPointer = (IntPtr)eac;
-      // The saved callback data lives in unmanaged memory until the callback frees it, or is freed
+      // The saved callback data lives in a GCHandle until the callback frees it, or is freed
       // here if sending fails.
-      IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr));
-      Marshal.StructureToPtr(attr, save_ptr, false);
+      IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr));
 
       int num = v_list.count;
 
@@ -107,13 +106,13 @@ namespace ObdeLia
           v_list.list[i].value);
         if (ret < 0)
         {
-          Marshal.FreeCoTaskMem(save_ptr);
+          GCHandle.FromIntPtr(save_ptr).Free();
           prilavel_lib.PrilavelFreeTV_VALUE_LIST(ref val_list);
           return (ret);
         }
       }
       ret = prilavel_api.GemSendS2F15(eqid, ref val_list, ref eac, cback_s2f15, save_ptr);
-      if (ret < 0) Marshal.FreeCoTaskMem(save_ptr);
+      if (ret < 0) GCHandle.FromIntPtr(save_ptr).Free();
       prilavel_lib.PrilavelFreeTV_VALUE_LIST(ref val_list);
 
       return (ret);
@@ -125,10 +124,10 @@ namespace ObdeLia
     static private int callback_S2F15(int eqid, int end_status, ref int eac, IntPtr save_ptr)
     {
       // Reads back the data saved in send_s2f15 and frees it once the user callback returns.
-      TS2F15_attr_save attr = (TS2F15_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F15_attr_save));
+      TS2F15_attr_save attr = (TS2F15_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
       attr.callback(eqid, end_status, ref eac, attr.upara);
 
-      Marshal.FreeCoTaskMem(save_ptr);
+      GCHandle.FromIntPtr(save_ptr).Free();
       return (0);
     }
 

@@ -95,8 +95,7 @@ namespace ObdeLia
             TS2F23_attr_save et = new TS2F23_attr_save();
             et.callback = callback;
             et.upara = upara;
-            IntPtr et_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(et));
-            Marshal.StructureToPtr(et, et_ptr, false);
+            IntPtr et_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(et));
 
             // tfinfo is sized for svid_count entries. Filling stops at the first failing Put, and
             // a negative ret then prevents the send.
@@ -122,7 +121,7 @@ namespace ObdeLia
             // et_ptr is freed here when the build or the send fails. On success, callback_S2F23
             // frees it.
             if (ret < 0)
-                Marshal.FreeCoTaskMem(et_ptr);
+                GCHandle.FromIntPtr(et_ptr).Free();
 
             // tfinfo is released in every case once the call returns.
             prilavel_lib.PrilavelFreeTTRACE_INFO(ref tfinfo);
@@ -133,11 +132,11 @@ namespace ObdeLia
         // 2008/11/18 引数変更
         private static int callback_S2F23(int eqid, int end_status, ref int tiaack, IntPtr save_ptr)
         {
-            TS2F23_attr_save csv = (TS2F23_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F23_attr_save));
+            TS2F23_attr_save csv = (TS2F23_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             csv.callback(eqid, end_status, ref tiaack, csv.upara);
 
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

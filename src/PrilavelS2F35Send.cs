@@ -83,8 +83,7 @@ namespace ObdeLia
             s2f35_attr.upara = upara;
             // Only the callback block outlives this call. On a negative code no callback follows,
             // so it is released here; otherwise callback_S2F35 releases it.
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(s2f35_attr));
-            Marshal.StructureToPtr(s2f35_attr, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(s2f35_attr));
             // The native list is rebuilt from the managed list on every send. It is freed right
             // after the send call, so the native layer has to be finished with it by the time
             // GemSendS2F35 returns.
@@ -101,7 +100,7 @@ namespace ObdeLia
                 }
             }
             int code = prilavel_api.GemSendS2F35(eqid, ref tce_list, ref lrack, cback_s2f35, save_ptr);
-            if (code < 0) Marshal.FreeCoTaskMem(save_ptr);
+            if (code < 0) GCHandle.FromIntPtr(save_ptr).Free();
             prilavel_lib.PrilavelFreeTCE_LIST(ref tce_list);
             return code;
         }
@@ -111,9 +110,9 @@ namespace ObdeLia
         private static prilavel_api.CallbackS2F35Ptr cback_s2f35 = new prilavel_api.CallbackS2F35Ptr(callback_S2F35);
         private static int callback_S2F35(int eqid, int end_status, ref int lrack, IntPtr save_ptr)
         {
-            TS2F35_attr_save attr = (TS2F35_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS2F35_attr_save));
+            TS2F35_attr_save attr = (TS2F35_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             attr.callback(eqid, end_status, ref lrack, attr.upara);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

@@ -89,8 +89,7 @@ namespace ObdeLia
 			sa = new TS2F37_attr_save();
 			sa.callback = callback;
 			sa.upara = upara;
-			IntPtr save_ptr = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(System.Runtime.InteropServices.Marshal.SizeOf(sa));
-			System.Runtime.InteropServices.Marshal.StructureToPtr(sa, save_ptr, false);
+			IntPtr save_ptr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(sa));
 
 			// The current id_list and count are sent as they are; an empty list sends a count of
 			// zero.
@@ -98,18 +97,17 @@ namespace ObdeLia
 								cback_s2f37, save_ptr);
 			// On success save_ptr is freed by callback_S2F37; it is freed here only when the send
 			// fails.
-			if (rc < 0) Marshal.FreeCoTaskMem(save_ptr);
+			if (rc < 0) GCHandle.FromIntPtr(save_ptr).Free();
 			return rc;
 		}
 
 		private static int callback_S2F37(int eqid, int end_status, ref int erack, IntPtr save_ptr)
 		{
-			TS2F37_attr_save sa = (TS2F37_attr_save)System.Runtime.InteropServices.Marshal.PtrToStructure(save_ptr,
-																		   typeof(TS2F37_attr_save));
+			TS2F37_attr_save sa = (TS2F37_attr_save)System.Runtime.InteropServices.GCHandle.FromIntPtr(save_ptr).Target;
 			sa.callback(eqid, end_status, ref erack, sa.upara);
 			// Freed after the user callback returns, so the saved context is valid for the whole
 			// callback.
-			Marshal.FreeCoTaskMem(save_ptr);
+			GCHandle.FromIntPtr(save_ptr).Free();
 			return 0;
 		}
 

@@ -87,13 +87,12 @@ namespace ObdeLia
 
             // Only the callback and upara are kept; the block is freed by callback_S6F23, or here
             // if the send fails.
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             int ret = prilavel_api.GemSendS6F23(eqid, rsdc, ref rsda, cback_s6f23, save_ptr);
             if(ret < 0)
             {
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
             }
             return ret;
         }
@@ -104,11 +103,11 @@ namespace ObdeLia
         /// </summary>
         private static int callback_S6F23(Int32 eqid, Int32 end_status, ref int rsda, IntPtr save_ptr)
         {
-            TS6F23_attr_save attr_save = (TS6F23_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS6F23_attr_save));
+            TS6F23_attr_save attr_save = (TS6F23_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             
             attr_save.callback(eqid, end_status, ref rsda, attr_save.upara);
             
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

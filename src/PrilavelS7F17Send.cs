@@ -94,8 +94,7 @@ namespace ObdeLia
             ef.callback = callback;
             ef.upara = upara;
 
-            IntPtr ef_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(ef));
-            Marshal.StructureToPtr(ef, ef_ptr, false);
+            IntPtr ef_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(ef));
             // Each ppid is copied into its own ANSI CoTaskMem string for the call and freed
             // afterwards. With count 0, an empty list is sent.
             IntPtr[] add_list = new IntPtr[count];
@@ -107,7 +106,7 @@ namespace ObdeLia
             int ret = prilavel_api.GemSendS7F17(eqid, add_list, count, ref ackc7, cback_s7f17, ef_ptr);
             // ef_ptr stays allocated on success and is freed by callback_S7F17. It is freed here
             // only when the send fails.
-            if (ret < 0) Marshal.FreeCoTaskMem(ef_ptr);
+            if (ret < 0) GCHandle.FromIntPtr(ef_ptr).Free();
 
             for (int i = 0; i < count; i++)
             {
@@ -120,11 +119,11 @@ namespace ObdeLia
         // 2008/11/15 引数変更
         private static int callback_S7F17(int eqid, int end_status, ref int ackc7, IntPtr save_ptr)
         {
-            TS7F17_attr_save fsv = (TS7F17_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS7F17_attr_save));
+            TS7F17_attr_save fsv = (TS7F17_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             fsv.callback(eqid, end_status, ref ackc7, fsv.upara);
 
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

@@ -20,7 +20,7 @@ namespace ObdeLia
     private bool disposed = false; 
 
     /// <summary>
-    /// This is copied into CoTaskMem and passed to native code as upara, so that the static
+    /// This is held by a GCHandle and passed to native code as upara, so that the static
     /// callback can recover which user callback to call and what value to give it.
     /// </summary>
     public struct TS7F23_para_save
@@ -126,8 +126,7 @@ namespace ObdeLia
       save.upara = upara;
       // Each asynchronous send allocates its own block, so overlapping sends do not share callback
       // state; save_ptr only holds the latest one.
-      save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(save));
-      Marshal.StructureToPtr(save, save_ptr, false); 
+      save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(save));
 
       TFPP_INFO tfpinfo_;
       tfpinfo_ = new TFPP_INFO();
@@ -136,7 +135,7 @@ namespace ObdeLia
       if (ret_val < 0)
       {
         // If preparation fails, native code never sees the block, so it is freed here.
-        Marshal.FreeCoTaskMem(save_ptr);
+        GCHandle.FromIntPtr(save_ptr).Free();
         return ret_val;
       }
 
@@ -144,7 +143,7 @@ namespace ObdeLia
       prilavel_lib.PrilavelFreeTFPP_INFO(ref tfpinfo_);
       // A negative return means no callback will come, so the block is freed here; on success,
       // callback_S7F23 frees it instead.
-      if (ret_val < 0) Marshal.FreeCoTaskMem(save_ptr);
+      if (ret_val < 0) GCHandle.FromIntPtr(save_ptr).Free();
       return ret_val;
     }
 
@@ -155,10 +154,10 @@ namespace ObdeLia
     static int callback_S7F23(int eqid, int end_status, ref int ackc7, IntPtr save_ptr)
     {
       TS7F23_para_save save_;
-      save_=(TS7F23_para_save)Marshal.PtrToStructure(save_ptr, typeof(TS7F23_para_save));
+      save_=(TS7F23_para_save)GCHandle.FromIntPtr(save_ptr).Target;
       save_.callback(eqid, end_status, ref ackc7, save_.upara);
 
-      Marshal.FreeCoTaskMem(save_ptr);
+      GCHandle.FromIntPtr(save_ptr).Free();
       return 0;
     }
 

@@ -52,13 +52,12 @@ namespace ObdeLia
             TS7F29_attr_save s7f29_attr = new TS7F29_attr_save();
             s7f29_attr.callback = callback;
             s7f29_attr.upara = upara;
-            // Callback and upara are packed into unmanaged memory so native code can hand them
+            // Callback and upara are held in a GCHandle so native code can hand them
             // back. On success the callback frees the block; on a negative code no callback will
             // come, so it is freed here.
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(s7f29_attr));
-            Marshal.StructureToPtr(s7f29_attr, save_ptr, false);
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(s7f29_attr));
             int code = prilavel_api.GemSendS7F29(this.eqid, length, ref ppgnt, cback_s7f29, save_ptr);
-            if (code < 0) Marshal.FreeCoTaskMem(save_ptr);
+            if (code < 0) GCHandle.FromIntPtr(save_ptr).Free();
             return code;
         }
         /// <summary>
@@ -74,9 +73,9 @@ namespace ObdeLia
         /// </summary>
         private static int callback_S7F29(int eqid, int end_status, ref int ppgnt, IntPtr save_ptr)
         {
-            TS7F29_attr_save attr = (TS7F29_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS7F29_attr_save));
+            TS7F29_attr_save attr = (TS7F29_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             attr.callback(eqid, end_status, ref ppgnt, attr.upara);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 

@@ -121,8 +121,7 @@ namespace ObdeLia
 
             // save_ptr is freed by callback_S7F3 once the reply arrives. If the call fails, it is
             // freed below instead.
-            save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(save));
-            Marshal.StructureToPtr(save, save_ptr, false);
+            save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(save));
 
             TPP_INFO tinfo = new TPP_INFO();
             // If prepare fails, the function returns here without freeing save_ptr.
@@ -137,7 +136,7 @@ namespace ObdeLia
             prilavel_lib.PrilavelFreeTPP_INFO(ref tinfo);
 
             if (ret < 0)
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
 
             return ret;
         }
@@ -145,11 +144,11 @@ namespace ObdeLia
         // 2008/11/18 引数変更
         private static int callback_S7F3(int eqid, int end_status, ref int ackc7, IntPtr save_ptr)
         {
-            TS7F3_para_save fsv = (TS7F3_para_save)Marshal.PtrToStructure(save_ptr, typeof(TS7F3_para_save));
+            TS7F3_para_save fsv = (TS7F3_para_save)GCHandle.FromIntPtr(save_ptr).Target;
 
             fsv.callback(eqid, end_status, ref ackc7, fsv.upara);
 
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
 
             return 0;
         }

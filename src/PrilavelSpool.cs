@@ -349,18 +349,17 @@ public class PrilavelS7F1Send: IDisposable {
 	public int send_S7F1(string ppid, uint length, ref int ppgnt, PrilavelCallback.callback_s7f1 callback, uint upara)
 	{
 	TS7F1_attr_save	attr = new TS7F1_attr_save();
-	// The callback and upara are packed into unmanaged memory. The native layer passes that memory
+	// The callback and upara are held in a GCHandle. The native layer passes that handle
 	// back to callback_S7F1 as save_ptr.
-	nint		pptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr));
 
 		attr.callback = callback;
 		attr.upara = upara;
-		Marshal.StructureToPtr(attr, pptr, false);
+	nint		pptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr));
 	int		value = prilavel_api.GemSendS7F1(eqid, ppid, length, ref ppgnt, cback_s7f1, pptr);
 		// When the send fails, no callback will come, so the block is freed here. On success,
 		// callback_S7F1 owns it and frees it.
 		if (value < 0)
-			Marshal.FreeCoTaskMem(pptr);
+			GCHandle.FromIntPtr(pptr).Free();
 		return(value);
 	}
 	public struct TS7F1_attr_save {
@@ -376,11 +375,11 @@ public class PrilavelS7F1Send: IDisposable {
 	private static prilavel_api.CallbackS7F1Ptr	cback_s7f1 = new prilavel_api.CallbackS7F1Ptr(callback_S7F1);
 	private static int callback_S7F1(int eqid, int end_status, ref int ppgnt, nint save_ptr)
 	{
-	TS7F1_attr_save	attr = (TS7F1_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS7F1_attr_save));
+	TS7F1_attr_save	attr = (TS7F1_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
 		attr.callback(eqid, end_status, ref ppgnt, attr.upara);
-		// save_ptr is freed only after the user callback returns, because attr was marshalled out
-		// of that memory.
-		Marshal.FreeCoTaskMem(save_ptr);
+		// save_ptr is freed only after the user callback returns, because attr was read out
+		// of that handle.
+		GCHandle.FromIntPtr(save_ptr).Free();
 		return(0);
 	}
 //--
