@@ -432,10 +432,13 @@ namespace ObdeLia.Tests
             Put(ref m, 0, 2); Put(ref m, 41, 2); Put(ref m, 0, 2); Put(ref m, 41, 13); Put(ref m, 41, 14);
             Put(ref m, 0, 2); Put(ref m, 41, 5); Put(ref m, 0, 0);
             var list = new PrilavelSpoolList();
+            var used = new PrilavelSpoolList();
+            used.add_stream(7);
             int rc = -1;
             var body = Request(m, (trid, sm) =>
             {
                 rc = list.decode(ref sm);
+                used.decode(ref sm);
                 var err = new PrilavelSpoolRsp(1);
                 var unit = new PrilavelSpoolRspUnit(4) { stream = 2 };
                 unit.add_func(14);
@@ -445,6 +448,8 @@ namespace ObdeLia.Tests
             Assert.Equal(0, rc);
             Assert.Equal(new[] { 2, 5 }, list.list.Select(u => u.stream));
             Assert.Equal(new[] { 13, 14 }, list.list[0].func_list);
+            Assert.Equal((0, 2), (used.list[0].count, used.list[1].stream));
+            Assert.Equal(new[] { 13, 14 }, used.list[1].func_list);
             Assert.Equal(new byte[] { 1, 2, 0x21, 1, 1, 1, 1, 1, 3, 0xa5, 1, 2, 0x21, 1, 4, 1, 1, 0xa5, 1, 14 }, body);
         }
 

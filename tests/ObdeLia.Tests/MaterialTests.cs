@@ -71,7 +71,9 @@ namespace ObdeLia.Tests
             Assert.True(car.alloc_id() >= 0);
             car.init_set("CAR2", 30, "PROD", 1, 2, 0, "LP1");
             Assert.Equal(PrilavelDef.ACK_OK, car.set_car_slot(1, "W1", "M1", "S1"));
-            Assert.Equal(PrilavelDef.ACK_OK, car.set_car_slot(2, "W2", "M2", "S2"));
+            Assert.Equal(PrilavelDef.ACK_OK, car.set_car_slot(2, "WX", "MX", "SX"));
+            Assert.Equal(PrilavelDef.ACK_OK, car.set_car_slot(1, 2, "W2", "M2", "S2"));    // replaces slot 2
+            Assert.Equal(PrilavelDef.ACK_NG, car.set_car_slot(5, 6, "W6", "M6", "S6"));    // would leave a gap
             Assert.Equal(0, car.Save());
             Assert.Equal(PrilavelDef.ACK_OK, car.set_acc_status(2));
             Assert.Equal(PrilavelDef.ACK_OK, car.set_state(4));

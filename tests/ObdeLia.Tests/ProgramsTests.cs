@@ -109,10 +109,13 @@ namespace ObdeLia.Tests
         public void ReceivedRemoteCommandIsDecodedAndAnswered()
         {
             var cmd = new PrilavelRCmd(11);
-            int rc = -1;
+            var used = new PrilavelRCmd(11);
+            used.add_para("OLD", "x");
+            int rc = -1, again = -1;
             Request(new Body(2, 41).L(2).A("STOP").L(2).L(2).A("LOTID").A("L9").L(2).A("SLOTS").L(2).N(44, 3).N(44, 4),
                 (uint trid, ref DSHMSG m) => {
                     rc = cmd.decode(ref m);
+                    again = used.decode(ref m);
                     var b = new Body(2, 42, 0).L(2).N(8, 0).L(0);
                     PrilavelEquipment.send_response(11, trid, ref b.M);
                 });
@@ -121,6 +124,8 @@ namespace ObdeLia.Tests
             Assert.Equal(("SLOTS", prilavel_define.U_LIST, 2), (cmd.list[1].name, cmd.list[1].format, cmd.sub_list[1].count));
             Assert.Equal(4, Marshal.ReadInt32(cmd.sub_list[1].list[1].value));
             Assert.Equal("<L2 <B 0> <L0>>", Reply("S2F42"));
+            // decode appends to the parameters an object already holds; the list items go to the new entry.
+            Assert.Equal((0, 3, "SLOTS", 2), (again, used.count, used.list[2].name, used.sub_list[2].count));
         }
 
         [Fact]
@@ -171,6 +176,19 @@ namespace ObdeLia.Tests
             Assert.Equal((2, 6), (cmd.sub_list[1].count, Marshal.ReadInt32(cmd.sub_list[1].data_list[1].value)));
             Assert.Equal((1, 2, "STEP"), (cmd.list[2].multi_flag, cmd.mlist[2].count, cmd.mlist[2].para_list[1].name));
             Assert.Equal("<L2 <B 3> <L1 <L2 <A \"STEP\"> <B 2>>>>", Reply("S2F50"));
+
+            // A parameter without values isn't kept; the list and nested parameters after it go to their own entries.
+            Request(new Body(2, 49).L(4).N(44, 2).A("OBJ2").A("PAUSE").L(3)
+                    .L(2).A("EMPTY").L(0)
+                    .L(2).A("SLOTS").L(2).N(44, 5).N(44, 6)
+                    .L(2).A("RECIPE").L(2).L(2).A("NAME").A("R1").L(2).A("STEP").N(44, 2),
+                (uint trid, ref DSHMSG m) => {
+                    rc = cmd.decode(ref m);
+                    var rsp = new PrilavelRCmdRsp();
+                    new PrilavelS2F50Response(11).response(trid, ref rsp);
+                });
+            Assert.Equal((0, 2, "SLOTS", 2), (rc, cmd.count, cmd.list[0].para_list[0].name, cmd.sub_list[0].count));
+            Assert.Equal((1, 2, "STEP"), (cmd.list[1].multi_flag, cmd.mlist[1].count, cmd.mlist[1].para_list[1].name));
         }
 
         [Fact]

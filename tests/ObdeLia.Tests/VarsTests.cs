@@ -187,6 +187,7 @@ namespace ObdeLia.Tests
 
             Assert.Equal(0, new EquipmentVariable(EQ, 3101).set_value((byte)0xA5));
             Assert.Equal(0, new EquipmentVariable(EQ, 3102).set_value(true));
+            Assert.Equal(0, new EquipmentVariable(EQ, 3102).check_value(true));
             Assert.Equal(0, new EquipmentVariable(EQ, 3103).set_value((sbyte)-7));
             Assert.Equal(0, new EquipmentVariable(EQ, 3104).set_value(-70000));
             Assert.Equal(0, new EquipmentVariable(EQ, 3105).set_value(-5000000000L));
