@@ -1,5 +1,6 @@
 /* Stand-in for the native GEM library dshgemlib.dll (the real one can't be had here): shared
-   declarations. The struct layouts are the same as the C# mirrors in src/ObdeLia.4.cs. */
+   declarations. The struct layouts are the same as the C# mirrors in
+   src/ObdeLia.NativeStructs.cs. */
 #ifndef DSHGEMLIB_H
 #define DSHGEMLIB_H
 #include <stdio.h>
@@ -53,8 +54,9 @@ typedef struct {
 typedef struct { unsigned int vid; int format; int asize; void *value; } TV_VALUE;
 typedef struct { int count; TV_VALUE *vv_list; } TV_VALUE_LIST;
 
-/* Same fields and order as the C# structs in src/ObdeLia.4.cs, natural alignment. A pointer to a
- * struct declared further down is written as struct TAG *, so those typedefs carry their tag. */
+/* Same fields and order as the C# structs in src/ObdeLia.NativeStructs.cs, natural alignment.
+ * A pointer to a struct declared further down is written as struct TAG *, so those typedefs
+ * carry their tag. */
 
 typedef struct TACCESS_INFO {
     int accessmode;
