@@ -160,7 +160,7 @@ namespace ObdeLia
                 min_value = PrilavelLib.PtrToFormatData(e.min, format, size);
                 // A format of 0 marks a list variable. Such a variable gets its member vids
                 // instead of limit information, and its limit field is left untouched.
-                if (format != 0)
+                if (format != PrilavelDef.F_LIST)
                 {
                     // 2007/12/08 LimitInfo settings
                     if (e.limitid_count > 0)
@@ -303,7 +303,7 @@ namespace ObdeLia
             }
             else
             {
-                if (format == 16)
+                if (format == PrilavelDef.F_ASCII)
                 {
                     string d = Marshal.PtrToStringAnsi(val);
                     asize = d.Length;
@@ -332,7 +332,7 @@ namespace ObdeLia
         /// </summary>
         public int set_value(bool val)
         {
-            if (!valid || format != 9)
+            if (!valid || format != PrilavelDef.F_BOOL)
                 return -1;
 
             byte num = 0;
@@ -378,13 +378,13 @@ namespace ObdeLia
         }
         public int set_value(float val)
         {
-            if (!valid || format != 36)
+            if (!valid || format != PrilavelDef.F_FLOAT)
                 return -1;
             return set_value(PrilavelLib.DataToPtr(val), 1);
         }
         public int set_value(double val)
         {
-            if (!valid || format != 32)
+            if (!valid || format != PrilavelDef.F_DOUBLE)
                 return -1;
             return set_value(PrilavelLib.DataToPtr(val), 1);
         }
@@ -394,8 +394,8 @@ namespace ObdeLia
         /// </summary>
         public int set_value(string val)
         {
-            if (!valid || (format != 16 &&
-                            format != 17))
+            if (!valid || (format != PrilavelDef.F_ASCII &&
+                            format != PrilavelDef.F_JIS8))
                 return -1;
             if (val == null) val = "";
             IntPtr outPtr = Marshal.StringToCoTaskMemAnsi(val);
@@ -428,19 +428,19 @@ namespace ObdeLia
         /// </summary>
         public int check_value(sbyte val)
         {
-            if (!valid || format != 25)
+            if (!valid || format != PrilavelDef.F_CHAR)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr((Int16)val));
         }
         public int check_value(byte val)
         {
-            if (!valid || format != 41)
+            if (!valid || format != PrilavelDef.F_U1)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr(val));
         }
         public int check_value(bool val)
         {
-            if (!valid || format != 9)
+            if (!valid || format != PrilavelDef.F_BOOL)
                 return -1;
 
             byte num = 0;
@@ -449,57 +449,57 @@ namespace ObdeLia
         }
         public int check_value(Int16 val)
         {
-            if (!valid || format != 26)
+            if (!valid || format != PrilavelDef.F_INT2)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr(val));
         }
         public int check_value(UInt16 val)
         {
-            if (!valid || (format != 42 &&
-                             format != 26))
+            if (!valid || (format != PrilavelDef.F_U2 &&
+                             format != PrilavelDef.F_INT2))
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr((int)val));
         }
         public int check_value(Int32 val)
         {
-            if (!valid || format != 28)
+            if (!valid || format != PrilavelDef.F_INT4)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr(val));
         }
         public int check_value(UInt32 val)
         {
-            if (!valid || format != 44)
+            if (!valid || format != PrilavelDef.F_U4)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr((long)val));
         }
         public int check_value(Int64 val)
         {
-            if (!valid || format != 24)
+            if (!valid || format != PrilavelDef.F_INT8)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr(val));
         }
         public int check_value(UInt64 val)
         {
-            if (!valid || format != 40)
+            if (!valid || format != PrilavelDef.F_U8)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr(val));
         }
         public int check_value(float val)
         {
-            if (!valid || format != 36)
+            if (!valid || format != PrilavelDef.F_FLOAT)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr(val));
         }
         public int check_value(double val)
         {
-            if (!valid || format != 32)
+            if (!valid || format != PrilavelDef.F_DOUBLE)
                 return -1;
             return do_check_value(PrilavelLib.DataToPtr(val));
         }
         public int check_value(string val)
         {
-            if (!valid || (format != 16 &&
-                            format != 17))
+            if (!valid || (format != PrilavelDef.F_ASCII &&
+                            format != PrilavelDef.F_JIS8))
                 return -1;
             if (val == null) val = "";
             IntPtr outPtr = Marshal.StringToCoTaskMemAnsi(val);

@@ -519,7 +519,7 @@ public class PrilavelDV: IDisposable {
 	public int set_value( string val ) {
 		// Strings are accepted for format A and format 17. A null string is sent as empty, and the
 		// length passed is val.Length.
-		if ( format != PrilavelFmt.A && format != 17 ) return - 1;
+		if ( format != PrilavelFmt.A && format != PrilavelDef.F_JIS8 ) return - 1;
 		if ( val == null ) val = "";
 		value = free_value( value );
 		IntPtr ptr = Marshal.StringToCoTaskMemAnsi( val );
@@ -586,7 +586,7 @@ public class PrilavelDV: IDisposable {
 		return do_check_value( PrilavelLib.DataToPtr( val ) );
 	}
 	public int check_value( string val ) {
-		if ( ! valid || format != PrilavelFmt.A && format != 17 ) return - 1;
+		if ( ! valid || format != PrilavelFmt.A && format != PrilavelDef.F_JIS8 ) return - 1;
 		if ( val == null ) val = "";
 		int ret;
 		IntPtr ptr = Marshal.StringToCoTaskMemAnsi( val );
