@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace ObdeLia
@@ -101,15 +100,12 @@ namespace ObdeLia
 
             // save_ptr is freed by callback_NotifyAlarm, or right away if GemNotifyAlarm returns a
             // negative value.
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(attr_save));
-            Marshal.StructureToPtr(attr_save, save_ptr, false);
-            lock (pending_callbacks) pending_callbacks[save_ptr] = callback;
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(attr_save));
 
             int ret = prilavel_api.GemNotifyAlarm(eqid, alid, alflag, cback_s5f1, save_ptr);
             if(ret < 0)
             {
-                lock (pending_callbacks) pending_callbacks.Remove(save_ptr);
-                Marshal.FreeCoTaskMem(save_ptr);
+                GCHandle.FromIntPtr(save_ptr).Free();
             }
             return ret;
         }
@@ -120,12 +116,11 @@ namespace ObdeLia
         /// </summary>
         private static int callback_NotifyAlarm(Int32 eqid, Int32 end_status, UInt32 alid, IntPtr save_ptr)
         {
-            TS5F1_attr_save attr_save = (TS5F1_attr_save)Marshal.PtrToStructure(save_ptr, typeof(TS5F1_attr_save));
+            TS5F1_attr_save attr_save = (TS5F1_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             
             attr_save.callback(eqid, end_status, alid, attr_save.upara);
             
-            lock (pending_callbacks) pending_callbacks.Remove(save_ptr);
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 
@@ -136,7 +131,6 @@ namespace ObdeLia
             public PrilavelCallback.callback_s5f1 callback;
         }
         static private prilavel_api.CallbackNotifyAlarmPtr cback_s5f1 = new prilavel_api.CallbackNotifyAlarmPtr(callback_NotifyAlarm);
-        static private readonly Dictionary<IntPtr, PrilavelCallback.callback_s5f1> pending_callbacks = new Dictionary<IntPtr, PrilavelCallback.callback_s5f1>();
 
         //
         // Wait until callback is called.

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Collections.Generic;
 
 namespace ObdeLia
 {
@@ -94,9 +93,6 @@ namespace ObdeLia
         /// still holds the pointer.
         /// </summary>
         static prilavel_api.CallbackS5F3Ptr cback_s5f3 = new prilavel_api.CallbackS5F3Ptr(callback_s5f3);
-        // Keeps each user delegate alive until its reply callback has run.
-        static Dictionary<IntPtr, PrilavelCallback.callback_s5f3> pending_s5f3 =
-            new Dictionary<IntPtr, PrilavelCallback.callback_s5f3>();
         public int send_s5f3(ref int ackc5, PrilavelCallback.callback_s5f3 callback, uint upara)
         {
             TS5F3_attr_save sp = new TS5F3_attr_save();
@@ -105,29 +101,21 @@ namespace ObdeLia
 
             // The block is owned by the native call from here on. It is freed here only if the
             // send fails; otherwise the callback frees it.
-            IntPtr save_ptr = Marshal.AllocCoTaskMem(Marshal.SizeOf(sp));
-            Marshal.StructureToPtr(sp, save_ptr, false);
-            lock (pending_s5f3) { pending_s5f3[save_ptr] = callback; }
+            IntPtr save_ptr = GCHandle.ToIntPtr(GCHandle.Alloc(sp));
 
             int rt = prilavel_api.GemSendS5F3(eqid, alid, aled, all_flag, ref ackc5,
                 cback_s5f3, save_ptr);
-            if (rt < 0)
-            {
-                lock (pending_s5f3) { pending_s5f3.Remove(save_ptr); }
-                Marshal.FreeCoTaskMem(save_ptr);
-            }
+            if (rt < 0) GCHandle.FromIntPtr(save_ptr).Free();
             return rt;
         }
 
         static int callback_s5f3(int eqid, int end_status, ref int ackc5, IntPtr save_ptr)
         {
-            TS5F3_attr_save sp = (TS5F3_attr_save)Marshal.PtrToStructure(save_ptr,
-                typeof(TS5F3_attr_save));
+            TS5F3_attr_save sp = (TS5F3_attr_save)GCHandle.FromIntPtr(save_ptr).Target;
             sp.callback(eqid, end_status, ref ackc5, sp.upara);
-            lock (pending_s5f3) { pending_s5f3.Remove(save_ptr); }
             // Freed after the user callback returns, because upara and the delegate are read from
             // this block.
-            Marshal.FreeCoTaskMem(save_ptr);
+            GCHandle.FromIntPtr(save_ptr).Free();
             return 0;
         }
 
