@@ -1071,7 +1071,7 @@ long long value_int(int fmt, const void *v);
 void sml(char *out, int size, const DSHMSG *m);
 
 DSHMSG *msg_new(int s, int f, const unsigned char *body, int len);
-char *dup(const char *s);
+char *copy_str(const char *s);
 void free_strs(char **l, int n);
 void msg_reset(int eqid);
 

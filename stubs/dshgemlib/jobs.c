@@ -43,7 +43,7 @@ static char **strs(char **l, int n)
 {
     char **c = n > 0 ? malloc(n * sizeof(char *)) : NULL;
     int i;
-    for (i = 0; i < n; i++) c[i] = dup(l[i]);
+    for (i = 0; i < n; i++) c[i] = copy_str(l[i]);
     return c;
 }
 
@@ -51,7 +51,7 @@ static TERR_INFO *err_new(int code, const char *text)
 {
     TERR_INFO *e = malloc(sizeof *e);
     e->errcode = code;
-    e->errtext = dup(text);
+    e->errtext = copy_str(text);
     return e;
 }
 
@@ -71,7 +71,7 @@ API(void, PrilavelInitCjTextInfo, 8, (TCJ_TEXT_INFO *info, int text_count))
 
 API(int, PrilavelPutCjTextInfo, 8, (TCJ_TEXT_INFO *info, const char *text))
 {
-    PUSH(info->text_list, info->text_count, dup(text ? text : ""));
+    PUSH(info->text_list, info->text_count, copy_str(text ? text : ""));
     return 0;
 }
 
@@ -90,7 +90,7 @@ API(void, PrilavelInitCjMtrlOutByStatus, 16, (TMTRL_OUT_STAT *info, int mtrl_sta
 {
     memset(info, 0, sizeof *info);
     info->mtrl_status = mtrl_status;
-    info->carid = dup(carid);
+    info->carid = copy_str(carid);
 }
 
 API(int, PrilavelPutCjMtrlOutByStatus, 8, (TMTRL_OUT_STAT *info, int slotid))
@@ -110,7 +110,7 @@ static void *stat_copy(const void *p)
 {
     const TMTRL_OUT_STAT *s = p;
     TMTRL_OUT_STAT *c = dupmem(s, sizeof *s);
-    c->carid = dup(s->carid);
+    c->carid = copy_str(s->carid);
     c->slotid_list = ints(s->slotid_list, s->slot_count);
     return c;
 }
@@ -118,8 +118,8 @@ static void *stat_copy(const void *p)
 API(void, PrilavelInitCjMtrlOutSpec, 20, (TMTRL_OUT_SPEC *info, const char *src_carid, int src_slot_count, const char *dst_carid, int dst_slot_count))
 {
     memset(info, 0, sizeof *info);
-    info->src_carid = dup(src_carid);
-    info->dst_carid = dup(dst_carid);
+    info->src_carid = copy_str(src_carid);
+    info->dst_carid = copy_str(dst_carid);
 }
 
 API(int, PrilavelPutCjMtrlOutSpecSrc, 8, (TMTRL_OUT_SPEC *info, int src_slotid))
@@ -147,9 +147,9 @@ static void *spec_copy(const void *p)
 {
     const TMTRL_OUT_SPEC *s = p;
     TMTRL_OUT_SPEC *c = dupmem(s, sizeof *s);
-    c->src_carid = dup(s->src_carid);
+    c->src_carid = copy_str(s->src_carid);
     c->src_slotid_list = ints(s->src_slotid_list, s->src_slot_count);
-    c->dst_carid = dup(s->dst_carid);
+    c->dst_carid = copy_str(s->dst_carid);
     c->dst_slotid_list = ints(s->dst_slotid_list, s->dst_slot_count);
     return c;
 }
@@ -157,13 +157,13 @@ static void *spec_copy(const void *p)
 API(void, PrilavelInitCjProcessCtrlSpec, 16, (TCTRL_SPEC *info, const char *prjobid, int ctrl_rule_count, int out_rule_count))
 {
     memset(info, 0, sizeof *info);
-    info->prjobid = dup(prjobid);
+    info->prjobid = copy_str(prjobid);
 }
 
 API(int, PrilavelPutCjCtrlRuleInfo, 20, (TCTRL_SPEC *info, const char *name, int fmt, int asize, const void *value))
 {
     TCTRL_RULE *r = malloc(sizeof *r);
-    r->name = dup(name);
+    r->name = copy_str(name);
     r->fmt = fmt;
     r->asize = asize;
     r->value = dupval(fmt, asize, value);
@@ -205,7 +205,7 @@ static void *ctrl_copy(const void *p)
     const TCTRL_SPEC *s = p;
     TCTRL_SPEC *c = calloc(1, sizeof *c);
     int i;
-    c->prjobid = dup(s->prjobid);
+    c->prjobid = copy_str(s->prjobid);
     for (i = 0; i < s->ctrl_rule_count; i++)
         PrilavelPutCjCtrlRuleInfo(c, s->ctrl_rule_list[i]->name, s->ctrl_rule_list[i]->fmt, s->ctrl_rule_list[i]->asize, s->ctrl_rule_list[i]->value);
     for (i = 0; i < s->out_rule_count; i++)
@@ -281,7 +281,7 @@ API(int, PrilavelPutCjPRJobStatus, 12, (TPRJ_STATE_LIST *info, const char *prjid
 {
     PUSH(info->state_list, info->prj_count, state);
     info->prj_list = realloc(info->prj_list, info->prj_count * sizeof(char *));
-    info->prj_list[info->prj_count - 1] = dup(prjid);
+    info->prj_list[info->prj_count - 1] = copy_str(prjid);
     return 0;
 }
 
@@ -315,7 +315,7 @@ static void *attr_copy(int index, void *d)
     TPRJ_STATE_LIST *s;
     int i;
     switch (index) {
-    case 0: case 3: return dup(d);
+    case 0: case 3: return copy_str(d);
     case 8: case 10: case 11: return (void *)(intptr_t)(int)(intptr_t)d;
     case 1: case 2:
         t = dupmem(d, sizeof *t);
@@ -356,9 +356,9 @@ static void attr_free(int index, void *d)
 API(void, PrilavelInitCjInfo, 20, (TOBJ_INFO *info, const char *objid, const char *objspec, const char *objtype, int attr_count))
 {
     memset(info, 0, sizeof *info);
-    info->objid = dup(objid);
-    info->objspec = dup(objspec);
-    info->objtype = dup(objtype);
+    info->objid = copy_str(objid);
+    info->objspec = copy_str(objspec);
+    info->objtype = copy_str(objtype);
 }
 
 API(int, PrilavelPutCjAttrInfo, 12, (TOBJ_INFO *info, int attr_index, void *attr_info))
@@ -368,7 +368,7 @@ API(int, PrilavelPutCjAttrInfo, 12, (TOBJ_INFO *info, int attr_index, void *attr
     if (!attr_info && attr_index != 0 && attr_index != 3 && attr_index != 8 && attr_index < 10) return -1;
     a = malloc(sizeof *a);
     a->attrid_index = attr_index;
-    a->attrid = dup(cj_attr[attr_index]);
+    a->attrid = copy_str(cj_attr[attr_index]);
     a->attrdata = attr_copy(attr_index, attr_info);
     PUSH(info->attr_list, info->attr_count, a);
     return 0;
@@ -404,17 +404,17 @@ static TCAR_INFO *car_copy(const TCAR_INFO *s)
     TCAR_INFO *c = dupmem(s, sizeof *s);
     TSLOT_INFO *t;
     int i;
-    c->carid = dup(s->carid);
-    c->usage = dup(s->usage);
-    c->location = dup(s->location);
+    c->carid = copy_str(s->carid);
+    c->usage = copy_str(s->usage);
+    c->location = copy_str(s->location);
     c->slot_list = NULL;
     c->slot_count = 0;
     for (i = 0; i < s->slot_count; i++) {
         if (!(t = s->slot_list[i])) continue;
         PUSH(c->slot_list, c->slot_count, dupmem(t, sizeof *t));
-        c->slot_list[c->slot_count - 1]->mid = dup(t->mid);
-        c->slot_list[c->slot_count - 1]->substid = dup(t->substid);
-        c->slot_list[c->slot_count - 1]->substloc = dup(t->substloc);
+        c->slot_list[c->slot_count - 1]->mid = copy_str(t->mid);
+        c->slot_list[c->slot_count - 1]->substid = copy_str(t->substid);
+        c->slot_list[c->slot_count - 1]->substloc = copy_str(t->substloc);
     }
     return c;
 }
@@ -440,15 +440,15 @@ static TRCP_INFO *rcp_copy(const TRCP_INFO *s)
     TRCP_INFO *c = calloc(1, sizeof *c);
     TRCP_PARA *p;
     int i;
-    if (!s) { c->rcpspec = dup(""); return c; }
-    c->rcpspec = dup(s->rcpspec);
-    c->name = dup(s->name);
+    if (!s) { c->rcpspec = copy_str(""); return c; }
+    c->rcpspec = copy_str(s->rcpspec);
+    c->name = copy_str(s->name);
     c->state = s->state;
-    c->rcpbody = dup(s->rcpbody);
+    c->rcpbody = copy_str(s->rcpbody);
     for (i = 0; i < s->para_count; i++) {
         if (!s->para_list[i]) continue;
         p = dupmem(s->para_list[i], sizeof *p);
-        p->rcpparnm = dup(p->rcpparnm);
+        p->rcpparnm = copy_str(p->rcpparnm);
         p->rcpparval = dupval(p->par_fmt, p->par_size, p->rcpparval);
         PUSH(c->para_list, c->para_count, p);
     }
@@ -475,7 +475,7 @@ static void rcp_free(TRCP_INFO *r)
 API(void, PrilavelInitPrjInfo, 32, (TPRJ_INFO *info, const char *prjobid, int mf, int cj_index, int m_count, int prrecipemethod, int prprocessstart, int ceid_count))
 {
     memset(info, 0, sizeof *info);
-    info->prjobid = dup(prjobid);
+    info->prjobid = copy_str(prjobid);
     info->mf = mf;
     info->cj_index = cj_index;
     info->prrecipemethod = prrecipemethod;
@@ -493,7 +493,7 @@ API(int, PrilavelPutPrjCarInfo, 8, (TPRJ_INFO *info, TCAR_INFO *cinfo))
 API(int, PrilavelPutPrjMid, 8, (TPRJ_INFO *info, const char *mid))
 {
     if (!mid) return -1;
-    PUSH(info->mid_list, info->mid_count, dup(mid));
+    PUSH(info->mid_list, info->mid_count, copy_str(mid));
     return 0;
 }
 
@@ -513,7 +513,7 @@ static void prj_copy(TPRJ_INFO *d, const TPRJ_INFO *s)
 {
     int i;
     *d = *s;
-    d->prjobid = dup(s->prjobid);
+    d->prjobid = copy_str(s->prjobid);
     d->car_list = NULL;
     d->car_count = 0;
     for (i = 0; i < s->car_count; i++) PUSH(d->car_list, d->car_count, car_copy(s->car_list[i]));
@@ -551,7 +551,7 @@ API(void, PrilavelInitTPRJ_DEQ_INFO, 8, (TPRJ_DEQ_INFO *info, int prj_count))
 API(int, PrilavelAddTPRJ_DEQ_INFO, 8, (TPRJ_DEQ_INFO *info, const char *prjid))
 {
     if (!prjid) return -1;
-    PUSH(info->prj_list, info->prj_count, dup(prjid));
+    PUSH(info->prj_list, info->prj_count, copy_str(prjid));
     return 0;
 }
 
@@ -564,14 +564,14 @@ API(void, PrilavelFreeTPRJ_DEQ_INFO, 4, (TPRJ_DEQ_INFO *info))
 API(void, PrilavelInitTPRJ_CMD_INFO, 16, (TPRJ_CMD_INFO *info, const char *prjobid, const char *cmd, int cp_count))
 {
     memset(info, 0, sizeof *info);
-    info->prjobid = dup(prjobid);
-    info->cmd = dup(cmd);
+    info->prjobid = copy_str(prjobid);
+    info->cmd = copy_str(cmd);
 }
 
 static TCMD_PARA *para_new(const char *cpname, int fmt, int size, const void *cpval)
 {
     TCMD_PARA *p = malloc(sizeof *p);
-    p->cpname = dup(cpname);
+    p->cpname = copy_str(cpname);
     p->cpval_fmt = fmt;
     p->cpval_size = size;
     p->cpval = dupval(fmt, size, cpval);
@@ -606,7 +606,7 @@ API(void, PrilavelFreeTPRJ_CMD_INFO, 4, (TPRJ_CMD_INFO *info))
 API(void, PrilavelInitTPRJ_CMD_ERR_INFO, 16, (TPRJ_CMD_ERR_INFO *errinfo, const char *prjobid, int acka, int errcount))
 {
     memset(errinfo, 0, sizeof *errinfo);
-    errinfo->prjobid = dup(prjobid);
+    errinfo->prjobid = copy_str(prjobid);
     errinfo->acka = acka;
 }
 
@@ -631,7 +631,7 @@ API(void, PrilavelInitTPRJ_ERR_INFO, 16, (TPRJ_ERR_INFO *errinfo, int prj_count,
 
 API(int, PrilavelPutTPRJ_ERR_PRJID, 8, (TPRJ_ERR_INFO *errinfo, const char *prjid))
 {
-    PUSH(errinfo->prj_list, errinfo->prj_count, dup(prjid ? prjid : ""));
+    PUSH(errinfo->prj_list, errinfo->prj_count, copy_str(prjid ? prjid : ""));
     return 0;
 }
 
@@ -651,7 +651,7 @@ API(void, PrilavelFreeTPRJ_ERR_INFO, 4, (TPRJ_ERR_INFO *info))
 API(void, PrilavelInitTCJ_CMD_INFO, 12, (TCJ_CMD_INFO *info, const char *ctljobid, int cmd))
 {
     memset(info, 0, sizeof *info);
-    info->ctljobid = dup(ctljobid);
+    info->ctljobid = copy_str(ctljobid);
     info->cmd = cmd;
 }
 
@@ -827,9 +827,9 @@ static int id_list(int eqid, void **list, int cj)
     l = calloc(1, sizeof *l);
     lock();
     for (i = 0; i < (cj ? tab[eqid].cj_count : tab[eqid].prj_count); i++) {
-        PUSH(l->name_list, l->count, dup(cj ? tab[eqid].cj[i]->objid : tab[eqid].prj[i]->prjobid));
+        PUSH(l->name_list, l->count, copy_str(cj ? tab[eqid].cj[i]->objid : tab[eqid].prj[i]->prjobid));
         l->id_list = realloc(l->id_list, l->count * sizeof(char *));
-        l->id_list[i] = dup(l->name_list[i]);
+        l->id_list[i] = copy_str(l->name_list[i]);
     }
     unlock();
     *list = l;

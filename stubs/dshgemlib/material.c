@@ -104,7 +104,7 @@ static TERR_INFO *err_new(int code, const char *text)
 {
     TERR_INFO *e = calloc(1, sizeof *e);
     e->errcode = code;
-    e->errtext = dup(text);
+    e->errtext = copy_str(text);
     return e;
 }
 
@@ -231,12 +231,12 @@ API(void, PrilavelInitCarInfo, 32, (TCAR_INFO *info, const char *carid, const ch
                                    int id_status, int acc_status, const char *location, int slot_count))
 {
     memset(info, 0, sizeof *info);
-    info->carid = dup(carid);
-    info->usage = dup(usage);
+    info->carid = copy_str(carid);
+    info->usage = copy_str(usage);
     info->map_status = map_status;
     info->id_status = id_status;
     info->acc_status = acc_status;
-    info->location = dup(location);
+    info->location = copy_str(location);
     info->slot_list = calloc(slot_count > 0 ? slot_count : 1, sizeof(TSLOT_INFO *));
 }
 
@@ -244,9 +244,9 @@ API(void, PrilavelInitCarSlotInfo, 20, (TSLOT_INFO *sinfo, int slotid, const cha
                                        const char *substloc))
 {
     sinfo->slotid = slotid;
-    sinfo->mid = dup(mid);
-    sinfo->substid = dup(substid);
-    sinfo->substloc = dup(substloc);
+    sinfo->mid = copy_str(mid);
+    sinfo->substid = copy_str(substid);
+    sinfo->substloc = copy_str(substloc);
 }
 
 /* Adds a copy of the slot; the caller keeps and frees its own. */
@@ -264,9 +264,9 @@ static void car_copy(TCAR_INFO *d, const TCAR_INFO *s)
 {
     int i;
     *d = *s;
-    d->carid = dup(s->carid);
-    d->usage = dup(s->usage);
-    d->location = dup(s->location);
+    d->carid = copy_str(s->carid);
+    d->usage = copy_str(s->usage);
+    d->location = copy_str(s->location);
     d->slot_count = 0;
     d->slot_list = NULL;
     for (i = 0; i < s->slot_count; i++) if (s->slot_list[i]) PrilavelPutCarSlotInfo(d, s->slot_list[i]);
@@ -307,7 +307,7 @@ static int alloc_rec(int eqid, int subst, const char *id, int *index)
         if (find(subst ? (void *)t->substs : t->cars, subst ? t->subst_count : t->car_count, id) >= 0) rt = -2;
         else if (subst) {
             TSUBST_INFO *s = calloc(1, sizeof *s);
-            s->substid = dup(id);
+            s->substid = copy_str(id);
             t->substs = append(t->substs, &t->subst_count, s);
             rt = t->subst_count - 1;
         }
@@ -359,8 +359,8 @@ static int id_list(int eqid, int subst, TTEXT_DLIST **out)
     d->id_list = calloc(d->count + 1, sizeof(char *));
     d->name_list = calloc(d->count + 1, sizeof(char *));
     for (i = 0; i < d->count; i++) {
-        d->id_list[i] = dup(*(char **)l[i]);
-        d->name_list[i] = dup(*(char **)l[i]);
+        d->id_list[i] = copy_str(*(char **)l[i]);
+        d->name_list[i] = copy_str(*(char **)l[i]);
     }
     unlock();
     *out = d;
@@ -382,7 +382,7 @@ static int car_field(int eqid, const char *carid, size_t off, int v, const char 
     lock();
     if ((t = tab_get(eqid)) && (i = find(t->cars, t->car_count, carid)) >= 0) {
         p = (char *)t->cars[i] + off;
-        if (is_str) { free(*(char **)p); *(char **)p = dup(s); }
+        if (is_str) { free(*(char **)p); *(char **)p = copy_str(s); }
         else *(int *)p = v;
         rt = 0;
     }
@@ -481,11 +481,11 @@ API(int, PrilavelAddSubstLocHist, 16, (TSUBST_LOC_HIST *info, const char *loc, c
     int n;
     if (!info) return -1;
     n = info->hist_count;
-    info->subst_locID = append(info->subst_locID, &n, dup(loc));
+    info->subst_locID = append(info->subst_locID, &n, copy_str(loc));
     n = info->hist_count;
-    info->TimeIn = append(info->TimeIn, &n, dup(time_in));
+    info->TimeIn = append(info->TimeIn, &n, copy_str(time_in));
     n = info->hist_count;
-    info->TimeOut = append(info->TimeOut, &n, dup(time_out));
+    info->TimeOut = append(info->TimeOut, &n, copy_str(time_out));
     return info->hist_count++;
 }
 
@@ -495,7 +495,7 @@ static void subst_copy(TSUBST_INFO *d, const TSUBST_INFO *s)
     char **f;
     int i;
     *d = *s;
-    for (f = &d->substid; f <= &d->subst_pos_in_batch; f++) *f = dup(*f);
+    for (f = &d->substid; f <= &d->subst_pos_in_batch; f++) *f = copy_str(*f);
     d->hist = NULL;
     if (!s->hist) return;
     d->hist = calloc(1, sizeof *d->hist);
@@ -619,12 +619,12 @@ void material_config(int eqid, const char *line)
         t->substs = append(t->substs, &t->subst_count, calloc(1, sizeof s));
         subst_copy(t->substs[t->subst_count - 1], &s);
     }
-    else if (sscanf(line, "PORTGROUP %255s", a) == 1) t->groups = append(t->groups, &t->group_count, dup(a));
+    else if (sscanf(line, "PORTGROUP %255s", a) == 1) t->groups = append(t->groups, &t->group_count, copy_str(a));
     else if (sscanf(line, "PORT %d", &n) == 1) {
         t->ports = realloc(t->ports, (t->port_count + 1) * sizeof(int));
         t->ports[t->port_count++] = n;
     }
-    else if (sscanf(line, "OBJ %255s", a) == 1) t->objs = append(t->objs, &t->obj_count, dup(a));
+    else if (sscanf(line, "OBJ %255s", a) == 1) t->objs = append(t->objs, &t->obj_count, copy_str(a));
 }
 
 void material_reset(int eqid)
@@ -682,8 +682,8 @@ API(void, PrilavelInitTCACT_INFO, 20, (TCACT_INFO *info, int action_x, const cha
 {
     memset(info, 0, sizeof *info);
     info->action_index = action_x;
-    info->caction = dup(name_at(ca_actions, action_x));
-    info->carspec = dup(carid);
+    info->caction = copy_str(name_at(ca_actions, action_x));
+    info->carspec = copy_str(carid);
     info->ptn = ptn;
 }
 
@@ -729,8 +729,8 @@ API(int, PrilavelPutTCACT_CONTENT, 16, (TCACT_PARA *info, int order, const char 
     if (!c || order < 0 || order >= c->count) return -1;
     free(c->lotid[order]);
     free(c->substid[order]);
-    c->lotid[order] = dup(lotid);
-    c->substid[order] = dup(substid);
+    c->lotid[order] = copy_str(lotid);
+    c->substid[order] = copy_str(substid);
     return 0;
 }
 
@@ -874,7 +874,7 @@ static int param_add(TPORT_PARA ***list, int *count, const char *name, int fmt, 
     TPORT_PARA *p;
     if (!name) return -1;
     p = calloc(1, sizeof *p);
-    p->paramname = dup(name);
+    p->paramname = copy_str(name);
     p->pval_fmt = fmt;
     p->pval_size = asize;
     p->paramval = copy_value(fmt, asize, pval);
@@ -912,7 +912,7 @@ static int r_params(SR *r, TPORT_PARA ***list, int *count)
 API(void, PrilavelInitTPORT_INFO, 16, (TPORT_INFO *info, const char *paction, int ptn, int para_count))
 {
     memset(info, 0, sizeof *info);
-    info->portaction = dup(paction);
+    info->portaction = copy_str(paction);
     info->ptn = ptn;
 }
 
@@ -932,8 +932,8 @@ API(void, PrilavelFreeTPORT_INFO, 4, (TPORT_INFO *info))
 API(void, PrilavelInitTPORTG_INFO, 16, (TPORTG_INFO *info, const char *paction, const char *group_name, int para_count))
 {
     memset(info, 0, sizeof *info);
-    info->portgrpaction = dup(paction);
-    info->portgrpname = dup(group_name);
+    info->portgrpaction = copy_str(paction);
+    info->portgrpname = copy_str(group_name);
 }
 
 API(int, PrilavelAddTPORTG_INFO, 20, (TPORTG_INFO *info, const char *pname, int fmt, int asize, const void *pval))
@@ -1089,7 +1089,7 @@ static int access_err_put(TACCESS_ERR_INFO *er, int order, int port, int errcode
     free(e->errtext);
     e->port = port;
     e->errcode = errcode;
-    e->errtext = dup(errtext);
+    e->errtext = copy_str(errtext);
     return 0;
 }
 
@@ -1461,7 +1461,7 @@ static int decode_obj(DSHMSG *smsg, TOBJ_INFO *info, int items)
     if (items == 3) info->objtype = sr_str(&r);
     if (r_attrs(&r, &info->attr_list, &info->attr_count) < 0) { PrilavelFreeTOBJ_INFO(info); return -1; }
     for (i = 0; i < info->attr_count; i++)
-        if (info->attr_list[i]->attrid_index == 0 && !info->objid) info->objid = dup(info->attr_list[i]->attrdata);
+        if (info->attr_list[i]->attrid_index == 0 && !info->objid) info->objid = copy_str(info->attr_list[i]->attrdata);
     return 0;
 }
 

@@ -202,7 +202,7 @@ void sml(char *out, int size, const DSHMSG *m)
 }
 
 /* A malloc'd copy of s, NULL for NULL. */
-char *dup(const char *s)
+char *copy_str(const char *s)
 {
     return s ? strdup(s) : NULL;
 }

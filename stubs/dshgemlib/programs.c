@@ -75,7 +75,7 @@ static VEC *table(int eqid, int which)
 static TRCP_PARA *para_new(const char *name, int fmt, int size, const void *val)
 {
     TRCP_PARA *p = calloc(1, sizeof *p);
-    p->rcpparnm = dup(name);
+    p->rcpparnm = copy_str(name);
     p->par_fmt = fmt;
     p->par_size = fmt == F_L ? 0 : size;
     p->rcpparval = val_dup(fmt, size, val);
@@ -131,7 +131,7 @@ static void err_add(int *n, TERR_INFO ***list, int code, const char *text)
 {
     TERR_INFO *e = calloc(1, sizeof *e);
     e->errcode = code;
-    e->errtext = dup(text);
+    e->errtext = copy_str(text);
     *list = grow(*list, *n, *n + 1, sizeof(void *));
     (*list)[(*n)++] = e;
 }
@@ -142,7 +142,7 @@ static int err_put(int n, TERR_INFO **list, int code, const char *text)
     if (i < 0) return -1;
     list[i] = calloc(1, sizeof(TERR_INFO));
     list[i]->errcode = code;
-    list[i]->errtext = dup(text ? text : "");
+    list[i]->errtext = copy_str(text ? text : "");
     return i;
 }
 
@@ -179,7 +179,7 @@ static void pp_copy(TPP_INFO *d, const TPP_INFO *s)
 {
     *d = *s;
     d->ppid = val_dup(s->ppid_fmt ? s->ppid_fmt : F_A, s->ppid_fmt ? s->ppid_size : (int)strlen(s->ppid ? s->ppid : ""), s->ppid);
-    d->name = dup(s->name ? s->name : d->ppid);
+    d->name = copy_str(s->name ? s->name : d->ppid);
     d->ppbody = val_dup(s->ppbody_fmt, s->ppbody_size, s->ppbody);
     if (!d->ppbody) d->ppbody = calloc(1, 1);
 }
@@ -234,9 +234,9 @@ static void fpp_copy(TFPP_INFO *d, const TFPP_INFO *s)
     int k, j;
     TFPP_CCODE *c;
     memset(d, 0, sizeof *d);
-    d->ppid = dup(s->ppid);
-    d->mdln = dup(s->mdln);
-    d->softrev = dup(s->softrev);
+    d->ppid = copy_str(s->ppid);
+    d->mdln = copy_str(s->mdln);
+    d->softrev = copy_str(s->softrev);
     d->ccode_count = s->ccode_count;
     d->ccode_list = calloc(s->ccode_count + 1, sizeof(void *));
     for (k = 0; s->ccode_list && k < s->ccode_count; k++) {
@@ -260,9 +260,9 @@ static void rcp_copy(TRCP_INFO *d, const TRCP_INFO *s)
 {
     int k;
     *d = *s;
-    d->rcpspec = dup(s->rcpspec);
-    d->name = dup(s->name ? s->name : s->rcpspec);
-    d->rcpbody = dup(s->rcpbody ? s->rcpbody : "");
+    d->rcpspec = copy_str(s->rcpspec);
+    d->name = copy_str(s->name ? s->name : s->rcpspec);
+    d->rcpbody = copy_str(s->rcpbody ? s->rcpbody : "");
     d->para_list = calloc(s->para_count + 1, sizeof(void *));
     for (k = 0; s->para_list && k < s->para_count; k++)
         if (s->para_list[k]) d->para_list[k] = para_dup(s->para_list[k]);
@@ -279,7 +279,7 @@ static void secnm_free(TRCP_SECNM *s)
 static TRCP_SECNM *secnm_new(const char *name, int attr_count)
 {
     TRCP_SECNM *s = calloc(1, sizeof *s);
-    s->rcpsecnm = dup(name ? name : "");
+    s->rcpsecnm = copy_str(name ? name : "");
     s->attr_count = attr_count > 0 ? attr_count : 0;
     s->attr_list = calloc(s->attr_count + 1, sizeof(void *));
     return s;
@@ -375,19 +375,19 @@ void programs_config(int eqid, const char *line)
     if (eqid < 0 || eqid >= MAX_EQ || !word(&rest, key) || !word(&rest, a)) return;
     if (!strcmp(key, "PP")) {
         pp = calloc(1, sizeof *pp);
-        pp->ppid = dup(a);
-        pp->name = dup(a);
+        pp->ppid = copy_str(a);
+        pp->name = copy_str(a);
         pp->ppid_fmt = pp->ppbody_fmt = F_A;
         pp->ppid_size = strlen(a);
-        pp->ppbody = dup(rest);
+        pp->ppbody = copy_str(rest);
         pp->ppbody_size = strlen(rest);
         vec_add(&tab[eqid][T_PP], pp);
     }
     else if (!strcmp(key, "FPP") && word(&rest, b) && word(&rest, c)) {
         f = calloc(1, sizeof *f);
-        f->ppid = dup(a);
-        f->mdln = dup(b);
-        f->softrev = dup(c);
+        f->ppid = copy_str(a);
+        f->mdln = copy_str(b);
+        f->softrev = copy_str(c);
         vec_add(&tab[eqid][T_FPP], f);
     }
     else if (!strcmp(key, "CCODE") && (f = last(&tab[eqid][T_FPP]))) {
@@ -399,9 +399,9 @@ void programs_config(int eqid, const char *line)
     }
     else if (!strcmp(key, "RCP")) {
         r = calloc(1, sizeof *r);
-        r->i.rcpspec = dup(a);
-        r->i.name = dup(a);
-        r->i.rcpbody = dup(rest);
+        r->i.rcpspec = copy_str(a);
+        r->i.name = copy_str(a);
+        r->i.rcpbody = copy_str(rest);
         r->rev = 1;
         vec_add(&tab[eqid][T_RCP], r);
     }
@@ -411,10 +411,10 @@ void programs_config(int eqid, const char *line)
     }
     else if (!strcmp(key, "RCMD")) {
         cmd = calloc(1, sizeof *cmd);
-        cmd->rcmd = dup(a);
+        cmd->rcmd = copy_str(a);
         while (word(&rest, b)) {
             cmd->names = grow(cmd->names, cmd->n, cmd->n + 1, sizeof(char *));
-            cmd->names[cmd->n++] = dup(b);
+            cmd->names[cmd->n++] = copy_str(b);
         }
         vec_add(&tab[eqid][T_RCMD], cmd);
     }
@@ -520,8 +520,8 @@ static int id_list(VEC *v, int name_off, TTEXT_DLIST **list)
     l->id_list = calloc(v->n + 1, sizeof(char *));
     l->name_list = calloc(v->n + 1, sizeof(char *));
     for (i = 0; i < v->n; i++) {
-        l->id_list[i] = dup(*(char **)v->p[i]);
-        l->name_list[i] = dup(*(char **)((char *)v->p[i] + name_off));
+        l->id_list[i] = copy_str(*(char **)v->p[i]);
+        l->name_list[i] = copy_str(*(char **)((char *)v->p[i] + name_off));
     }
     unlock();
     *list = l;
@@ -624,9 +624,9 @@ static int rcp_rename(VEC *v, const char *rcpid, const char *new_rcpid)
     if (i < 0) return -1;
     if (!new_rcpid || !new_rcpid[0] || vec_find(v, new_rcpid) >= 0) return -2;
     r = v->p[i];
-    if (r->i.name && !strcmp(r->i.name, r->i.rcpspec)) { free(r->i.name); r->i.name = dup(new_rcpid); }
+    if (r->i.name && !strcmp(r->i.name, r->i.rcpspec)) { free(r->i.name); r->i.name = copy_str(new_rcpid); }
     free(r->i.rcpspec);
-    r->i.rcpspec = dup(new_rcpid);
+    r->i.rcpspec = copy_str(new_rcpid);
     return 0;
 }
 
@@ -646,7 +646,7 @@ API(int, GemRenameRcpId, 12, (int eqid, const char *rcpid, const char *new_rcpid
 API(void, PrilavelInitTRCMD_INFO, 12, (TRCMD_INFO *info, const char *rcmd, int cp_count))
 {
     memset(info, 0, sizeof *info);
-    info->rcmd = dup(rcmd ? rcmd : "");
+    info->rcmd = copy_str(rcmd ? rcmd : "");
     info->cp_count = cp_count > 0 ? cp_count : 0;
     info->list = calloc(info->cp_count + 1, sizeof(void *));
 }
@@ -682,8 +682,8 @@ API(void, PrilavelFreeTRCMD_HERR_INFO, 4, (TRCMD_HERR_INFO *info))
 API(void, PrilavelInitTERCMD_INFO, 16, (TERCMD_INFO *info, const char *objspec, const char *rcmd, int cp_count))
 {
     memset(info, 0, sizeof *info);
-    info->objspec = dup(objspec ? objspec : "");
-    info->rcmd = dup(rcmd ? rcmd : "");
+    info->objspec = copy_str(objspec ? objspec : "");
+    info->rcmd = copy_str(rcmd ? rcmd : "");
     info->cp_count = cp_count > 0 ? cp_count : 0;
     info->cp_list = calloc(info->cp_count + 1, sizeof(void *));
 }
@@ -706,7 +706,7 @@ static void ercmd_val(TERCMD_PARA *p, int k, int fmt, int size, const void *val)
 static TERCMD_PARA *ercmd_para(const char *name, int fmt, int asize, const void *val)
 {
     TERCMD_PARA *p = calloc(1, sizeof *p);
-    p->cpname = dup(name ? name : "");
+    p->cpname = copy_str(name ? name : "");
     if (fmt != F_L) ercmd_val(p, 0, fmt, asize, val);
     return p;
 }
@@ -767,7 +767,7 @@ API(int, PrilavelPutTERCMD_HERR_PARA, 16, (TERCMD_HERR_INFO *erinfo, int order, 
 {
     if (order < 0 || order >= erinfo->err_count) return -1;
     free(erinfo->cpname_list[order]);
-    erinfo->cpname_list[order] = dup(cpname ? cpname : "");
+    erinfo->cpname_list[order] = copy_str(cpname ? cpname : "");
     erinfo->cepack_list[order] = cepack;
     return 0;
 }
@@ -785,7 +785,7 @@ API(void, PrilavelInitPpInfo, 28, (TPP_INFO *info, int ppid_fmt, int ppid_size, 
     info->ppid_fmt = ppid_fmt;
     info->ppid_size = ppid_size;
     info->ppid = val_dup(ppid_fmt, ppid_size, ppid);
-    info->name = dup(info->ppid);
+    info->name = copy_str(info->ppid);
     info->ppbody_fmt = ppbody_fmt;
     info->ppbody_size = ppbody_size;
     info->ppbody = val_dup(ppbody_fmt, ppbody_size, ppbody);
@@ -813,7 +813,7 @@ API(void, PrilavelFreeTPPID_LIST, 4, (TPPID_LIST *list))
 API(void, PrilavelInitTPP_PVS_LIST, 12, (TPP_PVS_LIST *list, const char *ppid, int err_count))
 {
     memset(list, 0, sizeof *list);
-    list->ppid = dup(ppid ? ppid : "");
+    list->ppid = copy_str(ppid ? ppid : "");
     list->err_count = err_count > 0 ? err_count : 0;
     list->err_list = calloc(list->err_count + 1, sizeof(void *));
 }
@@ -825,7 +825,7 @@ API(int, PrilavelAddTPP_PVS_LIST, 16, (TPP_PVS_LIST *list, int ackc7a, int seqnu
     list->err_list[i] = calloc(1, sizeof(TPP_PVS_INFO));
     list->err_list[i]->ackc7a = ackc7a;
     list->err_list[i]->seqnum = seqnum;
-    list->err_list[i]->errw7 = dup(errw7 ? errw7 : "");
+    list->err_list[i]->errw7 = copy_str(errw7 ? errw7 : "");
     return i;
 }
 
@@ -842,9 +842,9 @@ API(void, PrilavelFreeTPP_PVS_LIST, 4, (TPP_PVS_LIST *list))
 API(void, PrilavelInitFppInfo, 20, (TFPP_INFO *info, const char *ppid, const char *mdln, const char *softrev, int ccode_count))
 {
     memset(info, 0, sizeof *info);
-    info->ppid = dup(ppid ? ppid : "");
-    info->mdln = dup(mdln ? mdln : "");
-    info->softrev = dup(softrev ? softrev : "");
+    info->ppid = copy_str(ppid ? ppid : "");
+    info->mdln = copy_str(mdln ? mdln : "");
+    info->softrev = copy_str(softrev ? softrev : "");
     info->ccode_count = ccode_count > 0 ? ccode_count : 0;
     info->ccode_list = calloc(info->ccode_count + 1, sizeof(void *));
 }
@@ -869,9 +869,9 @@ API(void, PrilavelFreeTFPP_INFO, 4, (TFPP_INFO *info)) { fpp_clear(info); }
 API(void, PrilavelInitRcpInfo, 16, (TRCP_INFO *info, const char *rcpspec, const char *rcpbody, int para_count))
 {
     memset(info, 0, sizeof *info);
-    info->rcpspec = dup(rcpspec ? rcpspec : "");
-    info->name = dup(info->rcpspec);
-    info->rcpbody = dup(rcpbody ? rcpbody : "");
+    info->rcpspec = copy_str(rcpspec ? rcpspec : "");
+    info->name = copy_str(info->rcpspec);
+    info->rcpbody = copy_str(rcpbody ? rcpbody : "");
     info->para_count = para_count > 0 ? para_count : 0;
     info->para_list = calloc(info->para_count + 1, sizeof(void *));
 }
@@ -949,7 +949,7 @@ API(int, PrilavelInitTRCP_S15F18_INFO, 28, (TRCP_S15F18_INFO *info, int q_count,
     memset(info, 0, sizeof *info);
     info->q_count = q_count;
     info->r_count = r_count;
-    info->rcpbody = dup(rcpbody);
+    info->rcpbody = copy_str(rcpbody);
     info->s_count = s_count > 0 ? s_count : 0;
     info->secnm_list = calloc(info->s_count + 1, sizeof(void *));
     info->rmack = rmack;
@@ -1276,7 +1276,7 @@ API(int, PrilavelDecodeS7F3, 8, (DSHMSG *smsg, TPP_INFO *info))
     sr_init(&r, smsg);
     if (sr_list(&r) != 2 || sr_item(&r, &info->ppid_fmt, &info->ppid_size, &v) < 0 || info->ppid_fmt == F_L) return -1;
     info->ppid = v;
-    info->name = dup(v);
+    info->name = copy_str(v);
     if (sr_item(&r, &info->ppbody_fmt, &info->ppbody_size, &v) < 0 || info->ppbody_fmt == F_L) { pp_clear(info); return -1; }
     info->ppbody = v;
     return 0;
@@ -1344,7 +1344,7 @@ API(int, PrilavelDecodeS15F13, 12, (DSHMSG *smsg, TRCP_INFO *info, int *updt_fla
         rcp_clear(info);
         return -1;
     }
-    info->name = dup(info->rcpspec);
+    info->name = copy_str(info->rcpspec);
     return 0;
 }
 
@@ -1418,7 +1418,7 @@ API(int, GemSendS2F41, 20, (int eqid, TRCMD_INFO *info, TRCMD_HERR_INFO *erinfo,
         names_add(names, sizeof names, p->cpname);
         snprintf(names + strlen(names), sizeof names - strlen(names), "=%s", vstr(v, sizeof v, p->cpval_fmt, p->cpval_size, p->cpval));
         if (c && !rcmd_takes(c, p->cpname)) {
-            erinfo->cpname_list[erinfo->err_count] = dup(p->cpname);
+            erinfo->cpname_list[erinfo->err_count] = copy_str(p->cpname);
             erinfo->cpack_list[erinfo->err_count++] = 1;
         }
     }
@@ -1450,7 +1450,7 @@ API(int, GemSendS2F49, 20, (int eqid, TERCMD_INFO *info, TERCMD_HERR_INFO *erinf
             if (!c || !q || rcmd_takes(c, q->cpname)) continue;
             erinfo->cpname_list = grow(erinfo->cpname_list, erinfo->err_count, erinfo->err_count + 1, sizeof(char *));
             erinfo->cepack_list = grow(erinfo->cepack_list, erinfo->err_count, erinfo->err_count + 1, sizeof(int));
-            erinfo->cpname_list[erinfo->err_count] = dup(q->cpname);
+            erinfo->cpname_list[erinfo->err_count] = copy_str(q->cpname);
             erinfo->cepack_list[erinfo->err_count++] = 1;
         }
     }
@@ -1547,7 +1547,7 @@ API(int, GemSendS7F19, 16, (int eqid, TPPID_LIST *list, void *callback, void *up
     lock();
     list->count = v->n;
     list->ppid_list = calloc(v->n + 1, sizeof(char *));
-    for (i = 0; i < v->n; i++) names_add(names, sizeof names, list->ppid_list[i] = dup(((TPP_INFO *)v->p[i])->ppid));
+    for (i = 0; i < v->n; i++) names_add(names, sizeof names, list->ppid_list[i] = copy_str(((TPP_INFO *)v->p[i])->ppid));
     unlock();
     comm_log(eqid, "send S7F19 -> %d PPIDs%s", list->count, names);
     return answer_ptr(eqid, list, callback, upara);
@@ -1690,7 +1690,7 @@ API(int, GemSendS15F9, 20, (int eqid, const char *rcpspec, TRCP_S15F10_INFO *eri
         snprintf(ver, sizeof ver, "%d", r->rev);
     }
     unlock();
-    erinfo->rcpver = dup(ver);
+    erinfo->rcpver = copy_str(ver);
     if (i < 0) rm_reject(&erinfo->rmack, &erinfo->err_count, &erinfo->err_list, "unknown RCPSPEC", rcpspec);
     comm_log(eqid, "send S15F9 RCPSPEC \"%s\" -> RMACK %d RCPSTAT %d RCPVERS \"%s\"", rcpspec ? rcpspec : "", erinfo->rmack, erinfo->rcpstat, ver);
     return answer_ptr(eqid, erinfo, callback, upara);
