@@ -142,9 +142,7 @@ public class PrilavelS6F19Send: IDisposable {
 		}
 		/*----------------------------------------------------*/
 		save.callback( eqid, end_status, ref save.erinfo, save.upara );
-		// The engine content is released for any non-negative end_status, after the user
-		// callback has returned.
-		if ( end_status >= 0 ) prilavel_lib.PrilavelFreeTRP_CONTENT( ref einfo );
+		// setup_err_info has already released the engine content.
 		// Both blocks from send_S6F19 are freed last, so save_ptr is invalid once this callback
 		// returns.
 		Marshal.FreeCoTaskMem( save.erptr );

@@ -582,9 +582,8 @@ namespace ObdeLia
             TPRJ_INFO info = new TPRJ_INFO();
             int ret = prilavel_lib.PrilavelDecodeS16F11(ref smsg, ref info);
             if (ret < 0) return -1;
-            // Flag 0 makes setup_prj free info itself, and info is then freed a second time on the
-            // next line.
-            setup_prj(ref info, 0);
+            // Flag 1 leaves info to this method, which frees it once on the next line.
+            setup_prj(ref info, 1);
             prilavel_lib.PrilavelFreeTPRJ_INFO(ref info);
             return 0;
         }

@@ -150,8 +150,7 @@ namespace ObdeLia
             // The user callback receives the context's copy, filled with the converted response.
             csv.callback(eqid, end_status, ref csv.limit_rsp_list, csv.upara);
 
-            if (end_status == 0)
-                prilavel_lib.PrilavelFreeTLIMIT_RSP_LIST(ref rsp_info);
+            // setup_rsp_info has already freed rsp_info.
             Marshal.FreeCoTaskMem(csv.erptr);
 
             GCHandle.FromIntPtr(save_ptr).Free();
