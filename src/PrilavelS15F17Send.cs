@@ -131,8 +131,8 @@ namespace ObdeLia
 
 			TRCP_S15F18_INFO winfo = new TRCP_S15F18_INFO();
 
-			// These buffers are freed in the callback when end_status is 0 or more, or freed here
-			// if the send returns a negative value.
+			// These buffers are freed in the callback, or freed here if the send returns a negative
+			// value.
 			svdat.erptr = Marshal.AllocCoTaskMem( Marshal.SizeOf( winfo ));			
 			Marshal.StructureToPtr( winfo, svdat.erptr,
 									false );
@@ -163,19 +163,19 @@ namespace ObdeLia
 			TS15F17_attr_save svdat =
 				(TS15F17_attr_save)GCHandle.FromIntPtr( save_ptr ).Target;
 
-			// The response is filled, the delegate called and the buffers freed only when
-			// end_status is 0 or more.
+			// The response is filled only when end_status is 0 or more; the delegate is called and
+			// the buffers freed for any end_status.
 			if( end_status >= 0 )
 			{
 				setup_rsp_info( ref svdat.rsp_info, ref einfo );
-
-				svdat.callback( eqid, end_status,
-								ref svdat.rsp_info,
-								svdat.upara );
-				
-				Marshal.FreeCoTaskMem( svdat.erptr );
-				GCHandle.FromIntPtr( save_ptr ).Free();
 			}
+
+			svdat.callback( eqid, end_status,
+							ref svdat.rsp_info,
+							svdat.upara );
+
+			Marshal.FreeCoTaskMem( svdat.erptr );
+			GCHandle.FromIntPtr( save_ptr ).Free();
 			return 0;
 		}
 
