@@ -121,9 +121,8 @@ namespace ObdeLia
 
         public int decode(ref DSHMSG smsg)
         {
-            // Frees the old values but does not reset count, so decoded parameters are appended
-            // after any existing entries.
-            free();
+            // The decoded parameters replace any the object held.
+            clear();
             TRCMD_INFO cmdinfo = new TRCMD_INFO();
             if (prilavel_lib.PrilavelDecodeS2F41(ref smsg, ref cmdinfo) < 0) return -1;
             cmd = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(cmdinfo.rcmd);

@@ -206,7 +206,7 @@ public class PrilavelRecipe: IDisposable {
 		return(value);
 	}
 //--
-	public int get_attr(int index, string name, ref int format, ref int size, nint value)
+	public int get_attr(int index, ref string name, ref int format, ref int size, ref nint value)
 	{
 		if (index >= attr_count) return(-1);
 

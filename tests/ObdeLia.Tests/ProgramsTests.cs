@@ -124,8 +124,8 @@ namespace ObdeLia.Tests
             Assert.Equal(("SLOTS", prilavel_define.U_LIST, 2), (cmd.list[1].name, cmd.list[1].format, cmd.sub_list[1].count));
             Assert.Equal(4, Marshal.ReadInt32(cmd.sub_list[1].list[1].value));
             Assert.Equal("<L2 <B 0> <L0>>", Reply("S2F42"));
-            // decode appends to the parameters an object already holds; the list items go to the new entry.
-            Assert.Equal((0, 3, "SLOTS", 2), (again, used.count, used.list[2].name, used.sub_list[2].count));
+            // decode replaces the parameters an object already holds.
+            Assert.Equal((0, 2, "LOTID", "SLOTS", 2), (again, used.count, used.list[0].name, used.list[1].name, used.sub_list[1].count));
         }
 
         [Fact]
@@ -327,6 +327,11 @@ namespace ObdeLia.Tests
             var back = new PrilavelRecipe(10);
             Assert.Equal(0, back.get("RA"));
             Assert.Equal(("body A", 2, "TIME", "45"), (back.rcpbody, back.attr_count, back.attr_list[1].name, Str(back.attr_list[1].value)));
+            string name = null;
+            int format = 0, size = 0;
+            IntPtr value = IntPtr.Zero;
+            Assert.Equal(0, back.get_attr(0, ref name, ref format, ref size, ref value));
+            Assert.Equal(("TEMP", PrilavelFmt.A, 3, "300"), (name, format, size, Str(value)));
             int count = back.get_id_count();
 
             var ren = new PrilavelRecipeRename();
