@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System;
+using System.Text;
 
 namespace ObdeLia
 {
@@ -1212,12 +1213,10 @@ namespace ObdeLia
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstId@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstId(Int32 eqid, Int32 index, byte[] substid);
       /// <summary>
-      /// A string parameter is marshaled in one direction only, so text written by the native side
-      /// into it is not seen by the caller. The byte[] overload is the one that returns the
-      /// identifier.
+      /// The StringBuilder must have room for the identifier and its terminating 0 byte.
       /// </summary>
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstId@12", CharSet = CharSet.Ansi)]
-      public static extern Int32 GemGetSubstId(Int32 eqid, Int32 index, string substid);
+      public static extern Int32 GemGetSubstId(Int32 eqid, Int32 index, StringBuilder substid);
 
 
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstIdIndex@12", CharSet = CharSet.Ansi)]
@@ -1266,7 +1265,7 @@ namespace ObdeLia
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstLotId@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstLotId(Int32 eqid, byte[] substid, byte[] lotid);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstLotId@12", CharSet = CharSet.Ansi)]
-      public static extern Int32 GemGetSubstLotId(Int32 eqid, string substid, string lotid);
+      public static extern Int32 GemGetSubstLotId(Int32 eqid, string substid, StringBuilder lotid);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstLotIdX@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstLotIdX(Int32 eqid, Int32 index, byte[] lotid);
 
@@ -1281,7 +1280,7 @@ namespace ObdeLia
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstLocId@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstLocId(Int32 eqid, byte[] substid, byte[] location);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstLocId@12", CharSet = CharSet.Ansi)]
-      public static extern Int32 GemGetSubstLocId(Int32 eqid, string substid, string location);
+      public static extern Int32 GemGetSubstLocId(Int32 eqid, string substid, StringBuilder location);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstLocIdX@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstLocIdX(Int32 eqid, Int32 index, byte[] location);
 
@@ -1296,7 +1295,7 @@ namespace ObdeLia
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstSource@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstSource(Int32 eqid, byte[] substid, byte[] source);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstSource@12", CharSet = CharSet.Ansi)]
-      public static extern Int32 GemGetSubstSource(Int32 eqid, string substid, string source);
+      public static extern Int32 GemGetSubstSource(Int32 eqid, string substid, StringBuilder source);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstSourceX@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstSourceX(Int32 eqid, Int32 index, byte[] source);
 
@@ -1311,7 +1310,7 @@ namespace ObdeLia
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstDestination@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstDestination(Int32 eqid, byte[] substid, byte[] dest);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstDestination@12", CharSet = CharSet.Ansi)]
-      public static extern Int32 GemGetSubstDestination(Int32 eqid, string substid, string dest);
+      public static extern Int32 GemGetSubstDestination(Int32 eqid, string substid, StringBuilder dest);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstDestinationX@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstDestinationX(Int32 eqid, Int32 index, byte[] dest);
 
@@ -1325,7 +1324,7 @@ namespace ObdeLia
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstBatchLocId@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstBatchLocId(Int32 eqid, byte[] substid, byte[] blocid);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstBatchLocId@12", CharSet = CharSet.Ansi)]
-      public static extern Int32 GemGetSubstBatchLocId(Int32 eqid, string substid, string blocid);
+      public static extern Int32 GemGetSubstBatchLocId(Int32 eqid, string substid, StringBuilder blocid);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstBatchLocIdX@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstBatchLocIdX(Int32 eqid, Int32 index, byte[] blocid);
 
@@ -1339,7 +1338,7 @@ namespace ObdeLia
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstPosInBatch@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstPosInBatch(Int32 eqid, byte[] substid, byte[] posid);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstPosInBatch@12", CharSet = CharSet.Ansi)]
-      public static extern Int32 GemGetSubstPosInBatch(Int32 eqid, string substid, string posid);
+      public static extern Int32 GemGetSubstPosInBatch(Int32 eqid, string substid, StringBuilder posid);
       [DllImport("dshgemlib.dll", EntryPoint = "_GemGetSubstPosInBatchX@12", CharSet = CharSet.Ansi)]
       public static extern Int32 GemGetSubstPosInBatchX(Int32 eqid, Int32 index, byte[] posid);
 

@@ -575,11 +575,10 @@ namespace ObdeLia
         public static extern int PrilavelGetTERCMD_PARA(ref TERCMD_INFO info, int pindex, byte[] cp_name, ref int count);
 
         /// <summary>
-        /// A string argument is marshalled as a temporary ANSI copy. Anything the native side
-        /// writes into it is not reflected back into the managed string.
+        /// cp_name must have room for the name plus its terminator, as with the byte[] overload.
         /// </summary>
         [DllImport("dshgemlib.dll", EntryPoint = "_PrilavelGetTERCMD_PARA@16", CharSet = CharSet.Ansi)]
-        public static extern int PrilavelGetTERCMD_PARA(ref TERCMD_INFO info, int pindex, string cp_name, ref int count);
+        public static extern int PrilavelGetTERCMD_PARA(ref TERCMD_INFO info, int pindex, StringBuilder cp_name, ref int count);
 
         /// <summary>
         /// fmt and asize are outputs. cp_val must be large enough for the value at pindex/vindex.
@@ -598,11 +597,11 @@ namespace ObdeLia
         public static extern int PrilavelGetTERCMD_PARA_EXT(ref TERCMD_INFO info, int pindex, int pxindex, byte[] cp_name, ref int fmt, ref int asize, byte[] cp_val);
 
         /// <summary>
-        /// The string parameter is input-only after marshalling, as with the other string overload
-        /// of PrilavelGetTERCMD_PARA.
+        /// cp_name must have room for the name plus its terminator, as with the StringBuilder
+        /// overload of PrilavelGetTERCMD_PARA.
         /// </summary>
         [DllImport("dshgemlib.dll", EntryPoint = "_PrilavelGetTERCMD_PARA_EXT@28", CharSet = CharSet.Ansi)]
-        public static extern int PrilavelGetTERCMD_PARA_EXT(ref TERCMD_INFO info, int pindex, int pxindex, string cp_name, ref int fmt, ref int asize, IntPtr cp_val);
+        public static extern int PrilavelGetTERCMD_PARA_EXT(ref TERCMD_INFO info, int pindex, int pxindex, StringBuilder cp_name, ref int fmt, ref int asize, IntPtr cp_val);
 
         /// <summary>
         /// Reads from the raw message only. The return value is an index into the action-name table
