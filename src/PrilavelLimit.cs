@@ -591,12 +591,12 @@ namespace ObdeLia
         }
 
         /// <summary>
-        /// Fills the list from a received S2F45 message. It clears only the buffers of existing
-        /// elements, so new entries are appended after them. Returns -1 if decoding fails.
+        /// Fills the list from a received S2F45 message, in place of the elements it held.
+        /// Returns -1 if decoding fails.
         /// </summary>
         public int decode(ref DSHMSG smsg)
         {
-            free();
+            clear();
             TLIMIT_LIST info = new TLIMIT_LIST();
 
             if (prilavel_lib.PrilavelDecodeS2F45(ref smsg, ref info) < 0) return -1;
@@ -616,6 +616,8 @@ namespace ObdeLia
                     int n_limit = tv.limit_count;
                     if (n_limit > 0)
                     {
+                        // The bounds are read in the format the message holds, as get_info does.
+                        limit.format = tv.format;
                         IntPtr[] pLimitInfo = new IntPtr[n_limit];
                         Marshal.Copy(tv.limitid_list, pLimitInfo, 0, n_limit);
                         for (int j = 0; j < n_limit; j++)

@@ -370,7 +370,9 @@ namespace ObdeLia.Tests
                 try {
                     var list = new PrilavelLimitList(id);
                     list.decode(ref msg);
-                    decoded = list.count + " " + list.list[0].vid + " " + list.list[0].id_list[0] + " " + Data(list.list[0].upper_db[0], 44).UInt32Value;
+                    list.decode(ref msg);                       // a second decode replaces the first
+                    decoded = list.count + " " + list.list[0].vid + " " + list.list[0].id_list[0] + " " + Data(list.list[0].upper_db[0], 44).UInt32Value
+                        + " " + list.list[1].vid + " " + Data(list.list[1].upper_db[0], 42).UInt16Value;
                     var rsp = new PrilavelLimitRsp(1003, 4);
                     rsp.add_id_ack(1, 5);
                     var rsps = new PrilavelLimitRspList(id, 1);
@@ -382,10 +384,10 @@ namespace ObdeLia.Tests
             });
 
             var smsg = new DSHMSG { stream = 2, function = 45, wbit = 1, buffer = Marshal.AllocCoTaskMem(256) };
-            int n2 = 2, n1 = 1, n3 = 3, dataid = 9, vid = 1003, upper = 80, lower = 60;
+            int n2 = 2, n1 = 1, n3 = 3, dataid = 9, vid = 1003, upper = 80, lower = 60, vid2 = 1001, upper2 = 90, lower2 = 10;
             HSMS.D_PutItem(ref smsg, 0, ref n2, 2);
             HSMS.D_PutItem(ref smsg, 44, ref dataid, 1);
-            HSMS.D_PutItem(ref smsg, 0, ref n1, 1);
+            HSMS.D_PutItem(ref smsg, 0, ref n2, 2);
             HSMS.D_PutItem(ref smsg, 0, ref n2, 2);
             HSMS.D_PutItem(ref smsg, 44, ref vid, 1);
             HSMS.D_PutItem(ref smsg, 0, ref n1, 1);
@@ -393,6 +395,14 @@ namespace ObdeLia.Tests
             HSMS.D_PutItem(ref smsg, 8, ref n1, 1);
             HSMS.D_PutItem(ref smsg, 44, ref upper, 1);
             HSMS.D_PutItem(ref smsg, 44, ref lower, 1);
+            // A VID the other end doesn't know, with U2 bounds: they are read as U2.
+            HSMS.D_PutItem(ref smsg, 0, ref n2, 2);
+            HSMS.D_PutItem(ref smsg, 44, ref vid2, 1);
+            HSMS.D_PutItem(ref smsg, 0, ref n1, 1);
+            HSMS.D_PutItem(ref smsg, 0, ref n3, 3);
+            HSMS.D_PutItem(ref smsg, 8, ref n1, 1);
+            HSMS.D_PutItem(ref smsg, 42, ref upper2, 1);
+            HSMS.D_PutItem(ref smsg, 42, ref lower2, 1);
             var rmsg = new DSHMSG();
             int rt = PrilavelEquipment.send_request_wait(EQ, ref smsg, ref rmsg);
             done.Wait(2000);
@@ -400,7 +410,7 @@ namespace ObdeLia.Tests
             peer.stop();
             Marshal.FreeCoTaskMem(smsg.buffer);
             Assert.Equal(0, rt);
-            Assert.Equal("1 1003 1 80", decoded);
+            Assert.Equal("2 1003 1 80 1001 90", decoded);
             Assert.Equal((2, 46), (rmsg.stream, rmsg.function));
             PrilavelEquipment.prilavel_free_msg(ref rmsg);
             Assert.Matches("EQ6 recv S2F46 trid \\d+ <L2 <B 1> <L1 <L3 <U 1003> <B 4> <L1 <L2 <B 1> <B 5>>>>>>", gem.Log());
