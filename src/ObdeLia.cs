@@ -1429,6 +1429,8 @@ send_s2f13(ref PrilavelV_ValueList rsp_info, PrilavelCallback.callback_s2f13 cal
 	//-------------------------------
 	send_wait(ref PrilavelV_ValueList rsp_info)
 	{
+		// As in send_s2f13, the list is emptied first so the reply replaces earlier values.
+		rsp_info.clear();
 		TV_VALUE_LIST			vlist = new TV_VALUE_LIST();
 
 		int msg_status = prilavel_api.GemSendS2F13(eqid, vid_list, count, ref vlist, null, IntPtr.Zero);

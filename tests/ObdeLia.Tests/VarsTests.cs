@@ -117,6 +117,8 @@ namespace ObdeLia.Tests
             Assert.Equal("AUTO", Data(values.list[0].value, values.list[0].format).s_str);
             Assert.Equal(20u, Data(values.list[1].value, values.list[1].format).UInt32Value);
             Assert.Contains("EQ6 send S2F13 2 ECIDs 2002 2001", gem.Log());
+            Assert.Equal(0, s2f13.send_wait(ref values));            // into the list already filled
+            Assert.Equal((2, 2002u, 2001u), (values.count, values.list[0].vid, values.list[1].vid));
 
             var every = new PrilavelS2F13Send(EQ);
             var all = new PrilavelV_ValueList();
