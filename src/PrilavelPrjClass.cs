@@ -279,7 +279,7 @@ namespace ObdeLia
                         int cslot_count = 0;
                         // car_class_list may be shorter or null when only add_carid was used; such
                         // carriers are then sent with zero slots.
-                        if (car_class_list != null)
+                        if (car_class_list != null && i < car_class_count)
                         {
                             if (car_class_list[i] != null) cslot_count = car_class_list[i].slot_count;
                         }

@@ -268,6 +268,10 @@ namespace ObdeLia.Tests
             Assert.Equal(new uint[] { 300 }, back.pause_ceid_list);
             Assert.Equal(1, back.prprocessstart);
             Assert.Equal(3, back.get_id_count());
+            prj.add_carid("CAR3");                                   // a carrier given without slots
+            Assert.Equal(0, prj.set());
+            Assert.Equal(0, back.get("PJ3"));
+            Assert.Equal((3, 0), (back.carid_count, back.car_class_list[2].slot_count));
             Marshal.FreeHGlobal(temp);
 
             var s11 = new PrilavelS16F11Send(14);
